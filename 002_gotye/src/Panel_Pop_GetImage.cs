@@ -1,0 +1,165 @@
+using UnityEngine;
+using System.Collections;
+using System.IO;
+using UnityEngine.UI;
+
+/// <summary>
+/// Pop-up that shows one event image, fetched by URL the first time and read from a cached PNG
+/// afterwards.
+/// </summary>
+public class Panel_Pop_GetImage : MonoBehaviour
+{
+
+	public Image image_default;
+	public Image image_get;
+
+	public Button button_close;
+
+	public Text text_name;
+
+	private Animator anim_getImage;
+
+	private string filePath;
+
+	public const int LINK_TYPE0 = 0;
+	public const int LINK_TYPE1 = 1;
+	public const int LINK_TYPE2 = 2;
+	public const int LINK_TYPE3 = 3;
+	private int linkType;
+
+	public delegate void OnImageClick ();
+
+	public OnImageClick onImageClick;
+
+
+	void Awake ()
+	{
+		anim_getImage = transform.GetComponent<Animator> ();
+	}
+
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+
+
+	public void InitGetImageData (ActivityRespData _data)
+	{
+		this.onImageClick = null;
+		text_name.text = _data.name;
+		image_default.gameObject.SetActive (false);
+		image_get.gameObject.SetActive (false);
+		linkType = _data.click_link;
+
+		// The cache path is null when the image name would resolve outside the Resources folder,
+		// so such names are always downloaded and never written to disk.
+		filePath = GetCachePath (_data.image_name);
+		if (filePath != null && File.Exists (filePath)) {
+			Debug.Log ("文件" + _data.image_name + "已存在");
+
+			// The existence check is on the PNG file, but loading goes through Resources by bare
+			// name, so a file present on disk but not in the Resources build yields a null texture
+			// here.
+			Texture2D image_tex = (Texture2D)Resources.Load (_data.image_name, typeof(Texture2D));
+			image_get.gameObject.SetActive (true);
+			image_get.overrideSprite = Sprite.Create (image_tex, new Rect (0, 0, image_tex.width, image_tex.height), Vector2.zero);
+
+		} else {
+			Debug.Log ("文件 " + _data.image_name + " 开始下载 " + _data.image_addr);
+			image_default.gameObject.SetActive (true);
+			// The default image stays visible until the download coroutine swaps in the real one.
+			StartCoroutine (GetImage (_data.image_addr));
+		
+		}
+
+	}
+
+	private static string GetCachePath (string imageName)
+	{
+		try {
+			string resourcesDir = Path.GetFullPath (Path.Combine (Application.dataPath, "Resources")) + Path.DirectorySeparatorChar;
+			string fullPath = Path.GetFullPath (resourcesDir + imageName + ".png");
+			return fullPath.StartsWith (resourcesDir, System.StringComparison.Ordinal) ? fullPath : null;
+		} catch (System.Exception) {
+			return null;
+		}
+	}
+
+	IEnumerator GetImage (string _url)
+	{
+
+		// The coroutine reads filePath at completion, so a second InitGetImageData call before it
+		// finishes redirects where the first download is saved.
+		WWW www = new WWW (_url);
+		yield return www;
+		image_default.gameObject.SetActive (false);
+		image_get.gameObject.SetActive (true);
+		Texture2D newTexture = www.texture;
+		image_get.overrideSprite = Sprite.Create (newTexture, new Rect (0, 0, newTexture.width, newTexture.height), Vector2.zero);
+
+		// A null cache path skips saving; the image is still shown.
+		if (filePath != null) {
+			byte[] pngData = newTexture.EncodeToPNG ();
+			File.WriteAllBytes (filePath, pngData);
+		}
+		Debug.Log ("文件下载完毕");
+	}
+
+	public void ImageClick ()
+	{
+		
+	}
+
+
+	public void BtnClose ()
+	{
+		SoundManager.instance.PlayNewAUD (1);
+		anim_getImage.Play ("PopGetImage_Close");
+	}
+
+	public void Open ()
+	{
+		SoundManager.instance.PlayNewAUD (0);
+		gameObject.SetActive (true);
+		anim_getImage.Play ("PopGetImage_Open");
+	}
+
+	public void OpenEvent ()
+	{
+		anim_getImage.Play ("PopGetImage_On");
+	}
+
+	public void CloseEvent ()
+	{
+		Debug.Log ("CloseEvent " + (onImageClick != null));
+		// Called from the close animation, so the next queued image is shown only after this one
+		// has finished closing.
+		GetImageManager.instance.ShowGetImage ();
+	}
+
+	public void Click_Link ()
+	{
+		int link = linkType;
+		switch (link) {
+		case LINK_TYPE0:
+			break;
+		case LINK_TYPE1:
+			break;
+		case LINK_TYPE2:
+			break;
+		case LINK_TYPE3:
+			break;
+		}
+			
+	}
+
+
+}

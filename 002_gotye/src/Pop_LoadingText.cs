@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Loading label holder; show and hide do nothing, only the text is set.
+/// </summary>
+public class Pop_LoadingText : MonoBehaviour
+{
+	public UnityEngine.UI.Text label;
+
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+
+	public void ShowLoading ()
+	{
+	}
+
+	public void HideLoading ()
+	{
+	}
+
+	public void SetLoadingLabel (string text)
+    {
+
+        label.text = text;
+    }
+
+}
