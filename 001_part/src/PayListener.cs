@@ -33,7 +33,12 @@ public class PayListener : MonoBehaviour
 
 	public void Pay(string code, OnPayResult opr)
 	{
-		string text = (DateTime.Now.Millisecond * 1000000000).ToString().PadLeft(16, '0');
+		int millisecond = DateTime.Now.Millisecond * 1000000000;
+		if (millisecond < 0)
+		{
+			millisecond = -millisecond;
+		}
+		string text = millisecond.ToString().PadLeft(16, '0');
 		UnityEngine.Debug.Log("orderNo : " + text);
 		// Only one callback is held, so each Pay replaces the previous caller's.
 		onPayResult = opr;
@@ -55,5 +60,10 @@ public class PayListener : MonoBehaviour
 	{
 		UnityEngine.Debug.Log("BillingResult=" + result);
 		string[] array = result.Split('|');
+		// The status is the second field, as in LoginResult: "1" is paid, anything else unpaid.
+		if (onPayResult != null)
+		{
+			onPayResult(array.Length > 1 && array[1] == "1");
+		}
 	}
 }

@@ -1,0 +1,237 @@
+// The start: plays the Unity player's part and holds no game logic. It registers a builder per
+// scene, loads scene 0, runs 30 frames a second of real time and, between frames, the commands
+// typed on standard input, one a line (see README.md).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Player
+{
+    public const int FramesPerSecond = 30;
+
+    readonly Queue<string> typed = new Queue<string>();
+    int waitFrames;
+    public bool quit;
+
+    public static int Main()
+    {
+        Player player = new Player();
+        player.Start();
+        Thread reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) player.Type(line);
+            player.Type("quit");
+        });
+        reader.IsBackground = true;
+        reader.Start();
+        Stopwatch clock = Stopwatch.StartNew();
+        for (long frame = 1; !player.quit; frame++)
+        {
+            player.Step();
+            long sleep = frame * 1000 / FramesPerSecond - clock.ElapsedMilliseconds;
+            if (sleep > 0) Thread.Sleep((int)sleep);
+        }
+        return 0;
+    }
+
+    // The scene builders (none of the scene roots compiles yet), then scene 0.
+    public void Start()
+    {
+        Host.OnQuit = () => quit = true;
+        SceneManager.LoadScene(0);
+    }
+
+    public void Type(string line)
+    {
+        lock (typed) typed.Enqueue(line);
+    }
+
+    // One frame, then the typed commands up to the next wait.
+    public void Step()
+    {
+        Host.Frame(1f / FramesPerSecond);
+        if (waitFrames > 0)
+        {
+            waitFrames--;
+            return;
+        }
+        while (!quit && waitFrames == 0)
+        {
+            string line;
+            lock (typed)
+            {
+                if (typed.Count == 0) return;
+                line = typed.Dequeue();
+            }
+            Run(line);
+        }
+    }
+
+    public void Run(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return;
+        Console.WriteLine("> " + line.Trim());
+        try
+        {
+            switch (words[0])
+            {
+                case "click": Click(words[1], words[2], words.Skip(3).ToArray()); break;
+                case "set": Set(words[1], string.Join(" ", words.Skip(2))); break;
+                case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
+                case "pointer":
+                    Host.Touch(Component(words[1]).gameObject, words[2], new Vector2(Number(words[3]), Number(words[4])));
+                    break;
+                case "add": Host.SceneObject(words[1]).AddComponent(FindType(words[1])); break;
+                case "wait": waitFrames = (int)Math.Round(Number(words[1]) * FramesPerSecond); break;
+                case "show": Show(); break;
+                case "gizmos": Host.DrawGizmos(); break;
+                case "quit": quit = true; break;
+                default: Console.WriteLine("unknown command: " + words[0]); break;
+            }
+        }
+        catch (Exception e)
+        {
+            if (e is TargetInvocationException) e = e.InnerException;
+            Console.WriteLine("error: " + (e is IndexOutOfRangeException ? "missing argument" : e.Message));
+        }
+    }
+
+    // What a button wired to that method does: the method of the n-th active component of the
+    // type, or the class's static method.
+    void Click(string target, string method, string[] args)
+    {
+        Type type = FindType(target.Split('#')[0]);
+        MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            .Where(x => x.Name == method && x.GetParameters().Length >= args.Length)
+            .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+        if (m == null) throw new Exception(type.Name + " has no method " + method + " taking " + args.Length + " arguments");
+        ParameterInfo[] ps = m.GetParameters();
+        object[] values = new object[ps.Length];
+        for (int i = 0; i < ps.Length; i++)
+            values[i] = i < args.Length ? Convert(args[i], ps[i].ParameterType) : Default(ps[i].ParameterType);
+        try
+        {
+            m.Invoke(m.IsStatic ? null : Component(target), values);
+        }
+        catch (TargetInvocationException e)
+        {
+            UnityEngine.Debug.LogException(e.InnerException);
+        }
+    }
+
+    // Types into a field: an InputField's or Text's text, a Slider's value, a Toggle; else the
+    // field itself.
+    void Set(string path, string value)
+    {
+        string[] parts = path.Split('.');
+        object target = Component(parts[0]);
+        for (int i = 1; i < parts.Length - 1; i++) target = Get(target, parts[i]);
+        string last = parts[parts.Length - 1];
+        object current = Get(target, last);
+        if (current is Component && (Member(current, "text") != null || Member(current, "value") != null || Member(current, "isOn") != null))
+        {
+            target = current;
+            last = Member(current, "text") != null ? "text" : Member(current, "value") != null ? "value" : "isOn";
+        }
+        MemberInfo member = Member(target, last);
+        if (member is FieldInfo) ((FieldInfo)member).SetValue(target, Convert(value, ((FieldInfo)member).FieldType));
+        else ((PropertyInfo)member).SetValue(target, Convert(value, ((PropertyInfo)member).PropertyType), null);
+    }
+
+    // The loaded scene, every active object that holds text with that text, and the OnGUI labels.
+    void Show()
+    {
+        Console.WriteLine("scene " + Host.loadedScene);
+        foreach (GameObject go in Host.Objects())
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                MemberInfo text = Member(c, "text");
+                if (text != null && (!(c is Behaviour) || ((Behaviour)c).enabled) && Get(c, "text") is string)
+                    Console.WriteLine("  " + PathOf(go) + ": " + Get(c, "text"));
+            }
+        foreach (string label in Host.RunGUI()) Console.WriteLine("  GUI: " + label);
+    }
+
+    static string PathOf(GameObject go)
+    {
+        return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+    }
+
+    // "Type" or "Type#n": the n-th (from 1) active component of that type.
+    static Component Component(string spec)
+    {
+        string[] parts = spec.Split('#');
+        Type type = FindType(parts[0]);
+        int n = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+        List<Component> found = new List<Component>();
+        foreach (GameObject go in Host.Objects())
+            foreach (Component c in go.GetComponents<Component>())
+                if (type.IsInstanceOfType(c)) found.Add(c);
+        if (found.Count < n) throw new Exception("no active " + spec);
+        return found[n - 1];
+    }
+
+    static Type FindType(string name)
+    {
+        Assembly game = Assembly.Load("Game");
+        List<Assembly> places = new List<Assembly> { game };
+        foreach (AssemblyName a in game.GetReferencedAssemblies())
+            if (!a.Name.StartsWith("System") && a.Name != "mscorlib") places.Add(Assembly.Load(a));
+        foreach (Assembly a in places)
+            foreach (Type t in a.GetTypes())
+                if (t.FullName == name || t.Name == name) return t;
+        throw new Exception("no type " + name);
+    }
+
+    static MemberInfo Member(object target, string name)
+    {
+        const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            MemberInfo m = (MemberInfo)t.GetField(name, any | BindingFlags.DeclaredOnly) ?? t.GetProperty(name, any | BindingFlags.DeclaredOnly);
+            if (m != null) return m;
+        }
+        return null;
+    }
+
+    static object Get(object target, string name)
+    {
+        MemberInfo m = Member(target, name);
+        if (m == null) throw new Exception(target.GetType().Name + " has no field " + name);
+        return m is FieldInfo ? ((FieldInfo)m).GetValue(target) : ((PropertyInfo)m).GetValue(target, null);
+    }
+
+    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static object Default(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
+
+    // A typed word as the type asked for: numbers, bools, enums, vectors "x,y[,z]", and objects
+    // named by "Type#n" or by the name of an active game object ("null" for none).
+    static object Convert(string s, Type t)
+    {
+        if (t == typeof(string) || t == typeof(object)) return s;
+        if (t.IsEnum) return Enum.Parse(t, s, true);
+        if (t == typeof(Vector2) || t == typeof(Vector3))
+        {
+            float[] v = s.Split(',').Select(Number).ToArray();
+            Vector3 r = new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
+            return t == typeof(Vector2) ? (object)(Vector2)r : r;
+        }
+        if (typeof(UnityEngine.Object).IsAssignableFrom(t))
+        {
+            if (s == "null") return null;
+            GameObject go = GameObject.Find(s);
+            if (go == null) go = Component(s).gameObject;
+            return t == typeof(GameObject) ? (object)go : go.GetComponent(t);
+        }
+        return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+    }
+}
