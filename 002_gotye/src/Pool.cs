@@ -16,7 +16,7 @@ public class Pool
 	{
 		if (netRequest != null && netRequest.msg != null && netRequest.msg.header != null) {
 			ReadyPool.Add (netRequest);
-			Debug.Log ("POOL add one NetRequest . count:" + ListPool.Count);
+			Debug.Log ("POOL add one NetRequest . count:" + ReadyPool.Count);
 		}
 	}
 

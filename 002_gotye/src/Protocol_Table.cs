@@ -242,3 +242,17 @@ public class WatchChatDispatcherData{
 	public long sendUid;//发送聊天玩家
 	public string msg;//消息
 }
+
+/// <summary>
+/// A point on the table in physics units.
+/// </summary>
+public class NetPoint{
+	public int x;
+	public int y;
+}
+
+public class InputBall{
+}
+
+public class MoveVector{
+}

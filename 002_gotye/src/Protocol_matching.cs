@@ -214,3 +214,12 @@ public class TournamentsWonInfoResp : Resp
 {
 	public WonInfo data;
 }
+
+/// <summary>
+/// The prize of a won game or tournament.
+/// </summary>
+public class WonInfo
+{
+	public long coins;
+	public int winexp;
+}

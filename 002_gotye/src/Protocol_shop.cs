@@ -454,3 +454,43 @@ public class AllItemCueData {
 	public int line;
 	public int spin;
 }
+
+public class AllItemGoodsData {
+	public int Itemid;
+	public string name;
+	public int subtype;
+	public int addvalue;
+}
+
+public class AllItemFacesData {
+	public int Itemid;
+	public string name;
+}
+
+public class AllHeroData {
+	public int itemid;
+	public string addtypedesc;
+}
+
+public class CueGradeUpReq : Req {//球杆升级
+	public long gid; //GoodsItem_Cue中的gid
+}
+
+public class GetApplePayReq : Req {//苹果支付校验
+	public string receipt;
+	public string money;
+	public string status;
+	public string environment;
+	public string code;
+}
+
+public class GetApplePayResp : Resp {
+	public GetApplePayRespData data;
+}
+
+/// <summary>
+/// isSucceeded 0: the receipt was accepted and paid.
+/// </summary>
+public class GetApplePayRespData {
+	public int isSucceeded;
+}

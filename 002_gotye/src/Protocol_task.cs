@@ -55,3 +55,13 @@ public class MissionCompleteReq : Req{//完成任务
 public class MissionCompleteResp : Resp{
 	public bool data;//完成任务返回
 }
+
+/// <summary>
+/// A task from the task table: done when the player's cuvalue reaches t_value.
+/// </summary>
+public class AllTasksData{
+	public string name;
+	public string desc;
+	public int t_value;
+	public ItemDraw itemDraw;
+}

@@ -33,7 +33,8 @@ public class UnitySocket {
 	// 构造函数连接（私有构造，不允许外部访问）
 	private UnitySocket() {
       UnityEngine.Debug.LogWarning("UnitySocket!!!");
-      IPAddress[] ips = Dns.GetHostAddresses("203.0.113.35");
+      string host = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "203.0.113.35";
+      IPAddress[] ips = Dns.GetHostAddresses(host);
 
               if (ips[0].AddressFamily == AddressFamily.InterNetworkV6)
               {
@@ -54,7 +55,7 @@ public class UnitySocket {
       clientSocket.ReceiveBufferSize = 1024 * 10;
       try
         {
-            clientSocket.Connect("203.0.113.35", int.Parse("9093"));
+            clientSocket.Connect(host, int.Parse("9093"));
         }
         catch (Exception e   )
         {

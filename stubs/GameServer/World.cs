@@ -1,0 +1,231 @@
+// Part of the game server stand-in (not the real server's code): its state in memory — accounts,
+// their roles and what they own — and the answer to each command, computed from the request, that
+// state and the catalogue in catalog.json.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+public class Account
+{
+    public RegisterInfo info;
+    public string passwd;
+    public PlayerInfo role;
+    public List<long> friends = new List<long>();
+}
+
+// An achievement counts one of the role's stats (a PlayerInfo field) up to its value.
+public class Achievement : NewOneAchievementsData
+{
+    public string stat;
+}
+
+public class Catalog
+{
+    public GetAllItemsData items;
+    public Achievement[] achievements;
+    public SystemNotifyRespData[] notices;
+    public ActivityRespData[] activities;
+    public string[] marquee;
+    public PlayerInfo newRole;
+}
+
+public class World
+{
+    readonly Catalog catalog;
+    readonly List<Account> accounts = new List<Account>();
+    readonly List<Session> sessions = new List<Session>();
+    long nextAccountId = 10001;
+    int nextMarquee;
+
+    public World(string catalogPath)
+    {
+        catalog = JsonParser.ToObject<Catalog>(File.ReadAllText(catalogPath));
+    }
+
+    public void Join(Session s) { lock (this) sessions.Add(s); }
+    public void Leave(Session s) { lock (this) sessions.Remove(s); }
+
+    public void CloseAll()
+    {
+        lock (this)
+            foreach (Session s in sessions.ToArray()) s.Close();
+    }
+
+    public Reply Handle(Session s, int cmd, string body)
+    {
+        lock (this)
+        {
+            switch (cmd)
+            {
+                case 100: return Reply.Ok(null);
+                case 1000: return Register(s, JsonParser.ToObject<RegisterReq>(body));
+                case 1001: return FillAccount(s, JsonParser.ToObject<FillAccountReq>(body));
+                case 2000: return InitCharacter(s, JsonParser.ToObject<InitCharacterReq>(body));
+                case 2002: return GetPlayerInfo(s, JsonParser.ToObject<PlayerInfoReq>(body));
+                case 2003: return ChangePlayerInfo(s, JsonParser.ToObject<ChangePlayerInfoReq>(body));
+                case 2004: return s.role == null ? NoRole() : Reply.Ok(Achievements(s.role));
+                case 2005: return s.role == null ? NoRole() : Reply.Ok(RedPoints(s.account));
+                case 4007: return Reply.Ok(catalog.items);
+                case 5200: return Reply.Ok(catalog.notices);
+                case 5203: return Reply.Ok(catalog.activities);
+                case 6005: return FriendRanking(s, JsonParser.ToObject<FriendRankingReq>(body));
+                default: return Reply.Error(99, "unknown command " + cmd);
+            }
+        }
+    }
+
+    static Reply NoRole() { return Reply.Error(4, "no character yet"); }
+
+    Account AccountOf(long id) { return accounts.FirstOrDefault(a => a.info.accountid == id); }
+
+    // A guest is known by its device (macaddr); a named account by its user id and password.
+    Reply Register(Session s, RegisterReq req)
+    {
+        Account a = string.IsNullOrEmpty(req.userid)
+            ? accounts.FirstOrDefault(x => x.info.mac == req.macaddr && x.passwd == null)
+            : accounts.FirstOrDefault(x => x.info.userid == req.userid);
+        if (a != null && !string.IsNullOrEmpty(req.userid) && a.passwd != req.passwd) return Reply.Error(1, "wrong password");
+        if (a == null)
+        {
+            a = new Account { passwd = string.IsNullOrEmpty(req.userid) ? null : req.passwd };
+            a.info = new RegisterInfo { accountid = nextAccountId++, userid = req.userid, mac = req.macaddr, creattime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            accounts.Add(a);
+        }
+        s.account = a;
+        return Reply.Ok(a.info);
+    }
+
+    // A guest account becomes a named one.
+    Reply FillAccount(Session s, FillAccountReq req)
+    {
+        Account a = s.account ?? accounts.FirstOrDefault(x => x.info.mac == req.macaddr);
+        if (a == null) return Reply.Error(3, "no account");
+        if (accounts.Any(x => x != a && x.info.userid == req.userid)) return Reply.Error(2, "account name taken");
+        a.info.userid = req.userid;
+        a.passwd = req.passwd;
+        return Reply.Ok(a.info);
+    }
+
+    // The first init of an account finds no character: it is made then, and the client takes the
+    // new player's path; later inits return it.
+    Reply InitCharacter(Session s, InitCharacterReq req)
+    {
+        Account a = AccountOf(req.uid);
+        if (a == null) return Reply.Error(3, "no account");
+        s.account = a;
+        if (a.role == null)
+        {
+            a.role = NewRole(a.info);
+            return NoRole();
+        }
+        return Reply.Ok(RoleData(a.role));
+    }
+
+    PlayerInfo NewRole(RegisterInfo info)
+    {
+        PlayerInfo role = JsonParser.ToObject<PlayerInfo>(JsonParser.ToString(catalog.newRole));
+        role.uid = info.accountid;
+        role.userid = info.userid;
+        role.nickname = "Guest" + info.accountid;
+        role.cue.gid = role.uid * 100 + 1;
+        role.table.gid = role.uid * 100 + 2;
+        role.character.gid = role.uid * 100 + 3;
+        return role;
+    }
+
+    PlayerInfoRespData RoleData(PlayerInfo role)
+    {
+        PlayerInfoRespData data = new PlayerInfoRespData();
+        data.role = role;
+        data.achievement = Achievements(role, true).Select(x => new AchievementsAcquired { achievementid = x.id }).ToArray();
+        data.goods = new[]
+        {
+            new GoodsItem { itemid = role.cue.itemid, num = 1, useflag = 1 },
+            new GoodsItem { itemid = role.table.itemid, num = 1, useflag = 1 },
+            new GoodsItem { itemid = role.character.itemid, num = 1, useflag = 1 },
+        };
+        return data;
+    }
+
+    // Any known role; asking for one's own also brings the news ticker (push 5202).
+    Reply GetPlayerInfo(Session s, PlayerInfoReq req)
+    {
+        Account a = AccountOf(req.uid);
+        if (a == null || a.role == null) return Reply.Error(5, "no such player");
+        Reply reply = Reply.Ok(RoleData(a.role));
+        if (a == s.account && catalog.marquee.Length > 0)
+        {
+            reply.pushCmd = 5202;
+            reply.pushData = new DrawMarqueeRespData { content = catalog.marquee[nextMarquee++ % catalog.marquee.Length] };
+        }
+        return reply;
+    }
+
+    Reply ChangePlayerInfo(Session s, ChangePlayerInfoReq req)
+    {
+        if (s.role == null) return NoRole();
+        if (!string.IsNullOrEmpty(req.nickname)) s.role.nickname = req.nickname;
+        if (!string.IsNullOrEmpty(req.face)) s.role.face = req.face;
+        return Reply.Ok(RoleData(s.role));
+    }
+
+    static int Stat(PlayerInfo role, string field)
+    {
+        return Convert.ToInt32(typeof(PlayerInfo).GetField(field).GetValue(role));
+    }
+
+    IEnumerable<NewOneAchievementsData> Achievements(PlayerInfo role, bool completeOnly)
+    {
+        foreach (Achievement x in catalog.achievements)
+        {
+            int value = Stat(role, x.stat);
+            if (completeOnly && value < x.value) continue;
+            yield return new NewOneAchievementsData
+            {
+                id = x.id, name = x.name, type = x.type, content = x.content, value = x.value, image = x.image,
+                currentValue = Math.Min(value, x.value), isComplete = value >= x.value
+            };
+        }
+    }
+
+    NewAchievementsTypeData Achievements(PlayerInfo role)
+    {
+        NewOneAchievementsData[] all = Achievements(role, false).ToArray();
+        NewAchievementsTypeData data = new NewAchievementsTypeData();
+        data.type1 = all.Where(x => x.type == 1).ToArray();
+        data.type2 = all.Where(x => x.type == 2).ToArray();
+        data.type3 = all.Where(x => x.type == 3).ToArray();
+        return data;
+    }
+
+    RedPointData RedPoints(Account a)
+    {
+        RedPointData data = new RedPointData();
+        data.achievement = Achievements(a.role, true).Count();
+        data.activity = catalog.activities.Length;
+        return data;
+    }
+
+    static RankPlayerInfo Rank(PlayerInfo role)
+    {
+        return new RankPlayerInfo
+        {
+            uid = role.uid, itemid = role.character.itemid, face = role.face, nickname = role.nickname, level = role.level,
+            coins = role.coins, inputBalls = role.totalballs, tournamentPoints = role.tournamentwon
+        };
+    }
+
+    // type: 0 level, 1 coins, 2 balls pocketed, 3 tournament points; the role and its friends.
+    Reply FriendRanking(Session s, FriendRankingReq req)
+    {
+        if (s.role == null) return NoRole();
+        IEnumerable<RankPlayerInfo> rows = s.account.friends.Select(AccountOf).Where(a => a != null && a.role != null)
+            .Select(a => Rank(a.role)).Concat(new[] { Rank(s.role) });
+        Func<RankPlayerInfo, long> key = req.type == 1 ? (Func<RankPlayerInfo, long>)(r => r.coins)
+            : req.type == 2 ? (Func<RankPlayerInfo, long>)(r => r.inputBalls)
+            : req.type == 3 ? (Func<RankPlayerInfo, long>)(r => r.tournamentPoints)
+            : r => r.level;
+        return Reply.Ok(rows.OrderByDescending(key).ToArray());
+    }
+}
