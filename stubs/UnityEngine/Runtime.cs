@@ -134,6 +134,18 @@ namespace UnityEngine
     public class Texture : Object { }
     public sealed class Texture2D : Texture { }
 
+    public static class Application
+    {
+        // The game's data folder: beside the program, in Data.
+        public static string dataPath { get { return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"); } }
+
+        // Ends the host (the Player) after the current frame.
+        public static void Quit()
+        {
+            if (Host.OnQuit != null) Host.OnQuit();
+        }
+    }
+
     public static class Screen
     {
         public static int width = 1138;
