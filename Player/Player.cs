@@ -41,16 +41,42 @@ public class Player
         return 0;
     }
 
-    // The scene builders (none of the scene roots compiles yet), then scene 0.
+    // The scene builders, then scene 0.
     public void Start()
     {
         Host.OnQuit = () => quit = true;
+        Host.RegisterScene(0, LogIn);
         SceneManager.LoadScene(0);
+    }
+
+    // Scene 0: the canvas for pop-ups, and LogoMain with its log-in panels.
+    static void LogIn()
+    {
+        UICanvas();
+        GameObject root = Host.SceneObject("LogoMain");
+        root.transform.Find("panel_logo0").gameObject.AddComponent<Panel_Logo0>();
+        root.transform.Find("panle_login").gameObject.AddComponent<Panel_Login>();
+        root.AddComponent<LogoMain>();
+    }
+
+    // Every scene's canvas: tagged "_UICanvas", with Panel_Bg where pop-ups go.
+    static void UICanvas()
+    {
+        GameObject canvas = Host.SceneObject("Canvas");
+        canvas.tag = "_UICanvas";
+        canvas.AddComponent<Canvas>();
+        canvas.transform.Find("Panel_Bg");
     }
 
     public void Type(string line)
     {
         lock (typed) typed.Enqueue(line);
+    }
+
+    // Every typed command has run, and no wait is pending.
+    public bool Idle
+    {
+        get { lock (typed) return typed.Count == 0 && waitFrames == 0; }
     }
 
     // One frame, then the typed commands up to the next wait.

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -8,8 +10,11 @@ using Xunit;
 // GAME_SERVER setting points UnitySocket at; and the wait for replies that Messager.Update pulls.
 public static class Net
 {
+    // A fresh run's client: no connection and no request waiting.
     public static GameServer StartServer()
     {
+        foreach (string pool in new[] { "ListPool", "ReadyPool" })
+            ((List<NetRequest>)typeof(Pool).GetField(pool, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         for (int host = 2; host < 255; host++)
         {
             GameServer server = new GameServer(IPAddress.Parse("127.0.0." + host), GameServer.Port);

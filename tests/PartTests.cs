@@ -17,9 +17,9 @@ public class PartTests
 
         string aimed = Play.Lines("add Gizmo", "add Gizmo", "set Gizmo#1.transform.position 1,0,0",
             "set Gizmo#2.transform.position 4,5,0", "set Gizmo#1.to Gizmo#2", "set Gizmo#2.to null", "gizmos");
-        Assert.Contains("Gizmos: wire sphere at (1.0, 0.0, 0.0) radius 0.1 RGBA(1.000, 1.000, 1.000, 1.000)\n" +
+        Assert.EndsWith("Gizmos: wire sphere at (1.0, 0.0, 0.0) radius 0.1 RGBA(1.000, 1.000, 1.000, 1.000)\n" +
             "Gizmos: line from (1.0, 0.0, 0.0) to (4.0, 5.0, 0.0) RGBA(1.000, 0.000, 0.000, 1.000)\n" +
-            "Gizmos: wire sphere at (4.0, 5.0, 0.0) radius 0.1 RGBA(1.000, 1.000, 1.000, 1.000)\n> quit", aimed.Replace("\r", ""));
+            "Gizmos: wire sphere at (4.0, 5.0, 0.0) radius 0.1 RGBA(1.000, 1.000, 1.000, 1.000)\n", aimed);
     }
 
     [Fact]
@@ -27,7 +27,7 @@ public class PartTests
     {
         string log = Play.Lines("add PayListener", "wait 0.1",
             "click PayListener LoginResult first|1", "click PayListener LoginResult ignored|0");
-        Assert.Matches(new Regex(@"ExArgument : \d{16}\n"), log.Replace("\r", ""));
+        Assert.Matches(new Regex(@"ExArgument : \d{16}\n"), log);
         PayListener listener = PayListener.instance;
         Assert.Equal("first", listener.cmccUserId);
         listener.LoginResult("second|2");
@@ -48,6 +48,7 @@ public class PartTests
         Assert.Equal("BFalse", last);
         listener.PayResult("garbled");
         Assert.Equal("BFalse", last);
+        UnityEngine.Object.DestroyImmediate(listener.gameObject);
     }
 
     [Fact]
@@ -70,6 +71,7 @@ public class PartTests
         {
             Console.SetOut(console);
         }
+        UnityEngine.Object.DestroyImmediate(PayListener.instance.gameObject);
         MatchCollection orders = Regex.Matches(log.ToString(), @"orderNo : (\S+)");
         Assert.Equal(20, orders.Count);
         foreach (Match m in orders) Assert.Matches(@"^\d{16}$", m.Groups[1].Value);

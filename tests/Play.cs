@@ -1,37 +1,51 @@
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
 // The engine stand-in is one per process: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Runs typed lines through the Player, as its Main does but without the real-time clock, and
-// returns what was printed.
-public static class Play
+// A run of the Player from its start, as its Main does but on a faster clock (a frame each 5 ms,
+// time for the network's replies): Run types lines, runs frames until they are done, and returns
+// what was printed.
+public class Play
 {
-    public static string Lines(params string[] lines)
+    public readonly Player player = new Player();
+
+    public Play()
     {
         Host.Reset();
-        Player player = new Player();
         player.Start();
+    }
+
+    public static string Lines(params string[] lines)
+    {
+        return new Play().Run(lines);
+    }
+
+    public string Run(params string[] lines)
+    {
         foreach (string line in lines) player.Type(line);
-        player.Type("quit");
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            for (int frame = 0; !player.quit; frame++)
+            int frame = 0;
+            do
             {
-                Assert.True(frame < 100000, "the Player did not reach quit");
+                Assert.True(frame++ < 100000, "the Player did not finish the lines");
                 player.Step();
+                Thread.Sleep(5);
             }
+            while (!player.quit && !player.Idle);
         }
         finally
         {
             Console.SetOut(console);
         }
-        return output.ToString();
+        return output.ToString().Replace("\r", "");
     }
 }

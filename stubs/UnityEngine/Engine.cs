@@ -53,15 +53,16 @@ namespace UnityEngine
             return new List<string>(GUILayout.labels);
         }
 
+        // As at the start of a run, before any scene: what is not kept across scene loads is
+        // destroyed, and input, preferences and scene builders are cleared. Time goes on.
         public static void Reset()
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-                if (go.transform.parent == null) Engine.DestroyNow(go);
-            Engine.Clear();
+            Engine.Unload();
+            Engine.builders.Clear();
+            Engine.loadedScene = -1;
             ArrayLengths.Clear();
             Input.Clear();
             PlayerPrefs.DeleteAll();
-            Resources.assets.Clear();
         }
     }
 
@@ -83,18 +84,6 @@ namespace UnityEngine
             public string method;
             public float at;
             public float rate;
-        }
-
-        internal static void Clear()
-        {
-            objects.Clear();
-            behaviours.Clear();
-            builders.Clear();
-            coroutines.Clear();
-            invokes.Clear();
-            doomed.Clear();
-            loadedScene = pendingScene = -1;
-            Time.Reset();
         }
 
         // ---- frames ----
@@ -293,12 +282,17 @@ namespace UnityEngine
 
         internal static void LoadScene(int index) { pendingScene = index; }
 
-        static void LoadNow()
+        internal static void Unload()
         {
-            int index = pendingScene;
             pendingScene = -1;
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.keep && !go.asset) DestroyNow(go);
+        }
+
+        static void LoadNow()
+        {
+            int index = pendingScene;
+            Unload();
             loadedScene = index;
             Action build;
             if (builders.TryGetValue(index, out build)) build();
@@ -353,9 +347,10 @@ namespace UnityEngine
             return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
         }
 
+        // The child of that name (made if missing), carrying the component.
         static object Child(Transform parent, string name, Type type)
         {
-            Transform t = NewContent(name, parent);
+            Transform t = parent.Find(name);
             return type == typeof(GameObject) ? (object)t.gameObject : t.gameObject.GetComponent(type);
         }
 

@@ -27,6 +27,14 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Transform parent) { return Engine.Instantiate(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null); }
 
+        // The components of type T on active objects.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in Host.Objects()) found.AddRange(go.GetComponents<T>());
+            return found.ToArray();
+        }
+
         static bool Gone(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static bool operator ==(Object a, Object b)
         {

@@ -19,7 +19,6 @@ namespace UnityEngine
             time += dt;
         }
 
-        internal static void Reset() { time = deltaTime = 0; frameCount = 0; }
     }
 
     public static class Debug
@@ -130,14 +129,42 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Sprite : Object { }
-    public class Texture : Object { }
-    public sealed class Texture2D : Texture { }
+    public sealed class Sprite : Object
+    {
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture.name }; }
+    }
+
+    public class Texture : Object
+    {
+        public int width = 8;
+        public int height = 8;
+    }
+
+    // A blank picture: it encodes to an empty file.
+    public sealed class Texture2D : Texture
+    {
+        public byte[] EncodeToPNG() { return new byte[0]; }
+    }
+
+    public sealed class Material : Object { }
+
+    // The network is not reached: every request fails with an error, and the texture is the
+    // blank one Unity gives for a failed download.
+    public sealed class WWW
+    {
+        public readonly string url;
+        public WWW(string url) { this.url = url; }
+
+        public string error { get { return "cannot reach " + url; } }
+        public Texture2D texture { get { return new Texture2D { name = url }; } }
+    }
 
     public static class Application
     {
         // The game's data folder: beside the program, in Data.
         public static string dataPath { get { return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"); } }
+
+        public static int targetFrameRate = -1;
 
         // Ends the host (the Player) after the current frame.
         public static void Quit()
@@ -150,6 +177,13 @@ namespace UnityEngine
     {
         public static int width = 1138;
         public static int height = 640;
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
     }
 
     public static class Gizmos
@@ -201,6 +235,22 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
+    }
+
+    // Records what it is told to play and the parameters it is set to; nothing animates.
+    public sealed class Animator : Behaviour
+    {
+        public readonly List<string> played = new List<string>();
+        readonly Dictionary<string, int> integers = new Dictionary<string, int>();
+
+        public void Play(string stateName) { played.Add(stateName); }
+        public void SetInteger(string name, int value) { integers[name] = value; }
+        public int GetInteger(string name) { int v; integers.TryGetValue(name, out v); return v; }
+    }
+
+    public sealed class CanvasGroup : Behaviour
+    {
+        public float alpha = 1;
     }
 
     public sealed class Canvas : Behaviour

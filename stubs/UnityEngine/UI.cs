@@ -28,6 +28,7 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
+        public Material material;
     }
 
     public class Text : Graphic
@@ -39,6 +40,27 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Sprite overrideSprite;
+        public float fillAmount = 1;
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        // The Image the button draws with: the one on its object.
+        public Image image { get { return GetComponent<Image>(); } }
+    }
+
+    public class Button : Selectable
+    {
+    }
+
+    // A drag moves the content.
+    public class ScrollRect : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    {
+        public RectTransform content;
+
+        public virtual void OnBeginDrag(PointerEventData eventData) { }
+        public virtual void OnDrag(PointerEventData eventData) { content.anchoredPosition = content.anchoredPosition + eventData.delta; }
+        public virtual void OnEndDrag(PointerEventData eventData) { }
     }
 
     public class CanvasScaler : MonoBehaviour
