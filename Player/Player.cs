@@ -46,6 +46,7 @@ public class Player
     {
         Host.OnQuit = () => quit = true;
         Host.RegisterScene(0, LogIn);
+        Host.RegisterScene(2, Game);
         SceneManager.LoadScene(0);
     }
 
@@ -57,6 +58,21 @@ public class Player
         root.transform.Find("panel_logo0").gameObject.AddComponent<Panel_Logo0>();
         root.transform.Find("panle_login").gameObject.AddComponent<Panel_Login>();
         root.AddComponent<LogoMain>();
+    }
+
+    // Scene 2: the canvas, the HUD (found by its name) with seven ball images a side and six
+    // pockets, the spin ball's size, then GameMain, which starts the game of the mode set; the
+    // tutorial works the HUD's power slider.
+    static void Game()
+    {
+        UICanvas();
+        Host.ArrayLengths["BallImageController.balls"] = 7;
+        Host.ArrayLengths["PocketController.pockets"] = 6;
+        HUD hud = Host.SceneObject("HUD").AddComponent<HUD>();
+        hud.spinBall.panelSpin.bigRadius = 80;
+        GameObject main = Host.SceneObject("GameMain");
+        main.transform.Find("panel_play/panel_gameTut/panel_tutMoveFree").gameObject.AddComponent<Panel_TutMoveFree>().panel_powerSlider = hud.powerSlider;
+        main.AddComponent<GameMain>();
     }
 
     // Every scene's canvas: tagged "_UICanvas", with Panel_Bg where pop-ups go.
@@ -112,9 +128,7 @@ public class Player
                 case "click": Click(words[1], words[2], words.Skip(3).ToArray()); break;
                 case "set": Set(words[1], string.Join(" ", words.Skip(2))); break;
                 case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
-                case "pointer":
-                    Host.Touch(Component(words[1]).gameObject, words[2], new Vector2(Number(words[3]), Number(words[4])));
-                    break;
+                case "pointer": Host.Touch(PointedAt(words[1]), words[2], new Vector2(Number(words[3]), Number(words[4]))); break;
                 case "add": Host.SceneObject(words[1]).AddComponent(FindType(words[1])); break;
                 case "wait": waitFrames = (int)Math.Round(Number(words[1]) * FramesPerSecond); break;
                 case "show": Show(); break;
@@ -170,6 +184,15 @@ public class Player
         MemberInfo member = Member(target, last);
         if (member is FieldInfo) ((FieldInfo)member).SetValue(target, Convert(value, ((FieldInfo)member).FieldType));
         else ((PropertyInfo)member).SetValue(target, Convert(value, ((PropertyInfo)member).PropertyType), null);
+    }
+
+    // "Type[#n]" or a field of it, "Type[#n].field[.field…]", holding a component or an object.
+    static GameObject PointedAt(string path)
+    {
+        string[] parts = path.Split('.');
+        object target = Component(parts[0]);
+        for (int i = 1; i < parts.Length; i++) target = Get(target, parts[i]);
+        return target is GameObject ? (GameObject)target : ((Component)target).gameObject;
     }
 
     // The loaded scene, every active object that holds text with that text, and the OnGUI labels.

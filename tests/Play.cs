@@ -7,12 +7,14 @@ using Xunit;
 // The engine stand-in is one per process: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// A run of the Player from its start, as its Main does but on a faster clock (a frame each 5 ms,
-// time for the network's replies): Run types lines, runs frames until they are done, and returns
-// what was printed.
+// A run of the Player from its start, as its Main does but on a faster clock: Run types lines,
+// runs frames until they are done, and returns what was printed.
 public class Play
 {
     public readonly Player player = new Player();
+
+    // Real milliseconds a frame: time for the network; games alone need none.
+    public int frameSleep = 5;
 
     public Play()
     {
@@ -38,7 +40,7 @@ public class Play
             {
                 Assert.True(frame++ < 100000, "the Player did not finish the lines");
                 player.Step();
-                Thread.Sleep(5);
+                Thread.Sleep(frameSleep);
             }
             while (!player.quit && !player.Idle);
         }

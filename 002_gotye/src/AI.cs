@@ -1156,7 +1156,9 @@ public class AI
 								}			
 							}
 							
-							if(balls[i] == toCheck)
+							// The position is accepted if the cue ball's path is clear or its first
+							// hit is ball i.
+							if(toCheck == null || balls[i] == toCheck)
 							{
 								// The hit vector is stored in the cue ball's movement and
 								// smBallAlreadyAim is set, so the next selectHitVector call takes

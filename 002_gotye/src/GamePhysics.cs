@@ -517,6 +517,9 @@ public class GamePhysics
 
 
 			case COLLISION_CORNER:
+			    // Saved as in the wall case, for a side-spin rebound that ends up pointing into the
+			    // corner.
+			    smFirstballVectorContainer.copy(firstBall.mMovement);
 				firstBall.mMovement.mFromPoint.sub(secondObject.mMovement.mToPoint, smBetweenCentersContainer);
 				smBetweenCentersContainer.normalize();
 				
@@ -537,13 +540,13 @@ public class GamePhysics
 			        firstBall.mMovement.resetRelative((firstBall.mMovement.mYComponent * firstBall.smSpinSide) / 800,
 			                           -((firstBall.mMovement.mXComponent * firstBall.smSpinSide) / 800));
 
-			        int newEdp = firstBall.mMovement.dot(smSomeOtherVectorContainer);
+			        int newEdp = firstBall.mMovement.dot(smBetweenCentersContainer);
 			        
 			        if(newEdp <= 0)
 			        {
 			            firstBall.mMovement.copy(smFirstballVectorContainer);
-			            multipleX = (int) ((int)((long)b * (long)smSomeOtherVectorContainer.mXComponent >> 12) * 4400L >> 12);
-			            multipleY = (int) ((int)((long)b * (long)smSomeOtherVectorContainer.mYComponent >> 12) * 4400L >> 12);
+			            multipleX = (int) ((int)((long)b * (long)smBetweenCentersContainer.mXComponent >> 12) * 4400L >> 12);
+			            multipleY = (int) ((int)((long)b * (long)smBetweenCentersContainer.mYComponent >> 12) * 4400L >> 12);
 			            
 			            
 			            firstBall.mMovement.resetRelative(-multipleX, -multipleY);

@@ -136,8 +136,9 @@ public class PanelSpin : MonoBehaviour
     Vector2 CalculatePosOnCircle(float radius, Vector2 center)
     {
         // Projects the point along its ray from the origin. Example: radius 10, point (6,8) gives
-        // k 4/3 and returns (6,8); (3,4) scaled gives the same. When x is 0 the slope is infinite
-        // and the result is not a number.
+        // k 4/3 and returns (6,8); (3,4) scaled gives the same. A point with x 0 lies straight up
+        // or down, where the slope is infinite.
+        if (center.x == 0) return new Vector2(0, center.y < 0 ? -radius : radius);
         float _k = center.y / center.x;
         // The sign of x picks the side of the circle, since the slope alone cannot tell opposite
         // directions apart.

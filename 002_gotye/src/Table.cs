@@ -299,7 +299,7 @@ public class Table
 			}
 
 			if( _k >= 0 && _k < balls.Length )
-				balls[ ballNumber ].moveAbsolute( spots[ ballNumber ] );
+				balls[ ballNumber ].moveAbsolute( spots[ _k ] );
 			else
 			{
 				placeRandomly( 57344, balls[ ballNumber ] );

@@ -106,10 +106,11 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        // On content a missing one is added here, as the prefab would hold it.
         public T GetComponentInChildren<T>()
         {
             T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : default(T);
+            return all.Length > 0 ? all[0] : content ? GetComponent<T>() : default(T);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -291,6 +292,9 @@ namespace UnityEngine
         // Space.Self: the move is along the object's own axes.
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Translate(Vector3 translation) { position = position + rotation * translation; }
+
+        // About an axis of the object's own, by degrees.
+        public void Rotate(Vector3 axis, float angle) { m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
     }
 
     // Every game object here carries a RectTransform, so UI code finds one wherever it looks.
@@ -304,6 +308,12 @@ namespace UnityEngine
         {
             get { return localPosition; }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+
+        public Vector3 anchoredPosition3D
+        {
+            get { return localPosition; }
+            set { localPosition = value; }
         }
 
         public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }

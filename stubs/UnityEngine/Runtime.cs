@@ -146,7 +146,10 @@ namespace UnityEngine
         public byte[] EncodeToPNG() { return new byte[0]; }
     }
 
-    public sealed class Material : Object { }
+    public sealed class Material : Object
+    {
+        public Texture mainTexture;
+    }
 
     // The network is not reached: every request fails with an error, and the texture is the
     // blank one Unity gives for a failed download.
@@ -214,6 +217,32 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public int sortingOrder;
+        Material m_material;
+
+        // Its own copy of the material, made when first asked for.
+        public Material material
+        {
+            get { if (m_material == null) m_material = new Material { name = name }; return m_material; }
+            set { m_material = value; }
+        }
+    }
+
+    public sealed class SphereCollider : Component
+    {
+        public float radius = 0.5f;
+    }
+
+    public sealed class Camera : Behaviour { }
+
+    public static class RectTransformUtility
+    {
+        // The screen is the canvas's space, unscaled and unrotated: a point is local to the
+        // rectangle by taking off the rectangle's position.
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = screenPoint - (Vector2)rect.position;
+            return true;
+        }
     }
 
     public sealed class LineRenderer : Renderer
@@ -244,6 +273,7 @@ namespace UnityEngine
         readonly Dictionary<string, int> integers = new Dictionary<string, int>();
 
         public void Play(string stateName) { played.Add(stateName); }
+        public void Stop() { played.Add("(stopped)"); }
         public void SetInteger(string name, int value) { integers[name] = value; }
         public int GetInteger(string name) { int v; integers.TryGetValue(name, out v); return v; }
     }

@@ -41,6 +41,9 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public Sprite overrideSprite;
         public float fillAmount = 1;
+
+        // Nothing is drawn, so there is no native size to take: the size stays.
+        public void SetNativeSize() { }
     }
 
     public class Selectable : MonoBehaviour
@@ -61,6 +64,14 @@ namespace UnityEngine.UI
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { content.anchoredPosition = content.anchoredPosition + eventData.delta; }
         public virtual void OnEndDrag(PointerEventData eventData) { }
+    }
+
+    public class Slider : Selectable
+    {
+        float m_value;
+
+        // Kept between 0 and 1.
+        public float value { get { return m_value; } set { m_value = Mathf.Clamp(value, 0, 1); } }
     }
 
     public class CanvasScaler : MonoBehaviour
@@ -87,6 +98,7 @@ namespace UnityEngine.EventSystems
         public Vector2 delta;
         public Vector2 pressPosition;
         public GameObject pointerPress;
+        public Camera pressEventCamera { get { return null; } }
     }
 
     public enum EventTriggerType
