@@ -240,4 +240,20 @@ public class GameTests
         Assert.Equal(new[] { 500, 300 }, new[] { X(ball), Y(ball) });
         Assert.True(ball.mMovement.mXComponent < 0);
     }
+
+    [Fact]
+    public void WhereTheRulesAskForACalledPocketTheShooterChoosesOne()
+    {
+        Play play = Offline();
+        play.Run("click Rules TranslateSubRules CallPocketOnAllShots", "wait 0.1");
+        Shoot(play, 783, 276, 1);
+        Pocket[] pockets = UnityEngine.Object.FindObjectsOfType<Pocket>();
+        Assert.Equal(6, pockets.Length);
+        Assert.False(HUD.Instance.powerSlider.gameObject.activeSelf);
+
+        play.Run("pointer Pocket#4.btn_choose down 0 0", "pointer Pocket#4.btn_choose up 0 0");
+        Assert.Equal(3, Rules.smCurPocket);
+        Assert.Equal(new[] { 3 }, UnityEngine.Object.FindObjectsOfType<Pocket>().Select(p => p.num));
+        Assert.True(HUD.Instance.powerSlider.gameObject.activeSelf);
+    }
 }

@@ -111,18 +111,15 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	}
 
 	/// <summary>
-	/// When the rules ask the shooter to call a pocket (on every shot, or on the 8), the pockets
-	/// shine and the power slider waits for the choice.
+	/// Whether the rules ask the shooter to call a pocket: on every shot, or on the 8. The power
+	/// slider then waits for the choice, and the pockets shine once the turn has begun
+	/// (smShowPockets).
 	/// </summary>
 	public bool DecideShowPockets ()
 	{
 		int next = Rules.smAITurn ? smTable.rules.smAINextBall : smTable.rules.smNextBall;
-		bool call = Rules.smSubRules == (int)Rules.SUBRULES.callPocketOnAllShots
+		return Rules.smSubRules == (int)Rules.SUBRULES.callPocketOnAllShots
 			|| (Rules.smSubRules == (int)Rules.SUBRULES.callPocketOn8Ball && next == Statics.BALL_INDEX_8);
-		if (call) {
-			HUD.Instance.ShowPockets ();
-		}
-		return call;
 	}
 
 	public bool IsRolling ()
@@ -178,6 +175,11 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		} else if (isComputerThinking && Time.time >= computerShotTime) {
 			isComputerThinking = false;
 			ComputerShot ();
+		} else if (smShowPockets) {
+			smShowPockets = false;
+			if (CanPlay () && DecideShowPockets ()) {
+				HUD.Instance.ShowPockets ();
+			}
 		}
 	}
 

@@ -48,7 +48,6 @@ public class PocketController : MonoBehaviour
 	private void ChoosePocket (int _num)
 	{
 		Rules.smCurPocket = _num;
-		GameEngine.Instance.smShowPockets = false;
 		StopShine (_num);
 		HUD.Instance.ShowPowerSlider ();
 	}
