@@ -40,7 +40,7 @@ public class GameServerTests
         }
         finally
         {
-            UnitySocket.Instance.Closed();
+            Net.CloseClient();
             server.Stop();
         }
     }

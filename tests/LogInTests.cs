@@ -67,7 +67,7 @@ public class LogInTests
         }
         finally
         {
-            UnitySocket.Instance.Closed();
+            Net.CloseClient();
             server.Stop();
         }
     }
@@ -104,7 +104,7 @@ public class LogInTests
         }
         finally
         {
-            UnitySocket.Instance.Closed();
+            Net.CloseClient();
             server.Stop();
         }
     }

@@ -13,6 +13,7 @@ public static class Net
     // A fresh run's client: no connection and no request waiting.
     public static GameServer StartServer()
     {
+        CloseClient();
         foreach (string pool in new[] { "ListPool", "ReadyPool" })
             ((List<NetRequest>)typeof(Pool).GetField(pool, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         for (int host = 2; host < 255; host++)
@@ -30,6 +31,20 @@ public static class Net
             return server;
         }
         throw new Exception("no free loopback address for the server stand-in");
+    }
+
+    // Closes the client's connection, if it has one, as UnitySocket.Closed does but without
+    // aborting the receiving thread: Mono can crash aborting a thread that is starting or ending.
+    // The closed socket ends that thread by itself.
+    public static void CloseClient()
+    {
+        const BindingFlags any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic;
+        object client = typeof(UnitySocket).GetField("_instance", any).GetValue(null);
+        if (client == null) return;
+        ((TcpClient)typeof(UnitySocket).GetField("clientSocket", any).GetValue(client)).Close();
+        ((Thread)typeof(UnitySocket).GetField("receiveThread", any).GetValue(client)).Join(5000);
+        typeof(UnitySocket).GetField("_instance", any).SetValue(null, null);
+        typeof(UnitySocket).GetField("SocketException", any).SetValue(null, null);
     }
 
     public static NetRequest Next()

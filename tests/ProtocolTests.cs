@@ -62,7 +62,7 @@ public class ProtocolTests
         }
         finally
         {
-            UnitySocket.Instance.Closed();
+            Net.CloseClient();
             server.Stop();
         }
     }

@@ -37,8 +37,8 @@ public class StaticText
 	public static string[] SHOP_ITEM_INFO = { "力度加成+", "瞄准线加长+", "观战喇叭" };
 
 	//角色
-	public static string[] heroName = { "阿杰", "小雪", "老王" };
-	public static string[] heroInfo = { "出杆稳定", "瞄准线更长", "开球更有力" };
+	public static string[] heroName = { "阿杰", "小雪", "老王", "阿美", "大熊", "小林" };
+	public static string[] heroInfo = { "出杆稳定", "瞄准线更长", "开球更有力", "加塞更准", "力量更大", "走位更好" };
 
 	//游戏
 	public const string playerWin = "获胜";

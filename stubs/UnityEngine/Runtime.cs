@@ -104,6 +104,9 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+        // Placeholders take no memory worth freeing: the loaded ones stay.
+        public static void UnloadUnusedAssets() { }
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
         public static Object Load(string path, Type type)
         {
@@ -226,6 +229,8 @@ namespace UnityEngine
             set { m_material = value; }
         }
     }
+
+    public sealed class MeshRenderer : Renderer { }
 
     public sealed class SphereCollider : Component
     {

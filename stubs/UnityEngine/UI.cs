@@ -48,6 +48,8 @@ namespace UnityEngine.UI
 
     public class Selectable : MonoBehaviour
     {
+        public bool interactable = true;
+
         // The Image the button draws with: the one on its object.
         public Image image { get { return GetComponent<Image>(); } }
     }
@@ -72,6 +74,11 @@ namespace UnityEngine.UI
 
         // Kept between 0 and 1.
         public float value { get { return m_value; } set { m_value = Mathf.Clamp(value, 0, 1); } }
+    }
+
+    public class InputField : Selectable
+    {
+        public string text = "";
     }
 
     public class CanvasScaler : MonoBehaviour
