@@ -41,11 +41,42 @@ public class Player
         return 0;
     }
 
+    // How many of each list the scenes hold, where it is not 16, by "Type.field".
+    static readonly Dictionary<string, int> ListLengths = new Dictionary<string, int>
+    {
+        { "BallImageController.balls", 7 }, { "PocketController.pockets", 6 }, { "Panel_MainMenu.obj_redPoint", 8 },
+        { "Panel_Pop_Player.text_lable", 3 }, { "Panel_Pop_Player.button_lable", 3 }, { "Panel_Pop_Player.panel_info", 3 },
+        { "Panel_Pop_OtherPlayer.button_lable", 3 }, { "Panel_Pop_OtherPlayer.panel_info", 3 },
+        { "Panel_Pop_Achievement.button_lable", 3 }, { "Panel_Pop_Achievement.text_lable", 3 },
+        { "Panel_Pop_Achievement.scrollRect_panel", 3 }, { "Panel_Pop_Achievement.add_achievement1_item", 3 },
+        { "Panel_Pop_Activities.button_lable", 2 }, { "Panel_Pop_Activities.scrollRect_panel", 2 },
+        { "Panel_Pop_Money.button_lable", 2 }, { "Panel_Pop_Money.text_lable", 2 }, { "Panel_Pop_Money.scrollRect_panel", 2 },
+        { "Panel_Pop_Shop.button_lable", 5 }, { "Panel_Pop_Shop.text_lable", 5 }, { "Panel_Pop_Shop.scrollRect_panel", 5 },
+        { "Panel_Pop_Shop.add_shop_item", 5 },
+        { "Panel_Pop_Package.button_lable", 5 }, { "Panel_Pop_Package.text_lable", 5 }, { "Panel_Pop_Package.scrollRect_panel", 5 },
+        { "Panel_Pop_Mission.button_lable", 4 }, { "Panel_Pop_Mission.text_lable", 4 }, { "Panel_Pop_Mission.scrollRect_panel", 4 },
+        { "Panel_Pop_Mission.add_mission_item", 4 },
+        { "Panel_Pop_Ranking.btn_type", 2 }, { "Panel_Pop_Ranking.button_lable", 4 }, { "Panel_Pop_Ranking.text_lable", 4 },
+        { "Panel_Pop_Ranking.scrollRect_panel", 4 },
+        { "Panel_Pop_DailyReward.pfb_weekLogin_item", 7 }, { "Panel_Pop_EnrollGame8.enrollPlayerHead", 8 },
+        { "Panel_Pop_CueInfo.image_star", 5 }, { "Panel_Pop_CueInfo.image_pro", 3 }, { "Panel_Pop_CueInfo.text_cueInfo", 3 },
+        { "Panel_Pop_CueInfo.image_starAdd", 5 }, { "Panel_Pop_CueInfo.text_proAdd", 3 }, { "Panel_Pop_CueInfo.button_LvUp", 2 },
+        { "Panel_Pop_CueLvUp.image_star", 5 }, { "Panel_Pop_CueLvUp.image_pro", 3 }, { "Panel_Pop_CueLvUp.image_proAdd", 3 },
+        { "Panel_Pop_CueLvUp.text_cueInfo", 3 }, { "Panel_Pop_CueLvUp.text_proAdd", 3 },
+        { "Panel_Pop_CueMax.image_star", 5 }, { "Panel_Pop_CueMax.image_pro", 3 }, { "Panel_Pop_CueMax.text_cueInfo", 3 },
+        { "Pop_PackageCue_Item.text_cueInfoName", 3 }, { "Pop_PackageCue_Item.image_star", 5 }, { "Pop_PackageCue_Item.text_cueInfo", 3 },
+        { "Pop_ShopCue_Item.text_cueInfoName", 3 },
+        { "PanelTournaments.quater", 4 }, { "PanelTournaments.semi", 2 }, { "PanelTournamentItem.players", 2 },
+        { "PanelTournamentLoading.playerSign", 8 },
+    };
+
     // The scene builders, then scene 0.
     public void Start()
     {
         Host.OnQuit = () => quit = true;
+        foreach (KeyValuePair<string, int> length in ListLengths) Host.ArrayLengths[length.Key] = length.Value;
         Host.RegisterScene(0, LogIn);
+        Host.RegisterScene(1, MainMenu);
         Host.RegisterScene(2, Game);
         SceneManager.LoadScene(0);
     }
@@ -60,14 +91,20 @@ public class Player
         root.AddComponent<LogoMain>();
     }
 
-    // Scene 2: the canvas, the HUD (found by its name) with seven ball images a side and six
-    // pockets, the spin ball's size, then GameMain, which starts the game of the mode set; the
-    // tutorial works the HUD's power slider.
+    // Scene 1: the canvas and MainMenuMain with its panels, the side icons' script among them.
+    static void MainMenu()
+    {
+        UICanvas();
+        GameObject root = Host.SceneObject("MainMenuMain");
+        root.transform.Find("panel_Icon").gameObject.AddComponent<Panel_Icon>();
+        root.AddComponent<MainMenuMain>();
+    }
+
+    // Scene 2: the canvas, the HUD (found by its name) with the spin ball's size, then GameMain,
+    // which starts the game of the mode set; the tutorial works the HUD's power slider.
     static void Game()
     {
         UICanvas();
-        Host.ArrayLengths["BallImageController.balls"] = 7;
-        Host.ArrayLengths["PocketController.pockets"] = 6;
         HUD hud = Host.SceneObject("HUD").AddComponent<HUD>();
         hud.spinBall.panelSpin.bigRadius = 80;
         GameObject main = Host.SceneObject("GameMain");
@@ -251,8 +288,12 @@ public class Player
         return null;
     }
 
+    // A field or property, or an element of one: "field[i]".
     static object Get(object target, string name)
     {
+        int bracket = name.IndexOf('[');
+        if (bracket > 0)
+            return ((System.Collections.IList)Get(target, name.Substring(0, bracket)))[int.Parse(name.Substring(bracket + 1).TrimEnd(']'))];
         MemberInfo m = Member(target, name);
         if (m == null) throw new Exception(target.GetType().Name + " has no field " + name);
         return m is FieldInfo ? ((FieldInfo)m).GetValue(target) : ((PropertyInfo)m).GetValue(target, null);

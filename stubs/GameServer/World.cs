@@ -26,6 +26,7 @@ public class Catalog
     public Achievement[] achievements;
     public SystemNotifyRespData[] notices;
     public ActivityRespData[] activities;
+    public GameInfo[] rules;
     public string[] marquee;
     public PlayerInfo newRole;
 }
@@ -66,6 +67,7 @@ public class World
                 case 2003: return ChangePlayerInfo(s, JsonParser.ToObject<ChangePlayerInfoReq>(body));
                 case 2004: return s.role == null ? NoRole() : Reply.Ok(Achievements(s.role));
                 case 2005: return s.role == null ? NoRole() : Reply.Ok(RedPoints(s.account));
+                case 3000: return Reply.Ok(catalog.rules.Where(r => r.gametype == JsonParser.ToObject<ChooseGameReq>(body).gametype).ToArray());
                 case 4007: return Reply.Ok(catalog.items);
                 case 5200: return Reply.Ok(catalog.notices);
                 case 5203: return Reply.Ok(catalog.activities);

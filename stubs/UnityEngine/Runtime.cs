@@ -167,8 +167,17 @@ namespace UnityEngine
 
     public static class Application
     {
-        // The game's data folder: beside the program, in Data.
-        public static string dataPath { get { return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"); } }
+        // The game's data folder: beside the program, in Data, with its Resources folder as the
+        // editor's project has it.
+        public static string dataPath
+        {
+            get
+            {
+                string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(path, "Resources"));
+                return path;
+            }
+        }
 
         public static int targetFrameRate = -1;
 
