@@ -175,6 +175,8 @@ public class MenuTests
         GameServer server = Net.StartServer();
         try
         {
+            // A run shows the start-up event images once: this is a fresh run's first menu.
+            GameInfoManager.instance.isShowAct = false;
             Play menu = Menu();
             // The start-up event images, one after another, as each closes.
             Assert.Contains("Panel_Pop_GetImage/text_name: Diamond bonus", menu.Run("show"));
