@@ -41,9 +41,11 @@ public class Player
         return 0;
     }
 
-    // How many of each list the scenes hold, where it is not 16, by "Type.field".
+    // How many of each list the scenes hold, where it is not 16, by "Type.field" (0 for lists the
+    // code fills itself).
     static readonly Dictionary<string, int> ListLengths = new Dictionary<string, int>
     {
+        { "BallImage.curSprite", 0 }, { "Panel_Pop_Package.go_packageCue_item", 0 },
         { "BallImageController.balls", 7 }, { "PocketController.pockets", 6 }, { "Panel_MainMenu.obj_redPoint", 8 },
         { "Panel_Pop_Player.text_lable", 3 }, { "Panel_Pop_Player.button_lable", 3 }, { "Panel_Pop_Player.panel_info", 3 },
         { "Panel_Pop_OtherPlayer.button_lable", 3 }, { "Panel_Pop_OtherPlayer.panel_info", 3 },

@@ -12,6 +12,15 @@ public class Account
     public string passwd;
     public PlayerInfo role;
     public List<long> friends = new List<long>();
+    public List<PackageCueInfo> package = new List<PackageCueInfo>();
+}
+
+// The new role, with the items it starts with.
+public class NewRole : PlayerInfo
+{
+    public int cueItem;
+    public int tableItem;
+    public int heroItem;
 }
 
 // An achievement counts one of the role's stats (a PlayerInfo field) up to its value.
@@ -28,10 +37,12 @@ public class Catalog
     public ActivityRespData[] activities;
     public GameInfo[] rules;
     public string[] marquee;
-    public PlayerInfo newRole;
+    public NewRole newRole;
+    public ShopEntry[] shops;
+    public GetChargeInfoRespData[] charges;
 }
 
-public class World
+public partial class World
 {
     readonly Catalog catalog;
     readonly List<Account> accounts = new List<Account>();
@@ -68,7 +79,13 @@ public class World
                 case 2004: return s.role == null ? NoRole() : Reply.Ok(Achievements(s.role));
                 case 2005: return s.role == null ? NoRole() : Reply.Ok(RedPoints(s.account));
                 case 3000: return Reply.Ok(catalog.rules.Where(r => r.gametype == JsonParser.ToObject<ChooseGameReq>(body).gametype).ToArray());
+                case 3700: return s.role == null ? NoRole() : Reply.Ok(Package(s.account, JsonParser.ToObject<GetPackageContentReq>(body).shoptype));
+                case 4000: return s.role == null ? NoRole() : Reply.Ok(Shop(s.account, JsonParser.ToObject<GetShopContentReq>(body).shoptype));
+                case 4002: return s.role == null ? NoRole() : Buy(s.account, JsonParser.ToObject<BuyGoodsReq>(body));
+                case 4003: return s.role == null ? NoRole() : Use(s.account, JsonParser.ToObject<UseGoodsReq>(body));
+                case 4006: return s.role == null ? NoRole() : UpgradeCue(s.account, JsonParser.ToObject<CueStarUpReq>(body).gid, false);
                 case 4007: return Reply.Ok(catalog.items);
+                case 4008: return s.role == null ? NoRole() : UpgradeCue(s.account, JsonParser.ToObject<CueGradeUpReq>(body).gid, true);
                 case 5200: return Reply.Ok(catalog.notices);
                 case 5203: return Reply.Ok(catalog.activities);
                 case 6005: return FriendRanking(s, JsonParser.ToObject<FriendRankingReq>(body));
@@ -118,35 +135,30 @@ public class World
         s.account = a;
         if (a.role == null)
         {
-            a.role = NewRole(a.info);
+            NewRole(a);
             return NoRole();
         }
-        return Reply.Ok(RoleData(a.role));
+        return Reply.Ok(RoleData(a));
     }
 
-    PlayerInfo NewRole(RegisterInfo info)
+    PlayerInfo NewRole(Account a)
     {
         PlayerInfo role = JsonParser.ToObject<PlayerInfo>(JsonParser.ToString(catalog.newRole));
-        role.uid = info.accountid;
-        role.userid = info.userid;
-        role.nickname = "Guest" + info.accountid;
-        role.cue.gid = role.uid * 100 + 1;
-        role.table.gid = role.uid * 100 + 2;
-        role.character.gid = role.uid * 100 + 3;
+        role.uid = a.info.accountid;
+        role.userid = a.info.userid;
+        role.nickname = "Guest" + a.info.accountid;
+        a.role = role;
+        foreach (int item in new[] { catalog.newRole.cueItem, catalog.newRole.tableItem, catalog.newRole.heroItem })
+            Equip(a, Own(a, item, 1, 0));
         return role;
     }
 
-    PlayerInfoRespData RoleData(PlayerInfo role)
+    PlayerInfoRespData RoleData(Account a)
     {
         PlayerInfoRespData data = new PlayerInfoRespData();
-        data.role = role;
-        data.achievement = Achievements(role, true).Select(x => new AchievementsAcquired { achievementid = x.id }).ToArray();
-        data.goods = new[]
-        {
-            new GoodsItem { itemid = role.cue.itemid, num = 1, useflag = 1 },
-            new GoodsItem { itemid = role.table.itemid, num = 1, useflag = 1 },
-            new GoodsItem { itemid = role.character.itemid, num = 1, useflag = 1 },
-        };
+        data.role = a.role;
+        data.achievement = Achievements(a.role, true).Select(x => new AchievementsAcquired { achievementid = x.id }).ToArray();
+        data.goods = a.package.Select(x => new GoodsItem { itemid = x.itemid, num = x.num, useflag = x.useflag }).ToArray();
         return data;
     }
 
@@ -155,7 +167,7 @@ public class World
     {
         Account a = AccountOf(req.uid);
         if (a == null || a.role == null) return Reply.Error(5, "no such player");
-        Reply reply = Reply.Ok(RoleData(a.role));
+        Reply reply = Reply.Ok(RoleData(a));
         if (a == s.account && catalog.marquee.Length > 0)
         {
             reply.pushCmd = 5202;
@@ -169,7 +181,7 @@ public class World
         if (s.role == null) return NoRole();
         if (!string.IsNullOrEmpty(req.nickname)) s.role.nickname = req.nickname;
         if (!string.IsNullOrEmpty(req.face)) s.role.face = req.face;
-        return Reply.Ok(RoleData(s.role));
+        return Reply.Ok(RoleData(s.account));
     }
 
     static int Stat(PlayerInfo role, string field)
