@@ -5,10 +5,7 @@ public class GameServerTests
 {
     static NetRequest Call(int cmd, Req body)
     {
-        NetRequest req = new NetRequest();
-        req.msg = new RequestMsg(cmd, body);
-        req.onCompleteDelegate = (header, s) => { };
-        UnitySocket.Instance.Send(req);
+        NetRequest req = Net.Send(cmd, body);
         Assert.Same(req, Net.Next());
         return req;
     }

@@ -47,6 +47,16 @@ public static class Net
         typeof(UnitySocket).GetField("SocketException", any).SetValue(null, null);
     }
 
+    // A request as Messager.StartWWW makes it, sent through UnitySocket.
+    public static NetRequest Send(int cmd, Req body)
+    {
+        NetRequest req = new NetRequest();
+        req.msg = new RequestMsg(cmd, body);
+        req.onCompleteDelegate = (header, s) => { };
+        UnitySocket.Instance.Send(req);
+        return req;
+    }
+
     public static NetRequest Next()
     {
         for (int i = 0; i < 500; i++)

@@ -4,15 +4,6 @@ using Xunit;
 // requests by command id, and what matches no request is a push for MessageDispatcher.
 public class ProtocolTests
 {
-    static NetRequest Send(int cmd, Req body)
-    {
-        NetRequest req = new NetRequest();
-        req.msg = new RequestMsg(cmd, body);
-        req.onCompleteDelegate = (header, s) => { };
-        UnitySocket.Instance.Send(req);
-        return req;
-    }
-
     [Fact]
     public void RepliesFindTheirRequestsAndPushesTheirHandler()
     {
@@ -22,14 +13,14 @@ public class ProtocolTests
             RegisterReq register = new RegisterReq();
             register.macaddr = "Quick-protocol";
             register.type = "0";
-            NetRequest sent = Send(1000, register);
+            NetRequest sent = Net.Send(1000, register);
             NetRequest reply = Net.Next();
             Assert.Same(sent, reply);
             Assert.Equal(0, reply.respHeader.code);
             long account = JsonParser.ToObject<RegisterResp>(reply.resp).data.accountid;
 
-            NetRequest items = Send(4007, new GetAllItemsReq());
-            NetRequest activities = Send(5203, new ActivityReq());
+            NetRequest items = Net.Send(4007, new GetAllItemsReq());
+            NetRequest activities = Net.Send(5203, new ActivityReq());
             Assert.Same(items, Net.Next());
             Assert.Equal(3, JsonParser.ToObject<GetAllItemsResp>(items.resp).data.cues.Length);
             Assert.Same(activities, Net.Next());
@@ -37,13 +28,13 @@ public class ProtocolTests
 
             InitCharacterReq init = new InitCharacterReq();
             init.uid = account;
-            Send(2000, init);
+            Net.Send(2000, init);
             Net.Next();
             PlayerInfoReq info = new PlayerInfoReq();
             info.uid = account;
-            Send(2000, init);
+            Net.Send(2000, init);
             Net.Next();
-            Send(2002, info);
+            Net.Send(2002, info);
             Assert.Equal(2002, Net.Next().respHeader.cmd);
 
             // The ticker arrives unasked, with no callback: Messager hands it to the dispatcher,
