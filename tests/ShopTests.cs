@@ -98,4 +98,31 @@ public class ShopTests
             server.Stop();
         }
     }
+
+    [Fact]
+    public void TheCharacterIsUsedAndTheTableAndCharacterPreviewsOpen()
+    {
+        GameServer server = Net.StartServer();
+        try
+        {
+            Play menu = MenuTests.Menu();
+            menu.Run("click MainMenuMain PopShopOpen true", "wait 0.5", "click Panel_Pop_Shop PopShopLableButtonClick 2", "wait 0.5",
+                "click Pop_ShopHero#1 BuyButtonClick", "wait 0.5");
+            Assert.Equal(10, PlayerManager.Instance.SelfInfo.golds);
+            menu.Run("click MainMenuMain PopPackageOpen true", "wait 0.5", "click Panel_Pop_Package PopPackageLableButtonClick 2", "wait 0.5",
+                "click Pop_PackageHero#2 UseButtonClick", "wait 0.5");
+            Assert.Equal(5002, PlayerManager.Instance.SelfInfo.character.itemid);
+
+            menu.Run("click Panel_Pop_Package PopHeroClick 1");
+            Assert.True(MainMenuMain.instance.panel_pop_heroShow.gameObject.activeSelf);
+            Assert.Contains("text_name: " + StaticText.heroName[1], menu.Run("show"));
+            menu.Run("click Panel_Pop_Package PopPackageLableButtonClick 1", "wait 0.5", "click Panel_Pop_Package PopTableItemClick 0");
+            Assert.True(MainMenuMain.instance.panel_pop_tableShow.gameObject.activeSelf);
+        }
+        finally
+        {
+            Net.CloseClient();
+            server.Stop();
+        }
+    }
 }
