@@ -14,7 +14,7 @@ public class Play
     public readonly Player player = new Player();
 
     // Real milliseconds a frame: time for the network; games alone need none.
-    public int frameSleep = 5;
+    public int frameSleep = 20;
 
     public Play()
     {
