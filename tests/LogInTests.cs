@@ -41,35 +41,29 @@ public class LogInTests
     [Fact]
     public void ANewPlayerGoesToTheTutorialAndLogsInToTheMenuNextTime()
     {
-        GameServer server = Net.StartServer();
-        try
+        Net.Served(() =>
         {
-            Quick_SDK.quick_uid = string.Empty;
-            Environment.SetEnvironmentVariable("QUICK_UID", "login-test");
-            Play first = new Play();
-            string asked = first.Run("wait 0.1", "click Panel_Login FastLogin_ButtonClick", "show");
-            Assert.Contains("text_warning: " + StaticText.LOGIN_SDK_TISP, asked);
-            Assert.Equal("login-test", Quick_SDK.quick_uid);
+        Quick_SDK.quick_uid = string.Empty;
+        Environment.SetEnvironmentVariable("QUICK_UID", "login-test");
+        Play first = new Play();
+        string asked = first.Run("wait 0.1", "click Panel_Login FastLogin_ButtonClick", "show");
+        Assert.Contains("text_warning: " + StaticText.LOGIN_SDK_TISP, asked);
+        Assert.Equal("login-test", Quick_SDK.quick_uid);
 
-            first.Run("wait 0.1", "set Panel_Login.toggle_nickname true", "set Panel_Login.nickname alice",
-                "set Panel_Login.password secret", "click Panel_Login FastLogin_ButtonClick", "wait 2");
-            Assert.Equal(2, Host.loadedScene);
-            Assert.Equal(3, GameInfoManager.instance.gameMode);
-            Assert.Equal("alice", PlayerPrefs.GetString("loginNickname"));
-            Assert.Equal("secret", PlayerPrefs.GetString("loginPassword"));
-            Assert.Equal(3, GameInfoManager.instance.gameAllItemsData.cues.Length);
-            Assert.Equal(2, GameInfoManager.instance.info_actData.Length);
+        first.Run("wait 0.1", "set Panel_Login.toggle_nickname true", "set Panel_Login.nickname alice",
+            "set Panel_Login.password secret", "click Panel_Login FastLogin_ButtonClick", "wait 2");
+        Assert.Equal(2, Host.loadedScene);
+        Assert.Equal(3, GameInfoManager.instance.gameMode);
+        Assert.Equal("alice", PlayerPrefs.GetString("loginNickname"));
+        Assert.Equal("secret", PlayerPrefs.GetString("loginPassword"));
+        Assert.Equal(3, GameInfoManager.instance.gameAllItemsData.cues.Length);
+        Assert.Equal(2, GameInfoManager.instance.info_actData.Length);
 
-            new Play().Run("wait 0.1", "click Panel_Login FastLogin_ButtonClick", "wait 2");
-            Assert.Equal(1, Host.loadedScene);
-            Assert.Equal(PlayerManager.Instance.RegInfo.accountid, PlayerManager.Instance.SelfInfo.uid);
-            Assert.Equal(string.Empty, PlayerPrefs.GetString("loginNickname"));
-        }
-        finally
-        {
-            Net.CloseClient();
-            server.Stop();
-        }
+        new Play().Run("wait 0.1", "click Panel_Login FastLogin_ButtonClick", "wait 2");
+        Assert.Equal(1, Host.loadedScene);
+        Assert.Equal(PlayerManager.Instance.RegInfo.accountid, PlayerManager.Instance.SelfInfo.uid);
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("loginNickname"));
+        });
     }
 
     [Fact]

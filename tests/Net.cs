@@ -47,6 +47,21 @@ public static class Net
         typeof(UnitySocket).GetField("SocketException", any).SetValue(null, null);
     }
 
+    // Runs the test with the server stand-in, and closes both after.
+    public static void Served(Action test)
+    {
+        GameServer server = StartServer();
+        try
+        {
+            test();
+        }
+        finally
+        {
+            CloseClient();
+            server.Stop();
+        }
+    }
+
     // A request as Messager.StartWWW makes it, sent through UnitySocket.
     public static NetRequest Send(int cmd, Req body)
     {

@@ -7,54 +7,48 @@ public class ProtocolTests
     [Fact]
     public void RepliesFindTheirRequestsAndPushesTheirHandler()
     {
-        GameServer server = Net.StartServer();
-        try
+        Net.Served(() =>
         {
-            RegisterReq register = new RegisterReq();
-            register.macaddr = "Quick-protocol";
-            register.type = "0";
-            NetRequest sent = Net.Send(1000, register);
-            NetRequest reply = Net.Next();
-            Assert.Same(sent, reply);
-            Assert.Equal(0, reply.respHeader.code);
-            long account = JsonParser.ToObject<RegisterResp>(reply.resp).data.accountid;
+        RegisterReq register = new RegisterReq();
+        register.macaddr = "Quick-protocol";
+        register.type = "0";
+        NetRequest sent = Net.Send(1000, register);
+        NetRequest reply = Net.Next();
+        Assert.Same(sent, reply);
+        Assert.Equal(0, reply.respHeader.code);
+        long account = JsonParser.ToObject<RegisterResp>(reply.resp).data.accountid;
 
-            NetRequest items = Net.Send(4007, new GetAllItemsReq());
-            NetRequest activities = Net.Send(5203, new ActivityReq());
-            Assert.Same(items, Net.Next());
-            Assert.Equal(3, JsonParser.ToObject<GetAllItemsResp>(items.resp).data.cues.Length);
-            Assert.Same(activities, Net.Next());
-            Assert.Equal(5203, activities.respHeader.cmd);
+        NetRequest items = Net.Send(4007, new GetAllItemsReq());
+        NetRequest activities = Net.Send(5203, new ActivityReq());
+        Assert.Same(items, Net.Next());
+        Assert.Equal(3, JsonParser.ToObject<GetAllItemsResp>(items.resp).data.cues.Length);
+        Assert.Same(activities, Net.Next());
+        Assert.Equal(5203, activities.respHeader.cmd);
 
-            InitCharacterReq init = new InitCharacterReq();
-            init.uid = account;
-            Net.Send(2000, init);
-            Net.Next();
-            PlayerInfoReq info = new PlayerInfoReq();
-            info.uid = account;
-            Net.Send(2000, init);
-            Net.Next();
-            Net.Send(2002, info);
-            Assert.Equal(2002, Net.Next().respHeader.cmd);
+        InitCharacterReq init = new InitCharacterReq();
+        init.uid = account;
+        Net.Send(2000, init);
+        Net.Next();
+        PlayerInfoReq info = new PlayerInfoReq();
+        info.uid = account;
+        Net.Send(2000, init);
+        Net.Next();
+        Net.Send(2002, info);
+        Assert.Equal(2002, Net.Next().respHeader.cmd);
 
-            // The ticker arrives unasked, with no callback: Messager hands it to the dispatcher,
-            // whose latest handler for the command takes it.
-            NetRequest push = Net.Next();
-            Assert.Null(push.onCompleteDelegate);
-            string ticker = null;
-            MessageDispatcher.Instance.AddReceiveDelegate(5202, (header, s) => ticker = "replaced");
-            MessageDispatcher.Instance.AddReceiveDelegate(5202, (header, s) => ticker = JsonParser.ToObject<DrawMarqueeResp>(s).data.content);
-            MessageDispatcher.Instance.Invoke(push.respHeader, push.resp);
-            Assert.Equal("Welcome to the pool hall!", ticker);
-            MessageDispatcher.Instance.RemoveReceiveDelegate(5202);
-            ticker = null;
-            MessageDispatcher.Instance.Invoke(push.respHeader, push.resp);
-            Assert.Null(ticker);
-        }
-        finally
-        {
-            Net.CloseClient();
-            server.Stop();
-        }
+        // The ticker arrives unasked, with no callback: Messager hands it to the dispatcher,
+        // whose latest handler for the command takes it.
+        NetRequest push = Net.Next();
+        Assert.Null(push.onCompleteDelegate);
+        string ticker = null;
+        MessageDispatcher.Instance.AddReceiveDelegate(5202, (header, s) => ticker = "replaced");
+        MessageDispatcher.Instance.AddReceiveDelegate(5202, (header, s) => ticker = JsonParser.ToObject<DrawMarqueeResp>(s).data.content);
+        MessageDispatcher.Instance.Invoke(push.respHeader, push.resp);
+        Assert.Equal("Welcome to the pool hall!", ticker);
+        MessageDispatcher.Instance.RemoveReceiveDelegate(5202);
+        ticker = null;
+        MessageDispatcher.Instance.Invoke(push.respHeader, push.resp);
+        Assert.Null(ticker);
+        });
     }
 }
