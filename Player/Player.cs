@@ -83,7 +83,7 @@ public class Player
         SceneManager.LoadScene(0);
     }
 
-    // Scene 0: the canvas for pop-ups, and LogoMain with its log-in panels.
+    // Scene 0: the canvas for pop-ups, LogoMain with its log-in panels, and the billing listener.
     static void LogIn()
     {
         UICanvas();
@@ -91,6 +91,7 @@ public class Player
         root.transform.Find("panel_logo0").gameObject.AddComponent<Panel_Logo0>();
         root.transform.Find("panle_login").gameObject.AddComponent<Panel_Login>();
         root.AddComponent<LogoMain>();
+        Host.SceneObject("PayListener").AddComponent<PayListener>();
     }
 
     // Scene 1: the canvas and MainMenuMain with its panels, the side icons' script among them.
@@ -310,6 +311,7 @@ public class Player
     static object Convert(string s, Type t)
     {
         if (t == typeof(string) || t == typeof(object)) return s;
+        if (t == typeof(string[])) return s.Split(',');
         if (t.IsEnum) return Enum.Parse(t, s, true);
         if (t == typeof(Vector2) || t == typeof(Vector3))
         {

@@ -47,7 +47,35 @@ public class ShopTests
 
         string charges = menu.Run("click Panel_Pop_Money PopMoneyLableButtonClick 1", "wait 0.5", "show");
         Assert.Contains("Pop_MoneyDiamond_Item1", charges);
+        Assert.Contains("text_warning: 充值失败，请重新尝试", menu.Run("click Pop_MoneyDiamond_Item#1 BuyDiamondButtonClick", "wait 0.5", "show"));
         Assert.Equal(10, PlayerManager.Instance.SelfInfo.golds);
+        });
+    }
+
+    // The store stand-in refuses; even a purchase a test's store pays is refused by the server.
+    [Fact]
+    public void AnApplePurchaseEndsUnpaid()
+    {
+        Net.Served(() =>
+        {
+        Play menu = MenuTests.Menu();
+        menu.Run("add AppleSDKManager", "click AppleSDKManager Init zs201,zs451", "wait 2.5");
+        Assert.True(AppleSDKManager.instance.initOK);
+        var results = new System.Collections.Generic.List<bool>();
+        AppleSDKManager.Pay("zs201", "1200", results.Add);
+        menu.Run("wait 0.2");
+        Reign.InAppPurchaseManager.TestPurchasesPaid = true;
+        try
+        {
+            AppleSDKManager.Pay("zs451", "3000", results.Add);
+            menu.Run("wait 0.5");
+        }
+        finally
+        {
+            Reign.InAppPurchaseManager.TestPurchasesPaid = false;
+        }
+        Assert.Equal(new[] { false, false }, results);
+        Assert.Equal(20, PlayerManager.Instance.SelfInfo.golds);
         });
     }
 
@@ -78,6 +106,25 @@ public class ShopTests
         // No experience is left for the third: the button stays shut.
         menu.Run("click Panel_Pop_CueInfo OnButtonLvUpClick", "wait 0.5");
         Assert.Equal("500", info.text_cueInfo[0].text);
+        });
+    }
+
+    // A cue with all stars rises a grade for diamonds, back to no stars; its max panel shows the top grade's stats.
+    [Fact]
+    public void TheCueRisesAGradeAndItsMaximumShows()
+    {
+        Net.Served(() =>
+        {
+        Play menu = MenuTests.Menu();
+        menu.Run("click MainMenuMain PopShopOpen true", "wait 0.5", "click Pop_ShopCue_Item#3 BuyButtonClick", "wait 0.5",
+            "click MainMenuMain PopPackageOpen true", "wait 0.5", "click Panel_Pop_Package PopCueItemClick 1");
+        menu.Run("click Panel_Pop_CueInfo OnButtonLvUpClick", "wait 0.5");
+        Assert.Equal("200", MainMenuMain.instance.panel_pop_cueInfo.text_money.text);
+        Assert.True(MainMenuMain.instance.panel_pop_cueLvUp.gameObject.activeSelf);
+        Assert.False(MainMenuMain.instance.panel_pop_cueInfo.image_star[0].gameObject.activeSelf);
+        menu.Run("click Panel_Pop_CueInfo OnButtonMaxClick");
+        Assert.True(MainMenuMain.instance.panel_pop_cueMax.gameObject.activeSelf);
+        Assert.Equal(new[] { "620", "620", "58" }, MainMenuMain.instance.panel_pop_cueMax.text_cueInfo.Take(3).Select(t => t.text));
         });
     }
 

@@ -60,6 +60,7 @@ public class Pop_MoneyDiamond_Item : MonoBehaviour
 
     public void BuyDiamondButtonClick()
     {//购买钻石的回调
+        PayListener.instance.Pay("" + data.id, OnPayResult);
         Quick_SDK.instance.onPay(data.id, data.content, (int)data.rechargeNum, "" + PlayerManager.Instance.SelfInfo.uid + "_" + data.id + "_" + Time.deltaTime, "" + PlayerManager.Instance.SelfInfo.uid + "_" + data.id, PlayerManager.Instance.SelfInfo.sex, PlayerManager.Instance.SelfInfo.nickname);
     }
 

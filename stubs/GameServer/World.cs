@@ -89,6 +89,8 @@ public partial class World
                 case 5200: return Reply.Ok(catalog.notices);
                 case 5203: return Reply.Ok(catalog.activities);
                 case 6005: return FriendRanking(s, JsonParser.ToObject<FriendRankingReq>(body));
+                // The stand-in cannot have a receipt checked by the store, so none counts as paid.
+                case 7000: return Reply.Ok(new GetApplePayRespData { isSucceeded = 1 });
                 default: return Reply.Error(99, "unknown command " + cmd);
             }
         }

@@ -1,6 +1,7 @@
 // Stand-in for the Quick SDK (not its code): the channel's sign-in and billing service. Sign-in
 // gives the user id from the environment variable QUICK_UID, or a fresh one; billing takes no
-// money and answers unpaid (nothing here ever credits a purchase); exit ends the host.
+// money and answers unpaid (nothing here ever credits a purchase), as a billing plugin's message
+// "order|0" to the object named PayListener; exit ends the host.
 using System;
 using UnityEngine;
 
@@ -35,6 +36,8 @@ public class Quick_SDK
     {
         Debug.Log("Quick_SDK: pay asked for item " + id + " (" + content + "), price " + price + ", order " + orderId
             + ", extra " + extra + ", player " + nickname + " (sex " + sex + "): not paid, the stand-in takes no money");
+        GameObject listener = GameObject.Find("PayListener");
+        if (listener != null) listener.SendMessage("PayResult", orderId + "|0");
     }
 
     public string getChannelName() { return ChannelName; }

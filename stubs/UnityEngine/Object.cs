@@ -128,6 +128,15 @@ namespace UnityEngine
             foreach (Transform child in go.transform) Collect(child.gameObject, includeInactive, list);
         }
 
+        // Calls the method on each script of this object that has it, as a native plugin's
+        // message arrives.
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (Component c in components.ToArray())
+                if (c is MonoBehaviour && c.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)
+                    Engine.Call(c, methodName, new object[] { value });
+        }
+
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.objects.ToArray())
