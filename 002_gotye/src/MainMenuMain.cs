@@ -429,6 +429,7 @@ public class MainMenuMain : MonoBehaviour {
 		
 		panel_message.gameObject.SetActive(true);
 		MainMenuJump();
+		ShowDailyReward();
 	}
 	
 	public bool isStateOpen ()

@@ -13,6 +13,13 @@ public class Account
     public PlayerInfo role;
     public List<long> friends = new List<long>();
     public List<PackageCueInfo> package = new List<PackageCueInfo>();
+    public List<MailItem> mails = new List<MailItem>();
+    public HashSet<int> tasksClaimed = new HashSet<int>();
+    public HashSet<DateTime> loginDays = new HashSet<DateTime>();
+    public DateTime weekRewardClaimed;
+    public HashSet<int> totalRewardsClaimed = new HashSet<int>();
+    // When a gift last went to each friend, in milliseconds.
+    public Dictionary<long, long> giftTimes = new Dictionary<long, long>();
 }
 
 // The new role, with the items it starts with.
@@ -40,6 +47,11 @@ public class Catalog
     public NewRole newRole;
     public ShopEntry[] shops;
     public GetChargeInfoRespData[] charges;
+    public MailItem[] mails;
+    public Task[] tasks;
+    public Reward7Items[] weekRewards;
+    public Reward30Items[] totalRewards;
+    public int giftCoins;
 }
 
 public partial class World
@@ -88,7 +100,20 @@ public partial class World
                 case 4008: return s.role == null ? NoRole() : UpgradeCue(s.account, JsonParser.ToObject<CueGradeUpReq>(body).gid, true);
                 case 5200: return Reply.Ok(catalog.notices);
                 case 5203: return Reply.Ok(catalog.activities);
+                case 3601: return s.role == null ? NoRole() : Reply.Ok(Tasks(s.account));
+                case 3602: return s.role == null ? NoRole() : ClaimTask(s.account, JsonParser.ToObject<MissionCompleteReq>(body).id);
+                case 4103: return s.role == null ? NoRole() : Reply.Ok(DailyRewards(s.account));
+                case 4104: return s.role == null ? NoRole() : ClaimWeekReward(s.account);
+                case 4105: return s.role == null ? NoRole() : ClaimTotalReward(s.account, JsonParser.ToObject<GetTotalLoginRewardReq>(body).totalLoginDays);
+                case 5000: return s.role == null ? NoRole() : Reply.Ok(Ranking(accounts.Where(a => a.role != null).Select(a => a.role), JsonParser.ToObject<RankReq>(body).type));
+                case 5100: return s.role == null ? NoRole() : Reply.Ok(new SyncMailRespData { maillist = s.account.mails.ToArray() });
+                case 5101: return s.role == null ? NoRole() : ReadMail(s.account, JsonParser.ToObject<ReadMailReq>(body).mid);
+                case 5102: return s.role == null ? NoRole() : CollectMail(s.account, JsonParser.ToObject<GetMailItemReq>(body).mids);
+                case 5103: return s.role == null ? NoRole() : DeleteMail(s.account, JsonParser.ToObject<DeleteMailReq>(body).mids);
+                case 6000: return s.role == null ? NoRole() : AddFriend(s.account, JsonParser.ToObject<FriendAddReq>(body).targetUid);
+                case 6004: return s.role == null ? NoRole() : Reply.Ok(Friends(s.account));
                 case 6005: return FriendRanking(s, JsonParser.ToObject<FriendRankingReq>(body));
+                case 6006: return s.role == null ? NoRole() : GiveMoney(s.account, JsonParser.ToObject<FriendGiveMoneyReq>(body).targetUid);
                 // The stand-in cannot have a receipt checked by the store, so none counts as paid.
                 case 7000: return Reply.Ok(new GetApplePayRespData { isSucceeded = 1 });
                 default: return Reply.Error(99, "unknown command " + cmd);
@@ -135,6 +160,7 @@ public partial class World
         Account a = AccountOf(req.uid);
         if (a == null) return Reply.Error(3, "no account");
         s.account = a;
+        a.loginDays.Add(DateTime.Today);
         if (a.role == null)
         {
             NewRole(a);
@@ -152,6 +178,13 @@ public partial class World
         a.role = role;
         foreach (int item in new[] { catalog.newRole.cueItem, catalog.newRole.tableItem, catalog.newRole.heroItem })
             Equip(a, Own(a, item, 1, 0));
+        foreach (MailItem m in catalog.mails)
+        {
+            MailItem mail = JsonParser.ToObject<MailItem>(JsonParser.ToString(m));
+            mail.mid = a.info.accountid * 100 + a.mails.Count + 1;
+            mail.createtime = a.info.creattime;
+            a.mails.Add(mail);
+        }
         return role;
     }
 
@@ -218,6 +251,8 @@ public partial class World
     RedPointData RedPoints(Account a)
     {
         RedPointData data = new RedPointData();
+        data.mail = a.mails.Count(m => m.status == 1 || (m.itemDraw != null && m.drawisget == 0));
+        data.task = catalog.tasks.Count(t => !a.tasksClaimed.Contains(t.tid) && Stat(a.role, t.stat) >= t.t_value);
         data.achievement = Achievements(a.role, true).Count();
         data.activity = catalog.activities.Length;
         return data;
@@ -232,16 +267,20 @@ public partial class World
         };
     }
 
-    // type: 0 level, 1 coins, 2 balls pocketed, 3 tournament points; the role and its friends.
+    // The role and its friends, ranked.
     Reply FriendRanking(Session s, FriendRankingReq req)
     {
         if (s.role == null) return NoRole();
-        IEnumerable<RankPlayerInfo> rows = s.account.friends.Select(AccountOf).Where(a => a != null && a.role != null)
-            .Select(a => Rank(a.role)).Concat(new[] { Rank(s.role) });
-        Func<RankPlayerInfo, long> key = req.type == 1 ? (Func<RankPlayerInfo, long>)(r => r.coins)
-            : req.type == 2 ? (Func<RankPlayerInfo, long>)(r => r.inputBalls)
-            : req.type == 3 ? (Func<RankPlayerInfo, long>)(r => r.tournamentPoints)
+        return Reply.Ok(Ranking(s.account.friends.Select(AccountOf).Where(a => a != null && a.role != null).Select(a => a.role).Concat(new[] { s.role }), req.type));
+    }
+
+    // type: 0 level, 1 coins, 2 balls pocketed, 3 tournament points; the highest first.
+    static RankPlayerInfo[] Ranking(IEnumerable<PlayerInfo> roles, int type)
+    {
+        Func<RankPlayerInfo, long> key = type == 1 ? (Func<RankPlayerInfo, long>)(r => r.coins)
+            : type == 2 ? (Func<RankPlayerInfo, long>)(r => r.inputBalls)
+            : type == 3 ? (Func<RankPlayerInfo, long>)(r => r.tournamentPoints)
             : r => r.level;
-        return Reply.Ok(rows.OrderByDescending(key).ToArray());
+        return roles.Select(Rank).OrderByDescending(key).ToArray();
     }
 }
