@@ -56,7 +56,7 @@ public class LogInTests
         Assert.Equal(3, GameInfoManager.instance.gameMode);
         Assert.Equal("alice", PlayerPrefs.GetString("loginNickname"));
         Assert.Equal("secret", PlayerPrefs.GetString("loginPassword"));
-        Assert.Equal(3, GameInfoManager.instance.gameAllItemsData.cues.Length);
+        Assert.Equal(4, GameInfoManager.instance.gameAllItemsData.cues.Length);
         Assert.Equal(2, GameInfoManager.instance.info_actData.Length);
 
         new Play().Run("wait 0.1", "click Panel_Login FastLogin_ButtonClick", "wait 2");

@@ -38,7 +38,7 @@ public class MenuTests
         Assert.Contains("Pfb_FriendMain_Item0/text_name: " + name, shown);
         Assert.Contains("panel_message/text_message: Welcome to the pool hall!", shown);
         Assert.True(MainMenuMain.instance.panel_menu.obj_redPoint[1].activeSelf);
-        Assert.False(MainMenuMain.instance.panel_menu.obj_redPoint[2].activeSelf);
+        Assert.False(MainMenuMain.instance.panel_menu.obj_redPoint[0].activeSelf);
         });
     }
 

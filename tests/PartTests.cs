@@ -25,8 +25,11 @@ public class PartTests
     [Fact]
     public void PayListenerLogsInAndHandsThePaymentOutcomeToTheLastPayer()
     {
-        string log = Play.Lines("add PayListener", "wait 0.1",
-            "click PayListener LoginResult first|1", "click PayListener LoginResult ignored|0");
+        // The log-in scene's listener, the last woken; earlier scenes' ones are kept across loads.
+        Play play = new Play();
+        string log = play.Run("wait 0.1");
+        string last = "PayListener#" + UnityEngine.Object.FindObjectsOfType<PayListener>().Length;
+        play.Run("click " + last + " LoginResult first|1", "click " + last + " LoginResult ignored|0");
         Assert.Matches(new Regex(@"ExArgument : \d{16}\n"), log);
         PayListener listener = PayListener.instance;
         Assert.Equal("first", listener.cmccUserId);
@@ -38,16 +41,16 @@ public class PartTests
         Host.Frame(0.1f);
         Assert.True(listener != null && listener.gameObject.activeInHierarchy);
 
-        string replaced = null, last = null;
+        string replaced = null, outcome = null;
         listener.Pay("A", ok => replaced = "A" + ok);
-        listener.Pay("B", ok => last = "B" + ok);
+        listener.Pay("B", ok => outcome = "B" + ok);
         listener.PayResult("order|1");
         Assert.Null(replaced);
-        Assert.Equal("BTrue", last);
+        Assert.Equal("BTrue", outcome);
         listener.PayResult("order|0");
-        Assert.Equal("BFalse", last);
+        Assert.Equal("BFalse", outcome);
         listener.PayResult("garbled");
-        Assert.Equal("BFalse", last);
+        Assert.Equal("BFalse", outcome);
         UnityEngine.Object.DestroyImmediate(listener.gameObject);
     }
 

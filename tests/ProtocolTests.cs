@@ -21,7 +21,7 @@ public class ProtocolTests
         NetRequest items = Net.Send(4007, new GetAllItemsReq());
         NetRequest activities = Net.Send(5203, new ActivityReq());
         Assert.Same(items, Net.Next());
-        Assert.Equal(3, JsonParser.ToObject<GetAllItemsResp>(items.resp).data.cues.Length);
+        Assert.Equal(4, JsonParser.ToObject<GetAllItemsResp>(items.resp).data.cues.Length);
         Assert.Same(activities, Net.Next());
         Assert.Equal(5203, activities.respHeader.cmd);
 

@@ -83,4 +83,51 @@ public class SocialTests
         Assert.False(MainMenuMain.instance.panel_pop_dailyReward.gameObject.activeSelf);
         });
     }
+
+    // A friend made as the finish screen makes one; the gift goes to them, which ranks them first.
+    [Fact]
+    public void AFriendGetsAGiftOnceAndTheRankingsListBothInOrder()
+    {
+        Net.Served(() =>
+        {
+        MenuTests.Menu();
+        PlayerInfo friend = PlayerManager.Instance.SelfInfo;
+        Play menu = MenuTests.Menu();
+        string self = PlayerManager.Instance.SelfInfo.nickname;
+        Assert.Equal(0, Again(6000, new FriendAddReq { targetUid = friend.uid }));
+
+        Assert.Contains("text_name: " + friend.nickname, menu.Run("click MainMenuMain PopFriendOpen true", "wait 0.5", "show"));
+        Pop_Friend_Item row = UnityEngine.Object.FindObjectsOfType<Pop_Friend_Item>()[0];
+        Assert.True(row.button_giveMoney.gameObject.activeSelf);
+        Assert.Contains("text_warning: " + StaticText.TISP_GIVEMONEY, menu.Run("click Pop_Friend_Item giveMoneyButtonClick", "wait 0.5", "show"));
+        Assert.True(row.button_giveMoneyOK.gameObject.activeSelf);
+        Assert.NotEqual(0, Again(6006, new FriendGiveMoneyReq { targetUid = friend.uid }));
+        menu.Run("click Panel_Pop_Friend PopFriendCloseEvent", "click MainMenuMain PopFriendOpen true", "wait 0.5");
+        Assert.True(UnityEngine.Object.FindObjectsOfType<Pop_Friend_Item>()[0].button_giveMoneyOK.gameObject.activeSelf);
+
+        menu.Run("click Panel_Pop_Friend PopFriendItemClick 0", "wait 0.5");
+        Assert.Equal(new[] { friend.nickname, "5100" }, new[] { Other().text_nickName.text, Other().text_coinsNum.text });
+        menu.Run("click Panel_Pop_OtherPlayer CloseEvent");
+
+        menu.Run("click MainMenuMain PopRankingOpen true", "wait 0.5");
+        foreach (int type in new[] { 0, 1 })
+        {
+            menu.Run("click Panel_Pop_Ranking PopRackingTypeButtonClick " + type, "wait 0.5");
+            for (int tab = 0; tab < 4; tab++)
+            {
+                string rows = menu.Run("click Panel_Pop_Ranking PopRankingLableButtonClick " + tab, "wait 0.5", "show");
+                Assert.Contains("text_playerName: " + self, rows);
+            }
+            string coins = menu.Run("click Panel_Pop_Ranking PopRankingLableButtonClick 1", "wait 0.5", "show");
+            Assert.True(coins.IndexOf("text_playerName: " + friend.nickname) < coins.IndexOf("text_playerName: " + self));
+        }
+        menu.Run("click Panel_Pop_Ranking PopRankingMoneyItemClick 1", "wait 0.5");
+        Assert.Equal(self, Other().text_nickName.text);
+        });
+    }
+
+    static Panel_Pop_OtherPlayer Other()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Panel_Pop_OtherPlayer>()[0];
+    }
 }
