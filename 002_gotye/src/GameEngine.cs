@@ -7,6 +7,10 @@ using UnityEngine.EventSystems;
 /// through GamePhysics until all rest, then asks Rules about fouls, pocketed balls, the groups, the
 /// next ball and the end, and hands the turn on through the HUD; the computer plays its own turns.
 /// A drag on the table aims, or moves the cue ball when it is in hand.
+/// Online (1v1, tournament and wager tables) this side's cue moves go to the server (3201) and
+/// each of its shots, once over, with its set-up and outcome (3202); the other side's arrive as
+/// pushes (3200, 3202) and are played here the same way, and the server's end (push 3205) names
+/// the winner and the prize.
 /// Physics units are 4096 to one table unit; the balls sit on rt_table at their table units.
 /// </summary>
 public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
@@ -36,6 +40,23 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	private bool isMovingCueBall;
 	private bool isComputerThinking;
 	private float computerShotTime;
+	private bool isOwnOnlineShot;
+	private int[] shotHit;
+	private NetPoint shotWhite;
+	private int shotPower;
+	private List<InputBall> shotPocketed = new List<InputBall> ();
+	private NewSyncTableRespData tableEnd;
+
+	private class ShotPush : Resp
+	{
+		public HitBallReq data;
+	}
+
+	public static bool IsOnline ()
+	{
+		int mode = GameInfoManager.instance.gameMode;
+		return mode == 0 || mode == 1 || mode == 4;
+	}
 
 	/// <summary>
 	/// Builds the table and its balls for the mode and gives the first turn.
@@ -68,11 +89,20 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		isRolling = false;
 		isCueBallInHand = false;
 		isComputerThinking = false;
+		tableEnd = null;
+		if (IsOnline ()) {
+			MessageDispatcher.Instance.AddReceiveDelegate (3200, OnCueMove);
+			MessageDispatcher.Instance.AddReceiveDelegate (3202, OnShot);
+			MessageDispatcher.Instance.AddReceiveDelegate (3205, OnTableEnd);
+		}
 		HUD.Instance.Reset ();
 		if (GameInfoManager.instance.gameMode == -1) {
 			HUD.Instance.SetPlayerInfo ();
 		} else {
 			HUD.Instance.UpdatePlayerInfo (PlayerManager.Instance.SelfInfo, PlayerManager.Instance.OppenentInfo0);
+		}
+		if (GameInfoManager.instance.gameMode == 4) {
+			HUD.Instance.vsCount.UpdateGamblingUI (GameInfoManager.instance.newSyncTableData.endingCoins);
 		}
 		HUD.Instance.SwitchTurn (!Rules.smAITurn);
 		ComputerTurn ();
@@ -140,12 +170,98 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		hit.normalize ();
 		hit.mul ((int)(_power * MAX_HIT_STRENGTH * cue.PowerRatio ()), true);
 		SpinBall spin = HUD.Instance.spinBall;
+		isOwnOnlineShot = IsOnline ();
+		shotPower = (int)(_power * MAX_HIT_STRENGTH);
 		Hit (hit.mXComponent, hit.mYComponent, cue.Spin (spin.spinX), cue.Spin (spin.spinY));
+	}
+
+	private static NetPoint ToNet (int _x, int _y)
+	{
+		NetPoint p = new NetPoint ();
+		p.x = _x;
+		p.y = _y;
+		return p;
+	}
+
+	private static void Ignore (Header header, string s)
+	{
+	}
+
+	/// <summary>
+	/// The other side's shot, played from the same set-up.
+	/// </summary>
+	private void OnShot (Header header, string s)
+	{
+		HitBallReq shot = JsonParser.ToObject<ShotPush> (s).data;
+		if (smTable == null || isRolling || shot == null) {
+			return;
+		}
+		Ball cueBall = smTable.allBalls [0];
+		cueBall.moveAbsolute (new Point (shot.white.x, shot.white.y, true));
+		cueBall.SetBallPosition ();
+		Cue.smCueVector.reset (shot.cue.x, shot.cue.y);
+		isOwnOnlineShot = false;
+		Hit (shot.cue.x, shot.cue.y, shot.spin.x, shot.spin.y);
+	}
+
+	/// <summary>
+	/// The other side aiming, or moving the cue ball in hand.
+	/// </summary>
+	private void OnCueMove (Header header, string s)
+	{
+		GetCueInfoResp resp = JsonParser.ToObject<GetCueInfoResp> (s);
+		if (smTable == null || isRolling || resp.data == null || resp.data.moveVector == null) {
+			return;
+		}
+		foreach (MoveVector move in resp.data.moveVector) {
+			Ball cueBall = smTable.allBalls [0];
+			cueBall.moveAbsolute (new Point (move.white.x, move.white.y, true));
+			cueBall.SetBallPosition ();
+			if (move.cue.x != 0 || move.cue.y != 0) {
+				Cue.smCueVector.reset (move.cue.x, move.cue.y);
+			}
+		}
+	}
+
+	private void OnTableEnd (Header header, string s)
+	{
+		NewSearchOppenentResp resp = JsonParser.ToObject<NewSearchOppenentResp> (s);
+		if (header.code == 0 && resp.data != null && resp.data.winner != null) {
+			tableEnd = resp.data;
+		}
+	}
+
+	private void SendCueMove ()
+	{
+		if (!IsOnline () || Rules.smAITurn) {
+			return;
+		}
+		Point white = smTable.allBalls [0].mMovement.mFromPoint;
+		Messager.Instance.SendCueInfo (PlayerManager.Instance.TableId, 0, ToNet (Cue.smCueVector.mXComponent, Cue.smCueVector.mYComponent), ToNet (0, 0),
+			ToNet (white.mXCoord, white.mYCoord), 0, 0, 0, MAX_HIT_STRENGTH, -1, Ignore);
+	}
+
+	/// <summary>
+	/// This side's shot, once over: its set-up, the first ball touched, the balls pocketed and
+	/// where every ball lies.
+	/// </summary>
+	private void SendShot ()
+	{
+		Ball[] balls = smTable.allBalls;
+		NetPoint[] points = new NetPoint[balls.Length];
+		for (int i = 0; i < balls.Length; i++) {
+			points [i] = ToNet (balls [i].mMovement.mFromPoint.mXCoord, balls [i].mMovement.mFromPoint.mYCoord);
+		}
+		Messager.Instance.HitBall (PlayerManager.Instance.TableId, firstTouchedBall, shotPocketed.Count > 0 ? shotPocketed [0].pocketindex : -1, shotPower,
+			ToNet (shotHit [0], shotHit [1]), ToNet (shotHit [2], shotHit [3]), shotWhite, shotPocketed.ToArray (), points, Ignore);
 	}
 
 	private void Hit (int _x, int _y, int _spinX, int _spinY)
 	{
 		Ball cueBall = smTable.allBalls [0];
+		shotHit = new int[] { _x, _y, _spinX, _spinY };
+		shotWhite = ToNet (cueBall.mMovement.mFromPoint.mXCoord, cueBall.mMovement.mFromPoint.mYCoord);
+		shotPocketed.Clear ();
 		cueBall.mMovement.reset (0, 0);
 		cueBall.smSpinForwardVector.reset (0, 0);
 		cueBall.hitWithMovement (_x, _y, _spinX, _spinY);
@@ -296,6 +412,10 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		ball.PocketAnimation (this, ball.mNumber);
 		ball.mIsMoving = false;
 		pocketedBalls.Add (ball.mNumber);
+		InputBall input = new InputBall ();
+		input.number = ball.mNumber;
+		input.pocketindex = _pocketIndex;
+		shotPocketed.Add (input);
 		Debug.Log ("Pocketed: ball " + ball.mNumber + " in pocket " + _pocketIndex);
 	}
 
@@ -308,6 +428,10 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	{
 		Rules rules = smTable.rules;
 		Ball[] balls = smTable.allBalls;
+		if (isOwnOnlineShot) {
+			isOwnOnlineShot = false;
+			SendShot ();
+		}
 		bool cueBallPocketed = balls [0].mIsPocketed;
 		bool foul = cueBallPocketed || firstTouchedBall == -1 || rules.checkCueBallContact (firstTouchedBall);
 		bool legal = false;
@@ -389,7 +513,11 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		HUD.Instance.ShowVsCount ();
 		HUD.Instance.StopCountdown ();
 		HUD.Instance.ShowWin (_leftWins ? 0 : 1, delegate {
-			ShowFinish (_leftWins, null);
+			if (tableEnd != null) {
+				ShowFinish (tableEnd.winner, tableEnd.won);
+			} else {
+				ShowFinish (_leftWins, null);
+			}
 		});
 	}
 
@@ -420,7 +548,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 
 	private bool CanPlay ()
 	{
-		return smTable != null && !isRolling && !isComputerThinking && !(GameInfoManager.instance.gameMode == 2 && Rules.smAITurn);
+		return smTable != null && !isRolling && !isComputerThinking && !(GameInfoManager.instance.gameMode != -1 && Rules.smAITurn);
 	}
 
 	public void OnPointerDown (PointerEventData eventData)
@@ -459,6 +587,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		Point from = smTable.allBalls [0].mMovement.mFromPoint;
 		if (p.mXCoord != from.mXCoord || p.mYCoord != from.mYCoord) {
 			Cue.smCueVector.reset (p.mXCoord - from.mXCoord, p.mYCoord - from.mYCoord);
+			SendCueMove ();
 		}
 	}
 
@@ -484,5 +613,6 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		}
 		balls [0].SetBallPosition ();
 		HUD.Instance.ShowHand (balls [0].ballGameObject.transform.localPosition);
+		SendCueMove ();
 	}
 }

@@ -1,12 +1,43 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// The chat of a table, closed until opened.
+/// Chat at an online table: a line typed here goes to the other side (Chat, 3400) and shows over
+/// this player; the other side's lines arrive as push 3400 and show over the opponent.
 /// </summary>
 public class Panel_GameChat : MonoBehaviour
 {
+	public InputField input_chat;
+
 	public void InitChatData ()
 	{
-		gameObject.SetActive (false);
+		gameObject.SetActive (GameEngine.IsOnline ());
+		MessageDispatcher.Instance.AddReceiveDelegate (3400, OnChatPush);
+	}
+
+	public void OnClick_Send ()
+	{
+		if (string.IsNullOrEmpty (input_chat.text)) {
+			return;
+		}
+		Messager.Instance.Chat (PlayerManager.Instance.TableId, input_chat.text, OnChatComplete);
+		input_chat.text = string.Empty;
+	}
+
+	private void OnChatComplete (Header header, string s)
+	{
+		if (header.code == 0) {
+			HUD.Instance.ShowSelfChatMsg (JsonParser.ToObject<ChatResp> (s).data);
+		} else {
+			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
+		}
+	}
+
+	private void OnChatPush (Header header, string s)
+	{
+		GetChatResp resp = JsonParser.ToObject<GetChatResp> (s);
+		if (resp.data != null) {
+			HUD.Instance.ShowOpponentChatMsg (resp.data.msg);
+		}
 	}
 }

@@ -2,7 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The end of a game: both players, the winner marked with the prize, and the way back — to the
-/// log-in for the offline game and the tutorial, else to the main menu.
+/// log-in for the offline game and the tutorial, else to the main menu. At an online table the
+/// player may continue (ContinueGame, 3300): when both do, the server starts the next game
+/// (push 3206); going back leaves the table (QuitFinishStatus, 3301).
 /// </summary>
 public class Panel_GameFinish : MonoBehaviour
 {
@@ -23,9 +25,42 @@ public class Panel_GameFinish : MonoBehaviour
 		}
 	}
 
+	public void OnClick_Continue ()
+	{
+		SoundManager.instance.PlayNewAUD (0);
+		MessageDispatcher.Instance.AddReceiveDelegate (3206, OnNextGame);
+		Messager.Instance.ContinueGame (PlayerManager.Instance.TableId, OnContinueComplete);
+	}
+
+	private void OnContinueComplete (Header header, string s)
+	{
+		if (header.code != 0) {
+			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
+		}
+	}
+
+	private void OnNextGame (Header header, string s)
+	{
+		MessageDispatcher.Instance.RemoveReceiveDelegate (3206);
+		GameInfoManager.instance.newSyncTableData = JsonParser.ToObject<NewSearchOppenentResp> (s).data;
+		GameMain.instance.showGameFinish (false);
+		if (GameInfoManager.instance.gameMode == 4) {
+			GameMain.instance.StartGambling0 ();
+		} else {
+			GameMain.instance.Start1V1ContinueGame ();
+		}
+	}
+
+	private static void OnQuitComplete (Header header, string s)
+	{
+	}
+
 	public void OnClick_Back ()
 	{
 		SoundManager.instance.PlayNewAUD (0);
+		if (GameEngine.IsOnline ()) {
+			Messager.Instance.QuitFinishStatus (PlayerManager.Instance.TableId, OnQuitComplete);
+		}
 		int mode = GameInfoManager.instance.gameMode;
 		if (mode == -1 || mode == 3) {
 			GameMain.instance.gotoSceneLogo ();

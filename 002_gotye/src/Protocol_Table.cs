@@ -251,8 +251,22 @@ public class NetPoint{
 	public int y;
 }
 
+/// <summary>
+/// A ball pocketed by a shot, and the pocket it fell in.
+/// </summary>
 public class InputBall{
+	public int number;
+	public int pocketindex;
 }
 
+/// <summary>
+/// A cue move as SendCueInfoReq sends it, passed on to the other players at the table.
+/// </summary>
 public class MoveVector{
+	public int power;
+	public NetPoint cue;
+	public NetPoint spin;
+	public NetPoint white;
+	public int status;
+	public int pocketindex;
 }

@@ -100,6 +100,13 @@ public partial class World
                 case 4008: return s.role == null ? NoRole() : UpgradeCue(s.account, JsonParser.ToObject<CueGradeUpReq>(body).gid, true);
                 case 5200: return Reply.Ok(catalog.notices);
                 case 5203: return Reply.Ok(catalog.activities);
+                case 3001: return s.role == null ? NoRole() : Enroll(s, JsonParser.ToObject<EnrollGameReq>(body).ruleid);
+                case 3003: return s.role == null ? NoRole() : CancelEnroll(s);
+                case 3201: return s.role == null ? NoRole() : CueMove(s, JsonParser.ToObject<SendCueInfoReq>(body));
+                case 3202: return s.role == null ? NoRole() : Shot(s, JsonParser.ToObject<HitBallReq>(body));
+                case 3300: return s.role == null ? NoRole() : AfterGame(s, true);
+                case 3301: return s.role == null ? NoRole() : AfterGame(s, false);
+                case 3400: return s.role == null ? NoRole() : Chat(s, JsonParser.ToObject<ChatReq>(body));
                 case 3601: return s.role == null ? NoRole() : Reply.Ok(Tasks(s.account));
                 case 3602: return s.role == null ? NoRole() : ClaimTask(s.account, JsonParser.ToObject<MissionCompleteReq>(body).id);
                 case 4103: return s.role == null ? NoRole() : Reply.Ok(DailyRewards(s.account));

@@ -1,0 +1,129 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Online play: the test's Player and a peer Player in its own process, at one server stand-in.
+public class OnlineTests
+{
+    // A role made here for the peer, which then logs in to the menu.
+    static Peer PeerInMenu()
+    {
+        string uid = "peer-" + Guid.NewGuid().ToString("N");
+        Quick_SDK.quick_uid = uid;
+        new Play().Run("wait 0.1", "click Panel_Login FastLogin_ButtonClick", "wait 2");
+        Peer peer = new Peer(uid);
+        peer.Type("wait 0.2", "click Panel_Login FastLogin_ButtonClick", "wait 0.5", "click Panel_Login FastLogin_ButtonClick", "wait 2",
+            "click MainMenuMain setStateOpen", "wait 0.3", "show");
+        return peer;
+    }
+
+    // Until the test's Player has its table (the enrolment head settles first).
+    static void AtTable(Play play)
+    {
+        for (int i = 0; i < 300 && (Host.loadedScene != 2 || GameEngine.Instance == null || GameEngine.Instance.smTable == null); i++)
+            play.Run("wait 0.1");
+        Assert.Equal(2, Host.loadedScene);
+    }
+
+    static string[] Shot(int x, int y, double power)
+    {
+        return new[] { "pointer GameEngine down " + x + " " + y, "pointer GameEngine up " + x + " " + y,
+            "set Panel_GamePowerSlider.slider " + power.ToString(CultureInfo.InvariantCulture), "click Panel_GamePowerSlider OnReleasePower" };
+    }
+
+    // The last shot's outcome in a log, without its end, which each side names as its own.
+    static string Outcome(string log)
+    {
+        string line = log.Split('\n').Last(l => l.StartsWith("Shot over:"));
+        return line.Substring(0, line.IndexOf(", end"));
+    }
+
+    // The same place for a ball on both tables, typed as positions in physics units.
+    static string[] Place(int ball, int x, int y)
+    {
+        string at = "set GameEngine.smTable.allBalls[" + ball + "].mMovement.";
+        return new[] { at + "mFromPoint.mXCoord " + (x << 12), at + "mFromPoint.mYCoord " + (y << 12), at + "mToPoint.mXCoord " + (x << 12), at + "mToPoint.mYCoord " + (y << 12) };
+    }
+
+    // Both tables set alike; the one to play sinks the 8 too early and loses. Returns this
+    // side's log of it, once the peer has its shot's end too.
+    static string SinkTheEight(Play me, Peer peer, int shots)
+    {
+        string[] setUp = Enumerable.Range(1, 15).Where(i => i != 8 && !GameEngine.Instance.smTable.allBalls[i].mIsPocketed)
+            .SelectMany(i => Place(i, 420 + i * 30, 380)).Concat(Place(8, 196, 422)).Concat(Place(0, 300, 300)).ToArray();
+        me.Run(setUp);
+        peer.Type(setUp);
+        string end;
+        if (!Rules.smAITurn)
+        {
+            end = me.Run(Shot(196, 422, 0.3).Concat(new[] { "wait 10" }).ToArray());
+        }
+        else
+        {
+            peer.Type(Shot(196, 422, 0.3));
+            peer.WaitFor(me, "Shot over:", shots);
+            end = me.Run("wait 10");
+        }
+        peer.WaitFor(me, "Shot over:", shots);
+        return end + me.Run("wait 3");
+    }
+
+    [Fact]
+    public void TwoPlayersAreMatchedPlayTheSameTableChatAndFinishWithThePrize()
+    {
+        Net.Served(() =>
+        {
+        using (Peer peer = PeerInMenu())
+        {
+            Play me = MenuTests.Menu();
+            string myName = PlayerManager.Instance.SelfInfo.nickname;
+            peer.WaitFor(me, "> show");
+            me.Run("click MainMenuMain GameMode0_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode0 PopGameMode0ItemClick 0", "wait 0.5");
+            Assert.True(MainMenuMain.instance.panel_pop_enrollGame1V1.gameObject.activeSelf);
+            peer.Type("click MainMenuMain GameMode0_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode0 PopGameMode0ItemClick 0");
+            AtTable(me);
+            peer.WaitFor(me, "GameMode : 0");
+            peer.Type("wait 0.5", "show");
+            peer.WaitFor(me, "HUD/rightPlayer/lbl_nickname: " + myName);
+            Assert.Contains("HUD/rightPlayer/lbl_nickname: Guest", me.Run("show"));
+
+            // The one who waited breaks; the peer's table plays the same shot to the same end.
+            Assert.False(Rules.smAITurn);
+            string brk = me.Run(Shot(783, 276, 1).Concat(new[] { "wait 20" }).ToArray());
+            peer.WaitFor(me, "Shot over:");
+            Assert.Equal(Outcome(brk), Outcome(peer.Output));
+
+            me.Run("set Panel_GameChat.input_chat hello", "click Panel_GameChat OnClick_Send", "wait 0.5");
+            Assert.Equal("hello", HUD.Instance.leftPlayer.lbl_chat.text);
+            peer.Type("show");
+            peer.WaitFor(me, "HUD/rightPlayer/lbl_chat: hello");
+
+            string end = SinkTheEight(me, peer, 2);
+            Assert.Contains("Pocketed: ball 8", end);
+            Assert.Equal(Outcome(end), Outcome(peer.Output));
+            Panel_GameFinish finish = GameMain.instance.panel_gameFinish;
+            Assert.True(finish.gameObject.activeSelf);
+            Pfb_GameFinishPlayer winner = end.Contains("end " + Rules.GAME_END_AI) ? finish.player_right : finish.player_left;
+            Assert.True(winner.sprite_win.activeSelf);
+            Assert.Equal(StaticText.FINISH1V1_GET_MONEY + 180, winner.text_money.text);
+
+            // The peer continues, and this side hears it; with both in, a new rack.
+            peer.Type("click Panel_GameFinish OnClick_Continue");
+            for (int i = 0; i < 100 && GameMain.instance._gameMainFinishData == null; i++) me.Run("wait 0.1");
+            Assert.True(GameMain.instance._gameMainFinishData.isContinue);
+            me.Run("click Panel_GameFinish OnClick_Continue", "wait 1");
+            peer.WaitFor(me, "start1V1ContinueGame 2");
+            Assert.False(finish.gameObject.activeSelf);
+            Assert.False(GameEngine.Instance.smTable.allBalls[8].mIsPocketed);
+
+            // At the next end this side leaves, and the peer hears it.
+            SinkTheEight(me, peer, 3);
+            me.Run("click Panel_GameFinish OnClick_Back", "wait 1");
+            peer.WaitFor(me, "收到3303 : " + PlayerManager.Instance.SelfInfo.uid + " False");
+            Assert.Equal(1, Host.loadedScene);
+        }
+        });
+    }
+}
