@@ -126,4 +126,46 @@ public class OnlineTests
         }
         });
     }
+
+    [Fact]
+    public void AWagerShowsTheStakeAndBallOneDownWinsIt()
+    {
+        Net.Served(() =>
+        {
+        using (Peer peer = PeerInMenu())
+        {
+            Play me = MenuTests.Menu();
+            peer.WaitFor(me, "> show");
+            me.Run("click MainMenuMain GameMode3_ButtonClick", "wait 0.5");
+            Assert.True(MainMenuMain.instance.panel_pop_enrollGambling.gameObject.activeSelf);
+            peer.Type("click MainMenuMain GameMode3_ButtonClick");
+            AtTable(me);
+            Assert.Equal(4, GameInfoManager.instance.gameMode);
+            Assert.Equal(2, GameEngine.Instance.smTable.allBalls.Length);
+            Assert.Equal("200", HUD.Instance.vsCount.text_gambling_left_coin.text);
+
+            string end = me.Run(Shot(775, 143, 0.5).Concat(new[] { "wait 13" }).ToArray());
+            peer.WaitFor(me, "Shot over:");
+            Assert.Contains("Pocketed: ball 1", end);
+            Assert.Equal(Outcome(end), Outcome(peer.Output));
+            Panel_GameFinish finish = GameMain.instance.panel_gameFinish;
+            Assert.True(finish.player_left.sprite_win.activeSelf);
+            Assert.Equal(StaticText.FINISH1V1_GET_MONEY + 360, finish.player_left.text_money.text);
+        }
+        });
+    }
+
+    [Fact]
+    public void ACancelledSearchClosesAndTheServerForgetsIt()
+    {
+        Net.Served(() =>
+        {
+        Play me = MenuTests.Menu();
+        me.Run("click MainMenuMain GameMode0_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode0 PopGameMode0ItemClick 0", "wait 0.5");
+        me.Run("click Panel_Pop_EnrollGame1V1 exitButtonClick", "wait 0.5");
+        Assert.False(MainMenuMain.instance.panel_pop_enrollGame1V1.gameObject.activeSelf);
+        Net.Send(3003, new CancelSearchOppenentReq());
+        Assert.False(JsonParser.ToObject<CancelSearchOppenentResp>(Net.Next().resp).data);
+        });
+    }
 }
