@@ -168,4 +168,44 @@ public class OnlineTests
         Assert.False(JsonParser.ToObject<CancelSearchOppenentResp>(Net.Next().resp).data);
         });
     }
+
+    // Two players and six stand-ins: the two meet in a quarter-final, the rest goes by without
+    // games, and the final's winner has the prize.
+    [Fact]
+    public void ATournamentFillsPlaysItsTableAndEndsWithTheChampion()
+    {
+        Net.Served(() =>
+        {
+        using (Peer peer = PeerInMenu())
+        {
+            Play me = MenuTests.Menu();
+            peer.WaitFor(me, "> show");
+            me.Run("click MainMenuMain GameMode1_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode1 PopGameMode1ItemClick 0", "wait 0.5");
+            Assert.True(MainMenuMain.instance.panel_pop_enrollGame8.gameObject.activeSelf);
+            peer.Type("click MainMenuMain GameMode1_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode1 PopGameMode1ItemClick 0");
+            AtTable(me);
+            peer.WaitFor(me, "start1V1ContinueGame 2");
+            Assert.Equal(1, GameInfoManager.instance.gameMode);
+            TournamentsDetailsRespData bracket = PlayerManager.Instance.TournamentsDetails;
+            Assert.Equal(8, bracket.Quarter.SelectMany(x => x.roles).Count());
+            Assert.Equal(3, bracket.Quarter.Count(x => x.winnerPlayer != 0));
+
+            string end = SinkTheEight(me, peer, 1);
+            bool won = end.Contains("end " + Rules.GAME_END_PLAYER);
+            me.Run("click Panel_GameFinish OnClick_Back");
+            peer.Type("click Panel_GameFinish OnClick_Back");
+            for (int i = 0; i < 400 && !GameMain.instance.panel_tournamentsFinish.gameObject.activeSelf && Host.loadedScene == 2; i++) me.Run("wait 0.1");
+            if (won)
+            {
+                Assert.True(GameMain.instance.panel_tournamentsFinish.go_win.activeSelf);
+                Assert.Equal(3000, GameMain.instance.tournamentsWonInfo.coins);
+            }
+            else
+            {
+                Assert.Equal(1, Host.loadedScene);
+                peer.WaitFor(me, "奖金3000");
+            }
+        }
+        });
+    }
 }

@@ -223,7 +223,7 @@ public class PanelTournaments : MonoBehaviour
 
     /// <summary>
     /// The 3-second delay leaves the finished bracket visible before leaving. The tournament id is
-    /// cleared right away, without waiting for the won-info reply.
+    /// cleared right away, without waiting for the won-info reply, which brings the prize.
     /// </summary>
     IEnumerator LagShowWinPanel(TournamentsDetailsRespData detail)
     {
@@ -231,8 +231,6 @@ public class PanelTournaments : MonoBehaviour
 
         if (detail.Final[0].winnerPlayer == PlayerManager.Instance.SelfInfo.uid)
         {
-            Debug.Log("锦标赛冠军 奖金" + GameMain.instance.tournamentsWonInfo.coins);
-            Debug.Log("锦标赛冠军 经验" + GameMain.instance.tournamentsWonInfo.winexp);
 
             isWin = true;
             Messager.Instance.GetTournamentsWonInfo(PlayerManager.Instance.TournamentsId, OnGetTournamentsWonInfoComplete);
@@ -249,6 +247,9 @@ public class PanelTournaments : MonoBehaviour
         TournamentsWonInfoResp resp = JsonParser.ToObject<TournamentsWonInfoResp>(s);
         if (header.code == 0)
         {
+            GameMain.instance.tournamentsWonInfo = resp.data;
+            Debug.Log("锦标赛冠军 奖金" + GameMain.instance.tournamentsWonInfo.coins);
+            Debug.Log("锦标赛冠军 经验" + GameMain.instance.tournamentsWonInfo.winexp);
             GameMain.instance.startTournamentsFinish(isWin);
         }
     }

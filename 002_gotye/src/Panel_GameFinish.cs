@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The end of a game: both players, the winner marked with the prize, and the way back — to the
-/// log-in for the offline game and the tutorial, else to the main menu. At an online table the
+/// log-in for the offline game and the tutorial, to the bracket from a tournament table, else to
+/// the main menu. At an online table the
 /// player may continue (ContinueGame, 3300): when both do, the server starts the next game
 /// (push 3206); going back leaves the table (QuitFinishStatus, 3301).
 /// </summary>
@@ -58,11 +59,14 @@ public class Panel_GameFinish : MonoBehaviour
 	public void OnClick_Back ()
 	{
 		SoundManager.instance.PlayNewAUD (0);
-		if (GameEngine.IsOnline ()) {
+		if (GameEngine.IsOnline () && GameInfoManager.instance.gameMode != 1) {
 			Messager.Instance.QuitFinishStatus (PlayerManager.Instance.TableId, OnQuitComplete);
 		}
 		int mode = GameInfoManager.instance.gameMode;
-		if (mode == -1 || mode == 3) {
+		if (mode == 1) {
+			GameMain.instance.showGameFinish (false);
+			GameMain.instance.startTournaments ();
+		} else if (mode == -1 || mode == 3) {
 			GameMain.instance.gotoSceneLogo ();
 		} else {
 			GameMain.instance.gotoMainMenu ();

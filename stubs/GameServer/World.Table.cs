@@ -20,6 +20,7 @@ public class GameTable
     public HashSet<int> pocketed = new HashSet<int>();
     public bool over;
     public bool[] continues = new bool[2];
+    public Tournament tournament;
 }
 
 public partial class World
@@ -156,8 +157,17 @@ public partial class World
             end.winner = won;
             end.won = new WonInfo { coins = table.rule.winaward, winexp = WIN_EXP };
             foreach (Session x in table.seats) x.Send(3205, Reply.Ok(end));
+            if (table.tournament != null) TournamentTableOver(table.tournament, table.id, won.uid);
         }
         return Reply.Ok(true);
+    }
+
+    // A tournament table's data, as its players enter it.
+    Reply BeginTable(Session s, long tableid)
+    {
+        GameTable table = TableOf(s);
+        if (table == null || table.id != tableid) return Reply.Error(41, "not at that table");
+        return Reply.Ok(TableData(table));
     }
 
     Reply Chat(Session s, ChatReq req)

@@ -102,6 +102,13 @@ public partial class World
                 case 5203: return Reply.Ok(catalog.activities);
                 case 3001: return s.role == null ? NoRole() : Enroll(s, JsonParser.ToObject<EnrollGameReq>(body).ruleid);
                 case 3003: return s.role == null ? NoRole() : CancelEnroll(s);
+                case 3100: return s.role == null ? NoRole() : EnrollTournament(s, JsonParser.ToObject<EnrollTournamentsReq>(body).ruleid);
+                case 3101: return TournamentReply(s, JsonParser.ToObject<SyncTournamentsPlayerNumberReq>(body).tournamentid, t => Reply.Ok(new SyncTournamentsPlayerNumberRespData { roles = Roles(t) }));
+                case 3102: return TournamentReply(s, JsonParser.ToObject<TournamentsDetailsReq>(body).tournamentid, t => Reply.Ok(Bracket(t)));
+                case 3103: return TournamentReply(s, JsonParser.ToObject<CancelTournamentsReq>(body).tournamentid, t => CancelTournament(t, s));
+                case 3105: return TournamentReply(s, JsonParser.ToObject<QuitTournamentsReq>(body).tournamentid, t => QuitTournament(t, s));
+                case 3106: return TournamentReply(s, JsonParser.ToObject<TournamentsWonInfoReq>(body).tournamentid, t => WonInfo(t, s));
+                case 3205: return s.role == null ? NoRole() : BeginTable(s, JsonParser.ToObject<NewSearchOppenentReq>(body).tableid);
                 case 3201: return s.role == null ? NoRole() : CueMove(s, JsonParser.ToObject<SendCueInfoReq>(body));
                 case 3202: return s.role == null ? NoRole() : Shot(s, JsonParser.ToObject<HitBallReq>(body));
                 case 3300: return s.role == null ? NoRole() : AfterGame(s, true);
