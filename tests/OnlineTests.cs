@@ -108,6 +108,7 @@ public class OnlineTests
             Pfb_GameFinishPlayer winner = end.Contains("end " + Rules.GAME_END_AI) ? finish.player_right : finish.player_left;
             Assert.True(winner.sprite_win.activeSelf);
             Assert.Equal(StaticText.FINISH1V1_GET_MONEY + 180, winner.text_money.text);
+            Assert.Contains("text_warning: " + StaticText.TISP_ADDFRIEND_SUCCESS, me.Run("click Pfb_GameFinishPlayer OnClickAddFriend", "wait 0.5", "show"));
 
             // The peer continues, and this side hears it; with both in, a new rack.
             peer.Type("click Panel_GameFinish OnClick_Continue");
@@ -205,6 +206,45 @@ public class OnlineTests
                 Assert.Equal(1, Host.loadedScene);
                 peer.WaitFor(me, "奖金3000");
             }
+        }
+        });
+    }
+
+    // A friend's table watched from the friend list: its shots play here too, the watchers and
+    // their chat show, and leaving goes back to the menu.
+    [Fact]
+    public void AFriendsTableIsWatchedWithItsWatchersAndChat()
+    {
+        Net.Served(() =>
+        {
+        using (Peer first = PeerInMenu())
+        using (Peer second = PeerInMenu())
+        {
+            Play me = MenuTests.Menu();
+            first.WaitFor(me, "> show");
+            second.WaitFor(me, "> show");
+            long friend = long.Parse(System.Text.RegularExpressions.Regex.Match(first.Output, "\"accountid\":(\\d+)").Groups[1].Value);
+            Net.Send(6000, new FriendAddReq { targetUid = friend });
+            Net.Next();
+            first.Type("click MainMenuMain GameMode0_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode0 PopGameMode0ItemClick 0", "wait 1");
+            second.Type("wait 1", "click MainMenuMain GameMode0_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode0 PopGameMode0ItemClick 0");
+            first.WaitFor(me, "GameMode : 0");
+            second.WaitFor(me, "GameMode : 0");
+
+            me.Run("click MainMenuMain PopFriendOpen true", "wait 0.5", "click Pop_Friend_Item OnClick_Watch");
+            AtTable(me);
+            Assert.Equal(1, GameInfoManager.instance.gameSubMode);
+            me.Run("wait 0.5");
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<Pfb_WatchPlayer>());
+
+            first.Type(Shot(783, 276, 1));
+            string watched = first.WaitFor(me, "Shot over:") + me.Run("wait 12");
+            Assert.Equal(Outcome(first.Output), Outcome(watched));
+
+            me.Run("click Panel_Watch OnClick_WatchChat", "set Panel_WatchChat.input_msg nice shot", "click Panel_WatchChat OnClick_Send", "wait 0.5");
+            Assert.Contains("nice shot", me.Run("show"));
+            me.Run("click Panel_Watch OnClick_ExitWatch", "wait 1");
+            Assert.Equal(1, Host.loadedScene);
         }
         });
     }

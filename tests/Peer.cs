@@ -34,15 +34,18 @@ public sealed class Peer : IDisposable
         process.StandardInput.Flush();
     }
 
-    // Runs the test's Player until the peer has printed the text the given number of times.
-    public void WaitFor(Play play, string text, int times = 1)
+    // Runs the test's Player until the peer has printed the text the given number of times;
+    // returns what the test's Player printed meanwhile.
+    public string WaitFor(Play play, string text, int times = 1)
     {
+        string printed = "";
         for (int i = 0; i < 300; i++)
         {
-            if (Count(text) >= times) return;
-            play.Run("wait 0.1");
+            if (Count(text) >= times) return printed;
+            printed += play.Run("wait 0.1");
         }
         Assert.True(false, "the peer did not print \"" + text + "\":\n" + Output);
+        return printed;
     }
 
     public int Count(string text)

@@ -10,7 +10,8 @@ using UnityEngine.EventSystems;
 /// Online (1v1, tournament and wager tables) this side's cue moves go to the server (3201) and
 /// each of its shots, once over, with its set-up and outcome (3202); the other side's arrive as
 /// pushes (3200, 3202) and are played here the same way, and the server's end (push 3205) names
-/// the winner and the prize.
+/// the winner and the prize. A watcher (sub mode 1) plays both sides' shots from where the balls
+/// lie, beside the watch panel.
 /// Physics units are 4096 to one table unit; the balls sit on rt_table at their table units.
 /// </summary>
 public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
@@ -46,6 +47,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	private int shotPower;
 	private List<InputBall> shotPocketed = new List<InputBall> ();
 	private NewSyncTableRespData tableEnd;
+	private Panel_Watch panel_watch;
 
 	private class ShotPush : Resp
 	{
@@ -84,6 +86,9 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 			balls [i].ShowBall ();
 		}
 		smTable.allBalls = balls;
+		if (IsWatching ()) {
+			Watch (balls);
+		}
 		smTable.rules.findNextBall (balls);
 
 		isRolling = false;
@@ -98,6 +103,8 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		HUD.Instance.Reset ();
 		if (GameInfoManager.instance.gameMode == -1) {
 			HUD.Instance.SetPlayerInfo ();
+		} else if (IsWatching ()) {
+			HUD.Instance.UpdatePlayerInfo (PlayerManager.Instance.OppenentInfo1, PlayerManager.Instance.OppenentInfo0);
 		} else {
 			HUD.Instance.UpdatePlayerInfo (PlayerManager.Instance.SelfInfo, PlayerManager.Instance.OppenentInfo0);
 		}
@@ -130,8 +137,40 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		return spots;
 	}
 
+	private static bool IsWatching ()
+	{
+		return GameInfoManager.instance.gameSubMode == 1;
+	}
+
+	/// <summary>
+	/// The balls where the watched table has them, and the watch panel for it: from a tournament's
+	/// bracket or a friend's row.
+	/// </summary>
+	private void Watch (Ball[] balls)
+	{
+		NewSyncTableRespData table = GameInfoManager.instance.newSyncTableData;
+		if (table.balls != null) {
+			foreach (NewSyncBallData b in table.balls) {
+				balls [b.number].moveAbsolute (b.mXcoord, b.mYcoord, true);
+				balls [b.number].mIsPocketed = b.isInPocket;
+				balls [b.number].SetBallPosition ();
+				if (b.isInPocket) {
+					balls [b.number].HideBall ();
+				}
+			}
+		}
+		if (panel_watch == null) {
+			panel_watch = ToolFunc.loadPopPanel ("Panel_Watch").GetComponent<Panel_Watch> ();
+		}
+		panel_watch.InitData (table.tableId, PlayerManager.Instance.TournamentsId != 0 ? 0 : 1);
+	}
+
 	public void unloadGame ()
 	{
+		if (panel_watch != null) {
+			Destroy (panel_watch.gameObject);
+			panel_watch = null;
+		}
 		if (smTable != null && smTable.allBalls != null) {
 			foreach (Ball ball in smTable.allBalls) {
 				Destroy (ball.ballGameObject);
@@ -548,7 +587,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 
 	private bool CanPlay ()
 	{
-		return smTable != null && !isRolling && !isComputerThinking && !(GameInfoManager.instance.gameMode != -1 && Rules.smAITurn);
+		return smTable != null && !isRolling && !isComputerThinking && !IsWatching () && !(GameInfoManager.instance.gameMode != -1 && Rules.smAITurn);
 	}
 
 	public void OnPointerDown (PointerEventData eventData)

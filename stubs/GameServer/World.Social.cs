@@ -135,8 +135,16 @@ public partial class World
         return a.friends.Select(AccountOf).Where(f => f != null && f.role != null).Select(f => new FriendListData
         {
             friend_id = f.info.accountid, friend_nickname = f.role.nickname, itemid = f.role.character.itemid, level = f.role.level,
-            systime = now, last_present_time = a.giftTimes.ContainsKey(f.info.accountid) ? a.giftTimes[f.info.accountid] : 0
+            systime = now, last_present_time = a.giftTimes.ContainsKey(f.info.accountid) ? a.giftTimes[f.info.accountid] : 0,
+            tableId = TableIdOf(f)
         }).ToArray();
+    }
+
+    // The table where the account plays a game now, or 0.
+    long TableIdOf(Account a)
+    {
+        GameTable table = tables.FirstOrDefault(t => !t.over && t.seats.Any(x => x.account == a));
+        return table == null ? 0 : table.id;
     }
 
     // A gift of coins to a friend, once in three hours.

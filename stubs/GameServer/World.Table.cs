@@ -20,6 +20,8 @@ public class GameTable
     public HashSet<int> pocketed = new HashSet<int>();
     public bool over;
     public bool[] continues = new bool[2];
+    public List<Session> watchers = new List<Session>();
+    public NewSyncBallData[] balls;             // where the last shot left them
     public Tournament tournament;
 }
 
@@ -72,6 +74,7 @@ public partial class World
         foreach (Session seat in table.seats) seat.role.coins -= table.rule.entryfee;
         table.groups = new int[2];
         table.pocketed.Clear();
+        table.balls = null;
         table.over = false;
         table.continues = new bool[2];
         return TableData(table);
@@ -86,7 +89,8 @@ public partial class World
         };
         // The wager game is the cue ball on its spot and ball 1 on the way to the top right pocket, as
         // in the tutorial (physics units).
-        if (table.rule.gametype == 6)
+        data.balls = table.balls;
+        if (table.rule.gametype == 6 && data.balls == null)
             data.balls = new[] {
                 new NewSyncBallData { number = 0, mXcoord = 355 << 12, mYcoord = 276 << 12 },
                 new NewSyncBallData { number = 1, mXcoord = 775 << 12, mYcoord = 143 << 12 } };
@@ -100,12 +104,19 @@ public partial class World
             if (seat != s) seat.Send(cmd, Reply.Ok(data));
     }
 
+    // To the other seat and those watching.
+    static void ToTable(GameTable table, Session s, int cmd, object data)
+    {
+        ToOther(table, s, cmd, data);
+        foreach (Session watcher in table.watchers.ToArray()) watcher.Send(cmd, Reply.Ok(data));
+    }
+
     Reply CueMove(Session s, SendCueInfoReq req)
     {
         GameTable table = TableOf(s);
         if (table == null) return Reply.Error(41, "not at a table");
         MoveVector move = new MoveVector { power = req.power, cue = req.cue, spin = req.spin, white = req.white, status = req.status, pocketindex = req.pocketindex };
-        ToOther(table, s, 3200, new GetCueInfoRespData { cuplayeruid = s.role.uid, tableid = table.id, moveVector = new List<MoveVector> { move } });
+        ToTable(table, s, 3200, new GetCueInfoRespData { cuplayeruid = s.role.uid, tableid = table.id, moveVector = new List<MoveVector> { move } });
         return Reply.Ok(true);
     }
 
@@ -118,7 +129,7 @@ public partial class World
         GameTable table = TableOf(s);
         if (table == null || table.over) return Reply.Error(41, "not at a table");
         int seat = System.Array.IndexOf(table.seats, s);
-        ToOther(table, s, 3202, req);
+        ToTable(table, s, 3202, req);
         int[] down = (req.inputBall ?? new InputBall[0]).Select(b => b.number).ToArray();
         bool scratch = down.Contains(0);
         int winner = -1;
@@ -142,7 +153,9 @@ public partial class World
             bool keep = !foul && down.Any(b => b != 0 && b != 8 && (table.groups[seat] == 0 || Group(b) == table.groups[seat]));
             if (!keep) table.cuIndex = 1 - seat;
         }
-        foreach (int b in down) table.pocketed.Add(b);
+        foreach (int b in down.Where(b => b != 0)) table.pocketed.Add(b);
+        if (req.points != null)
+            table.balls = req.points.Select((p, i) => new NewSyncBallData { number = i, mXcoord = p.x, mYcoord = p.y, isInPocket = table.pocketed.Contains(i) }).ToArray();
         if (winner >= 0)
         {
             table.over = true;
@@ -156,7 +169,7 @@ public partial class World
             NewSyncTableRespData end = TableData(table);
             end.winner = won;
             end.won = new WonInfo { coins = table.rule.winaward, winexp = WIN_EXP };
-            foreach (Session x in table.seats) x.Send(3205, Reply.Ok(end));
+            ToTable(table, null, 3205, end);
             if (table.tournament != null) TournamentTableOver(table.tournament, table.id, won.uid);
         }
         return Reply.Ok(true);
@@ -201,5 +214,43 @@ public partial class World
             return reply;
         }
         return Reply.Ok(true);
+    }
+
+    // Watching a table: its data with the balls where they lie, then its shots as its seats get
+    // them; the watchers are told who watches (push 3007) and each other's chat (push 3402).
+    Reply OpenWatch(Session s, long tableid)
+    {
+        GameTable table = tables.FirstOrDefault(t => t.id == tableid && !t.over);
+        if (table == null) return Reply.Error(44, "no game at that table");
+        if (!table.watchers.Contains(s)) table.watchers.Add(s);
+        Lookers(table, s);
+        return Reply.Ok(TableData(table));
+    }
+
+    Reply ExitWatch(Session s, long tableid)
+    {
+        GameTable table = tables.FirstOrDefault(t => t.id == tableid);
+        bool left = table != null && table.watchers.Remove(s);
+        if (left) Lookers(table, null);
+        return Reply.Ok(left);
+    }
+
+    static WatchPlayerData Watching(GameTable table)
+    {
+        return new WatchPlayerData { lookers = table.watchers.Select(w => new WatchPlayerHeadData { uid = w.role.uid, face = w.role.face }).ToArray() };
+    }
+
+    static void Lookers(GameTable table, Session except)
+    {
+        foreach (Session w in table.watchers.Where(x => x != except).ToArray()) w.Send(3007, Reply.Ok(Watching(table)));
+    }
+
+    Reply WatchChat(Session s, WatchChatReq req)
+    {
+        GameTable table = tables.FirstOrDefault(t => t.id == req.tableid && t.watchers.Contains(s));
+        if (table == null) return Reply.Error(45, "not watching that table");
+        foreach (Session w in table.watchers.ToArray())
+            w.Send(3402, Reply.Ok(new WatchChatDispatcherData { tableid = table.id, sendUid = s.role.uid, msg = req.msg }));
+        return Reply.Ok(req.msg);
     }
 }

@@ -102,6 +102,10 @@ public partial class World
                 case 5203: return Reply.Ok(catalog.activities);
                 case 3001: return s.role == null ? NoRole() : Enroll(s, JsonParser.ToObject<EnrollGameReq>(body).ruleid);
                 case 3003: return s.role == null ? NoRole() : CancelEnroll(s);
+                case 3004: return s.role == null ? NoRole() : OpenWatch(s, JsonParser.ToObject<OpenWatchReq>(body).tableid);
+                case 3005: return s.role == null ? NoRole() : ExitWatch(s, JsonParser.ToObject<ExitWatchReq>(body).tableid);
+                case 3006: return Reply.Ok(Watching(tables.FirstOrDefault(t => t.id == JsonParser.ToObject<GetWatchPlayerReq>(body).tableid) ?? new GameTable()));
+                case 3403: return s.role == null ? NoRole() : WatchChat(s, JsonParser.ToObject<WatchChatReq>(body));
                 case 3100: return s.role == null ? NoRole() : EnrollTournament(s, JsonParser.ToObject<EnrollTournamentsReq>(body).ruleid);
                 case 3101: return TournamentReply(s, JsonParser.ToObject<SyncTournamentsPlayerNumberReq>(body).tournamentid, t => Reply.Ok(new SyncTournamentsPlayerNumberRespData { roles = Roles(t) }));
                 case 3102: return TournamentReply(s, JsonParser.ToObject<TournamentsDetailsReq>(body).tournamentid, t => Reply.Ok(Bracket(t)));
