@@ -47,6 +47,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	private int shotPower;
 	private List<InputBall> shotPocketed = new List<InputBall> ();
 	private NewSyncTableRespData tableEnd;
+	private bool isFinishing;
 	private Panel_Watch panel_watch;
 
 	private class ShotPush : Resp
@@ -95,6 +96,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		isCueBallInHand = false;
 		isComputerThinking = false;
 		tableEnd = null;
+		isFinishing = false;
 		if (IsOnline ()) {
 			MessageDispatcher.Instance.AddReceiveDelegate (3200, OnCueMove);
 			MessageDispatcher.Instance.AddReceiveDelegate (3202, OnShot);
@@ -267,6 +269,10 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		NewSearchOppenentResp resp = JsonParser.ToObject<NewSearchOppenentResp> (s);
 		if (header.code == 0 && resp.data != null && resp.data.winner != null) {
 			tableEnd = resp.data;
+			// An end that no shot here brings (the other side's time ran out) shows at once.
+			if (!isRolling && !isFinishing) {
+				ShowFinish (tableEnd.winner, tableEnd.won);
+			}
 		}
 	}
 
@@ -548,6 +554,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 
 	private void Finish (bool _leftWins)
 	{
+		isFinishing = true;
 		GameMain.instance.AddVsCount (_leftWins ? 0 : 1);
 		HUD.Instance.ShowVsCount ();
 		HUD.Instance.StopCountdown ();

@@ -23,6 +23,7 @@ public class GameTable
     public List<Session> watchers = new List<Session>();
     public NewSyncBallData[] balls;             // where the last shot left them
     public Tournament tournament;
+    public HashSet<Session> entered = new HashSet<Session>();   // a tournament table's players in
 }
 
 public partial class World
@@ -156,23 +157,37 @@ public partial class World
         foreach (int b in down.Where(b => b != 0)) table.pocketed.Add(b);
         if (req.points != null)
             table.balls = req.points.Select((p, i) => new NewSyncBallData { number = i, mXcoord = p.x, mYcoord = p.y, isInPocket = table.pocketed.Contains(i) }).ToArray();
-        if (winner >= 0)
-        {
-            table.over = true;
-            table.cuIndex = 1 - winner;
-            PlayerInfo won = table.seats[winner].role;
-            foreach (Session x in table.seats) x.role.total++;
-            won.win++;
-            won.coins += table.rule.winaward;
-            won.winnings += table.rule.winaward;
-            won.exp += WIN_EXP;
-            NewSyncTableRespData end = TableData(table);
-            end.winner = won;
-            end.won = new WonInfo { coins = table.rule.winaward, winexp = WIN_EXP };
-            ToTable(table, null, 3205, end);
-            if (table.tournament != null) TournamentTableOver(table.tournament, table.id, won.uid);
-        }
+        if (winner >= 0) EndTable(table, winner, null);
         return Reply.Ok(true);
+    }
+
+    // The winner takes the prize; the table hears the end (push 3205), but for the seat given.
+    NewSyncTableRespData EndTable(GameTable table, int winner, Session except)
+    {
+        table.over = true;
+        table.cuIndex = 1 - winner;
+        PlayerInfo won = table.seats[winner].role;
+        foreach (Session x in table.seats) x.role.total++;
+        won.win++;
+        won.coins += table.rule.winaward;
+        won.winnings += table.rule.winaward;
+        won.exp += WIN_EXP;
+        NewSyncTableRespData end = TableData(table);
+        end.winner = won;
+        end.won = new WonInfo { coins = table.rule.winaward, winexp = WIN_EXP };
+        ToTable(table, except, 3205, end);
+        if (table.tournament != null) TournamentTableOver(table.tournament, table.id, won.uid);
+        return end;
+    }
+
+    // A tournament player whose time ran out loses the table, once both have come to it.
+    Reply Timeup(Session s, long tableid)
+    {
+        GameTable table = TableOf(s);
+        if (table == null || table.id != tableid || table.over) return Reply.Error(41, "not at that table");
+        if (table.entered.Count < 2) return Reply.Error(46, "the opponent has not come yet");
+        NewSyncTableRespData end = EndTable(table, 1 - System.Array.IndexOf(table.seats, s), s);
+        return Reply.Ok(new TournamentsTimeupRespData { tableid = table.id, cuplayeruid = (int)end.cuplayeruid, winner = end.winner, won = end.won });
     }
 
     // A tournament table's data, as its players enter it.
@@ -180,6 +195,7 @@ public partial class World
     {
         GameTable table = TableOf(s);
         if (table == null || table.id != tableid) return Reply.Error(41, "not at that table");
+        table.entered.Add(s);
         return Reply.Ok(TableData(table));
     }
 

@@ -110,6 +110,7 @@ public partial class World
                 case 3101: return TournamentReply(s, JsonParser.ToObject<SyncTournamentsPlayerNumberReq>(body).tournamentid, t => Reply.Ok(new SyncTournamentsPlayerNumberRespData { roles = Roles(t) }));
                 case 3102: return TournamentReply(s, JsonParser.ToObject<TournamentsDetailsReq>(body).tournamentid, t => Reply.Ok(Bracket(t)));
                 case 3103: return TournamentReply(s, JsonParser.ToObject<CancelTournamentsReq>(body).tournamentid, t => CancelTournament(t, s));
+                case 3104: return s.role == null ? NoRole() : Timeup(s, JsonParser.ToObject<TournamentsTimeupReq>(body).tableid);
                 case 3105: return TournamentReply(s, JsonParser.ToObject<QuitTournamentsReq>(body).tournamentid, t => QuitTournament(t, s));
                 case 3106: return TournamentReply(s, JsonParser.ToObject<TournamentsWonInfoReq>(body).tournamentid, t => WonInfo(t, s));
                 case 3205: return s.role == null ? NoRole() : BeginTable(s, JsonParser.ToObject<NewSearchOppenentReq>(body).tableid);
