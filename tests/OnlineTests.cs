@@ -99,6 +99,7 @@ public class OnlineTests
             Assert.Equal("hello", HUD.Instance.leftPlayer.lbl_chat.text);
             peer.Type("show");
             peer.WaitFor(me, "HUD/rightPlayer/lbl_chat: hello");
+            Assert.Contains("text_chat: hello", peer.Output);
 
             string end = SinkTheEight(me, peer, 2);
             Assert.Contains("Pocketed: ball 8", end);
