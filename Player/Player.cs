@@ -69,7 +69,7 @@ public class Player
         { "Pop_PackageCue_Item.text_cueInfoName", 3 }, { "Pop_PackageCue_Item.image_star", 5 }, { "Pop_PackageCue_Item.text_cueInfo", 3 },
         { "Pop_ShopCue_Item.text_cueInfoName", 3 },
         { "PanelTournaments.quater", 4 }, { "PanelTournaments.semi", 2 }, { "PanelTournamentItem.players", 2 },
-        { "PanelTournamentLoading.playerSign", 8 },
+        { "PanelTournamentLoading.playerSign", 7 }, { "PanelManager.allPanel", 10 },
     };
 
     // The scene builders, then scene 0.

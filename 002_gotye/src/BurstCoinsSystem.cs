@@ -53,6 +53,7 @@ public class BurstCoinsSystem : MonoBehaviour {
 	public Transform winTourEndPos;
 	
 	private List<GameObject> fallCoins;
+	private IEnumerator fallRoutine;
 	
 	#endregion
 	
@@ -90,9 +91,7 @@ public class BurstCoinsSystem : MonoBehaviour {
 	/// </summary>
 	public void StopBurstFallCoins () {
 		if (fallCoins != null) {
-			// Stopping by name only matches coroutines started by name, while BurstFallCoins
-			// starts it from an enumerator.
-			StopCoroutine("FallCoins");
+			StopCoroutine(fallRoutine);
 			foreach (GameObject coin in fallCoins) {
 				Destroy (coin);
 			}
@@ -109,7 +108,8 @@ public class BurstCoinsSystem : MonoBehaviour {
 		// Replaces the list, so coins from an earlier burst that has not been stopped are no
 		// longer tracked.
 		fallCoins = new List<GameObject> ();
-		StartCoroutine (FallCoins (40, parent, ease));
+		fallRoutine = FallCoins (40, parent, ease);
+		StartCoroutine (fallRoutine);
 	}
 
 	private IEnumerator FallCoins (int coinNum, Transform parent, EaseType ease) {

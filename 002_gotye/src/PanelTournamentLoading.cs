@@ -54,6 +54,12 @@ public class PanelTournamentLoading : MonoBehaviour
         SyncTournamentsPlayerNumberResp resp = JsonParser.ToObject<SyncTournamentsPlayerNumberResp>(s);
         if (header.code == 0)
         {
+            // A sign for each other player who has joined; until every sign is lit, it asks again.
+            SyncPlayerNumber(resp.data.roles.Length - 1);
+            if (resp.data.roles.Length - 1 < playerSign.Length)
+                StartCoroutine("SyncPlayerNumber");
+            else
+                Messager.Instance.GetTournamentsDetail(PlayerManager.Instance.TournamentsId, OnGetTournamentsDetailComplete);
         }
     }
 

@@ -79,12 +79,8 @@ public class TweenGroup {
 		}
 
 		for (int i = 0; i < tweeners.Length; i ++) {
-			if (i < tweeners.Length - 1) {
-				if (tweeners[i].duration >= tweeners[i + 1].duration) {
-					ret = tweeners [i];
-				} else {
-					ret = tweeners [i + 1];
-				}
+			if (ret == null || tweeners[i].duration > ret.duration) {
+				ret = tweeners [i];
 			}
 		}
 
