@@ -7,7 +7,7 @@ using Xunit;
 // The game scene (GameMain, GameEngine, Rules, AI, the HUD) played from the Player.
 public class GameTests
 {
-    static Play Start(params string[] lines)
+    internal static Play Start(params string[] lines)
     {
         Play play = new Play();
         play.frameSleep = 0;

@@ -8,6 +8,20 @@ using Xunit;
 public class OnlineTests
 {
     // A role made here for the peer, which then logs in to the menu.
+    // A test with the server stand-in, this side's Player and a peer's, both in the menu.
+    static void AgainstAPeer(Action<Play, Peer> test)
+    {
+        Net.Served(() =>
+        {
+        using (Peer peer = PeerInMenu())
+        {
+            Play me = MenuTests.Menu();
+            peer.WaitFor(me, "> show");
+            test(me, peer);
+        }
+        });
+    }
+
     static Peer PeerInMenu()
     {
         string uid = "peer-" + Guid.NewGuid().ToString("N");
@@ -73,13 +87,9 @@ public class OnlineTests
     [Fact]
     public void TwoPlayersAreMatchedPlayTheSameTableChatAndFinishWithThePrize()
     {
-        Net.Served(() =>
+        AgainstAPeer((me, peer) =>
         {
-        using (Peer peer = PeerInMenu())
-        {
-            Play me = MenuTests.Menu();
             string myName = PlayerManager.Instance.SelfInfo.nickname;
-            peer.WaitFor(me, "> show");
             me.Run("click MainMenuMain GameMode0_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode0 PopGameMode0ItemClick 0", "wait 0.5");
             Assert.True(MainMenuMain.instance.panel_pop_enrollGame1V1.gameObject.activeSelf);
             peer.Type("click MainMenuMain GameMode0_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode0 PopGameMode0ItemClick 0");
@@ -125,19 +135,14 @@ public class OnlineTests
             me.Run("click Panel_GameFinish OnClick_Back", "wait 1");
             peer.WaitFor(me, "收到3303 : " + PlayerManager.Instance.SelfInfo.uid + " False");
             Assert.Equal(1, Host.loadedScene);
-        }
         });
     }
 
     [Fact]
     public void AWagerShowsTheStakeAndBallOneDownWinsIt()
     {
-        Net.Served(() =>
+        AgainstAPeer((me, peer) =>
         {
-        using (Peer peer = PeerInMenu())
-        {
-            Play me = MenuTests.Menu();
-            peer.WaitFor(me, "> show");
             me.Run("click MainMenuMain GameMode3_ButtonClick", "wait 0.5");
             Assert.True(MainMenuMain.instance.panel_pop_enrollGambling.gameObject.activeSelf);
             peer.Type("click MainMenuMain GameMode3_ButtonClick");
@@ -153,7 +158,6 @@ public class OnlineTests
             Panel_GameFinish finish = GameMain.instance.panel_gameFinish;
             Assert.True(finish.player_left.sprite_win.activeSelf);
             Assert.Equal(StaticText.FINISH1V1_GET_MONEY + 360, finish.player_left.text_money.text);
-        }
         });
     }
 
@@ -176,12 +180,8 @@ public class OnlineTests
     [Fact]
     public void ATournamentFillsPlaysItsTableAndEndsWithTheChampion()
     {
-        Net.Served(() =>
+        AgainstAPeer((me, peer) =>
         {
-        using (Peer peer = PeerInMenu())
-        {
-            Play me = MenuTests.Menu();
-            peer.WaitFor(me, "> show");
             me.Run("click MainMenuMain GameMode1_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode1 PopGameMode1ItemClick 0", "wait 0.5");
             Assert.True(MainMenuMain.instance.panel_pop_enrollGame8.gameObject.activeSelf);
             peer.Type("click MainMenuMain GameMode1_ButtonClick", "wait 0.5", "click Panel_Pop_GameMode1 PopGameMode1ItemClick 0");
@@ -207,7 +207,6 @@ public class OnlineTests
                 Assert.Equal(1, Host.loadedScene);
                 peer.WaitFor(me, "奖金3000");
             }
-        }
         });
     }
 

@@ -6,14 +6,6 @@ using Xunit;
 // The scripts a scene or an animation holds, added from the Player as the scene would hold them.
 public class ScriptTests
 {
-    static Play Start(params string[] lines)
-    {
-        Play play = new Play();
-        play.frameSleep = 0;
-        play.Run(lines);
-        return play;
-    }
-
     static T One<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectsOfType<T>().Last();
@@ -24,7 +16,7 @@ public class ScriptTests
     [Fact]
     public void ThePanelsShowOneAtATimeAndTheIntroEndsOnThePlayPanel()
     {
-        Play play = Start("wait 0.1", "add PanelManager", "wait 0.1");
+        Play play = GameTests.Start("wait 0.1", "add PanelManager", "wait 0.1");
         UIPanel[] panels = One<PanelManager>().allPanel;
         Assert.True(panels[PanelManager.PANEL_LOGIN].gameObject.activeSelf);
         play.Run("click PanelManager ShowMainOrTut");
@@ -42,7 +34,7 @@ public class ScriptTests
     [Fact]
     public void AGroupFinishesWithItsLongestTweener()
     {
-        Play play = Start("wait 0.1");
+        Play play = GameTests.Start("wait 0.1");
         GameObject go = new GameObject("tweens");
         TweenGroup group = new TweenGroup(new[] { 3f, 1f, 2f }.Select(d => { TweenAlpha t = go.AddComponent<TweenAlpha>(); t.duration = d; return (UITweener)t; }).ToArray());
         bool finished = false;
@@ -58,7 +50,7 @@ public class ScriptTests
     [Fact]
     public void StoppedFallingCoinsStopComing()
     {
-        Play play = Start("wait 0.1", "add BurstCoinsSystem", "wait 0.1");
+        Play play = GameTests.Start("wait 0.1", "add BurstCoinsSystem", "wait 0.1");
         BurstCoinsSystem coins = One<BurstCoinsSystem>();
         coins.BurstFallCoins(coins.transform, Holoville.HOTween.EaseType.EaseInOutCubic);
         play.Run("wait 0.1");
@@ -93,7 +85,7 @@ public class ScriptTests
     {
         PlayerManager.Instance.CurGameInfo = new GameInfo { ruleid = 201, winaward = 3000, wincuename = "shop_cue2.png" };
         PlayerManager.Instance.TourWinnerInfo = new PlayerInfo { nickname = "Ace", level = 3, tournamentwon = 3, totaltournament = 4, winnings = 9000 };
-        Play play = Start("wait 0.1", "add PanelManager", "add BurstCoinsSystem", "add PanelTourSelfWin", "wait 3");
+        Play play = GameTests.Start("wait 0.1", "add PanelManager", "add BurstCoinsSystem", "add PanelTourSelfWin", "wait 3");
         PanelTourSelfWin self = One<PanelTourSelfWin>();
         Assert.Equal(new[] { "0", "3000" }, new[] { self.lbl_awardCoins.text, self.lbl_winCoins.text });
         Assert.Equal("shop_cue2", self.sprite_cue.spriteName);
@@ -113,7 +105,7 @@ public class ScriptTests
         Screen.height = 1080;
         try
         {
-            Play play = Start("wait 0.1", "add Canvas_UI", "wait 0.1");
+            Play play = GameTests.Start("wait 0.1", "add Canvas_UI", "wait 0.1");
             Assert.Equal(1f, One<Canvas_UI>().GetComponent<UnityEngine.UI.CanvasScaler>().matchWidthOrHeight);
             Screen.width = 1024;
             Screen.height = 768;
@@ -125,7 +117,7 @@ public class ScriptTests
             Screen.width = 1138;
             Screen.height = 640;
         }
-        Play depths = Start("wait 0.1", "add UIDepth", "set UIDepth.order 5", "wait 0.1");
+        Play depths = GameTests.Start("wait 0.1", "add UIDepth", "set UIDepth.order 5", "wait 0.1");
         Assert.Equal(5, One<UIDepth>().GetComponent<Canvas>().sortingOrder);
         GameObject particles = new GameObject("particles");
         Renderer renderer = particles.AddComponent<MeshRenderer>();
