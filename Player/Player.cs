@@ -103,13 +103,15 @@ public class Player
         root.AddComponent<MainMenuMain>();
     }
 
-    // Scene 2: the canvas, the HUD (found by its name) with the spin ball's size, then GameMain,
-    // which starts the game of the mode set; the tutorial works the HUD's power slider.
+    // Scene 2: the canvas, the HUD (found by its name) with the spin ball's size and the pockets
+    // to call, then GameMain, which starts the game of the mode set; the tutorial works the HUD's
+    // power slider.
     static void Game()
     {
         UICanvas();
         HUD hud = Host.SceneObject("HUD").AddComponent<HUD>();
         hud.spinBall.panelSpin.bigRadius = 80;
+        hud.transform.Find("pockets").gameObject.AddComponent<PocketController>();
         GameObject main = Host.SceneObject("GameMain");
         main.transform.Find("panel_play/panel_gameTut/panel_tutMoveFree").gameObject.AddComponent<Panel_TutMoveFree>().panel_powerSlider = hud.powerSlider;
         main.AddComponent<GameMain>();

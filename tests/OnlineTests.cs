@@ -192,21 +192,19 @@ public class OnlineTests
             Assert.Equal(8, bracket.Quarter.SelectMany(x => x.roles).Count());
             Assert.Equal(3, bracket.Quarter.Count(x => x.winnerPlayer != 0));
 
-            string end = SinkTheEight(me, peer, 1);
-            bool won = end.Contains("end " + Rules.GAME_END_PLAYER);
+            // This side, which breaks, lets its time run out: the peer wins the table without a
+            // shot, then every round without a game, and has the prize.
+            Assert.False(Rules.smAITurn);
+            me.Run("set HUD.countLeft 1", "wait 3");
+            Assert.True(GameMain.instance.panel_gameFinish.gameObject.activeSelf);
+            Assert.True(GameMain.instance.panel_gameFinish.player_right.sprite_win.activeSelf);
+            peer.Type("show");
+            peer.WaitFor(me, StaticText.FINISH1V1_GET_EXP + 10);
             me.Run("click Panel_GameFinish OnClick_Back");
             peer.Type("click Panel_GameFinish OnClick_Back");
-            for (int i = 0; i < 400 && !GameMain.instance.panel_tournamentsFinish.gameObject.activeSelf && Host.loadedScene == 2; i++) me.Run("wait 0.1");
-            if (won)
-            {
-                Assert.True(GameMain.instance.panel_tournamentsFinish.go_win.activeSelf);
-                Assert.Equal(3000, GameMain.instance.tournamentsWonInfo.coins);
-            }
-            else
-            {
-                Assert.Equal(1, Host.loadedScene);
-                peer.WaitFor(me, "奖金3000");
-            }
+            for (int i = 0; i < 400 && Host.loadedScene == 2; i++) me.Run("wait 0.1");
+            Assert.Equal(1, Host.loadedScene);
+            peer.WaitFor(me, "奖金3000");
         });
     }
 

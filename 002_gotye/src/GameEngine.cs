@@ -32,7 +32,6 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 
 	public RectTransform rt_table;
 	public Cue cue;
-	public PocketController pocketController;
 
 	private bool isRolling;
 	private int firstTouchedBall;
@@ -103,6 +102,9 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 			MessageDispatcher.Instance.AddReceiveDelegate (3205, OnTableEnd);
 		}
 		HUD.Instance.Reset ();
+		if (PlayerManager.Instance.TournamentsId != 0) {
+			HUD.Instance.ShowCountDown ();
+		}
 		if (GameInfoManager.instance.gameMode == -1) {
 			HUD.Instance.SetPlayerInfo ();
 		} else if (IsWatching ()) {

@@ -161,20 +161,22 @@ public partial class World
         return Reply.Ok(true);
     }
 
-    // The winner takes the prize; the table hears the end (push 3205), but for the seat given.
+    // The winner takes the prize (a tournament's is the final's); the table hears the end
+    // (push 3205), but for the seat given.
     NewSyncTableRespData EndTable(GameTable table, int winner, Session except)
     {
         table.over = true;
         table.cuIndex = 1 - winner;
         PlayerInfo won = table.seats[winner].role;
+        int prize = table.tournament == null ? table.rule.winaward : 0;
         foreach (Session x in table.seats) x.role.total++;
         won.win++;
-        won.coins += table.rule.winaward;
-        won.winnings += table.rule.winaward;
+        won.coins += prize;
+        won.winnings += prize;
         won.exp += WIN_EXP;
         NewSyncTableRespData end = TableData(table);
         end.winner = won;
-        end.won = new WonInfo { coins = table.rule.winaward, winexp = WIN_EXP };
+        end.won = new WonInfo { coins = prize, winexp = WIN_EXP };
         ToTable(table, except, 3205, end);
         if (table.tournament != null) TournamentTableOver(table.tournament, table.id, won.uid);
         return end;
