@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -35,7 +36,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 
 	private bool isRolling;
 	private int firstTouchedBall;
-	private List<int> pocketedBalls = new List<int> ();
+	private List<InputBall> pocketedBalls = new List<InputBall> ();
 	private bool isCueBallInHand;
 	private bool isMovingCueBall;
 	private bool isComputerThinking;
@@ -44,7 +45,6 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	private int[] shotHit;
 	private NetPoint shotWhite;
 	private int shotPower;
-	private List<InputBall> shotPocketed = new List<InputBall> ();
 	private NewSyncTableRespData tableEnd;
 	private bool isFinishing;
 	private Panel_Watch panel_watch;
@@ -226,6 +226,19 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		return p;
 	}
 
+	private static NetPoint ToNet (Point _p)
+	{
+		return ToNet (_p.mXCoord, _p.mYCoord);
+	}
+
+	// The cue ball where the other side has it.
+	private void PlaceCueBall (NetPoint _white)
+	{
+		Ball cueBall = smTable.allBalls [0];
+		cueBall.moveAbsolute (new Point (_white.x, _white.y, true));
+		cueBall.SetBallPosition ();
+	}
+
 	private static void Ignore (Header header, string s)
 	{
 	}
@@ -239,9 +252,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		if (smTable == null || isRolling || shot == null) {
 			return;
 		}
-		Ball cueBall = smTable.allBalls [0];
-		cueBall.moveAbsolute (new Point (shot.white.x, shot.white.y, true));
-		cueBall.SetBallPosition ();
+		PlaceCueBall (shot.white);
 		Cue.smCueVector.reset (shot.cue.x, shot.cue.y);
 		isOwnOnlineShot = false;
 		Hit (shot.cue.x, shot.cue.y, shot.spin.x, shot.spin.y);
@@ -257,9 +268,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 			return;
 		}
 		foreach (MoveVector move in resp.data.moveVector) {
-			Ball cueBall = smTable.allBalls [0];
-			cueBall.moveAbsolute (new Point (move.white.x, move.white.y, true));
-			cueBall.SetBallPosition ();
+			PlaceCueBall (move.white);
 			if (move.cue.x != 0 || move.cue.y != 0) {
 				Cue.smCueVector.reset (move.cue.x, move.cue.y);
 			}
@@ -283,9 +292,8 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		if (!IsOnline () || Rules.smAITurn) {
 			return;
 		}
-		Point white = smTable.allBalls [0].mMovement.mFromPoint;
 		Messager.Instance.SendCueInfo (PlayerManager.Instance.TableId, 0, ToNet (Cue.smCueVector.mXComponent, Cue.smCueVector.mYComponent), ToNet (0, 0),
-			ToNet (white.mXCoord, white.mYCoord), 0, 0, 0, MAX_HIT_STRENGTH, -1, Ignore);
+			ToNet (smTable.allBalls [0].mMovement.mFromPoint), 0, 0, 0, MAX_HIT_STRENGTH, -1, Ignore);
 	}
 
 	/// <summary>
@@ -297,18 +305,17 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		Ball[] balls = smTable.allBalls;
 		NetPoint[] points = new NetPoint[balls.Length];
 		for (int i = 0; i < balls.Length; i++) {
-			points [i] = ToNet (balls [i].mMovement.mFromPoint.mXCoord, balls [i].mMovement.mFromPoint.mYCoord);
+			points [i] = ToNet (balls [i].mMovement.mFromPoint);
 		}
-		Messager.Instance.HitBall (PlayerManager.Instance.TableId, firstTouchedBall, shotPocketed.Count > 0 ? shotPocketed [0].pocketindex : -1, shotPower,
-			ToNet (shotHit [0], shotHit [1]), ToNet (shotHit [2], shotHit [3]), shotWhite, shotPocketed.ToArray (), points, Ignore);
+		Messager.Instance.HitBall (PlayerManager.Instance.TableId, firstTouchedBall, pocketedBalls.Count > 0 ? pocketedBalls [0].pocketindex : -1, shotPower,
+			ToNet (shotHit [0], shotHit [1]), ToNet (shotHit [2], shotHit [3]), shotWhite, pocketedBalls.ToArray (), points, Ignore);
 	}
 
 	private void Hit (int _x, int _y, int _spinX, int _spinY)
 	{
 		Ball cueBall = smTable.allBalls [0];
 		shotHit = new int[] { _x, _y, _spinX, _spinY };
-		shotWhite = ToNet (cueBall.mMovement.mFromPoint.mXCoord, cueBall.mMovement.mFromPoint.mYCoord);
-		shotPocketed.Clear ();
+		shotWhite = ToNet (cueBall.mMovement.mFromPoint);
 		cueBall.mMovement.reset (0, 0);
 		cueBall.smSpinForwardVector.reset (0, 0);
 		cueBall.hitWithMovement (_x, _y, _spinX, _spinY);
@@ -458,11 +465,10 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		ball.BeginPocketAnimation (this, _pocketIndex, false, 0);
 		ball.PocketAnimation (this, ball.mNumber);
 		ball.mIsMoving = false;
-		pocketedBalls.Add (ball.mNumber);
 		InputBall input = new InputBall ();
 		input.number = ball.mNumber;
 		input.pocketindex = _pocketIndex;
-		shotPocketed.Add (input);
+		pocketedBalls.Add (input);
 		Debug.Log ("Pocketed: ball " + ball.mNumber + " in pocket " + _pocketIndex);
 	}
 
@@ -483,7 +489,8 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		bool foul = cueBallPocketed || firstTouchedBall == -1 || rules.checkCueBallContact (firstTouchedBall);
 		bool legal = false;
 		int firstLegal = -1;
-		foreach (int number in pocketedBalls) {
+		foreach (InputBall pocketed in pocketedBalls) {
+			int number = pocketed.number;
 			if (rules.checkPocketedBall (number, balls)) {
 				legal = true;
 				if (firstLegal == -1 && number != Statics.BALL_INDEX_8) {
@@ -495,7 +502,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 			rules.closeTable (firstLegal);
 		}
 		if (!rules.smOpenTable && pocketedBalls.Count > 0) {
-			HUD.Instance.HideBallImage (pocketedBalls.ToArray ());
+			HUD.Instance.HideBallImage (pocketedBalls.Select (b => b.number).ToArray ());
 		}
 		rules.findNextBall (balls);
 		int end = rules.checkEndGame (balls, foul);
