@@ -25,12 +25,7 @@ public partial class World
     {
         a.role.coins += draw.gold;
         a.role.golds += draw.diamond;
-        if (string.IsNullOrEmpty(draw.items)) return;
-        foreach (string item in draw.items.Split('|'))
-        {
-            string[] idNum = item.Split('_');
-            Own(a, int.Parse(idNum[0]), int.Parse(idNum[1]), 0);
-        }
+        foreach (GetItemData item in ToolFunc.getItemData(0, 0, draw.items)) Own(a, item.itemID, item.itemNum, 0);
     }
 
     PlayerTaskInfoRespData Tasks(Account a)

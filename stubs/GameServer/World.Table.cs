@@ -54,10 +54,16 @@ public partial class World
         table.seats[0] = other;
         table.seats[1] = s;
         tables.Add(table);
+        return StartGame(table, s);
+    }
+
+    // A new game at the table: the asker has it after its reply, the other seat at once.
+    Reply StartGame(GameTable table, Session s)
+    {
         Reply reply = Reply.Ok(true);
         reply.pushCmd = 3206;
         reply.pushData = NewGame(table);
-        other.Send(3206, Reply.Ok(reply.pushData));
+        ToOther(table, s, 3206, reply.pushData);
         return reply;
     }
 
@@ -225,11 +231,7 @@ public partial class World
         if (table.continues.All(c => c))
         {
             if (table.seats.Any(x => x.role.coins < table.rule.entryfee)) return Reply.Error(6, "not enough coins");
-            Reply reply = Reply.Ok(true);
-            reply.pushCmd = 3206;
-            reply.pushData = NewGame(table);
-            ToOther(table, s, 3206, reply.pushData);
-            return reply;
+            return StartGame(table, s);
         }
         return Reply.Ok(true);
     }
