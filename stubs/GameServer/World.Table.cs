@@ -35,7 +35,8 @@ public partial class World
     readonly List<GameTable> tables = new List<GameTable>();
     long nextTableId = 1;
 
-    GameTable TableOf(Session s) { return tables.FirstOrDefault(t => t.seats.Contains(s)); }
+    // The latest table the player sits at: a tournament keeps its finished tables.
+    GameTable TableOf(Session s) { return tables.LastOrDefault(t => t.seats.Contains(s)); }
 
     Reply Enroll(Session s, int ruleid)
     {

@@ -160,8 +160,8 @@ public partial class World
     // Leaving a tournament gives up a table being played.
     Reply QuitTournament(Tournament t, Session s)
     {
-        GameTable table = tables.FirstOrDefault(x => x.tournament == t && x.seats.Contains(s) && !x.over);
-        if (table != null)
+        GameTable table = TableOf(s);
+        if (table != null && table.tournament == t && !table.over)
         {
             table.over = true;
             TournamentTableOver(t, table.id, table.seats.First(x => x != s).role.uid);
