@@ -243,6 +243,9 @@ public class OnlineTests
             Assert.Contains("nice shot", me.Run("show"));
             me.Run("click Panel_Watch OnClick_ExitWatch", "wait 1");
             Assert.Equal(1, Host.loadedScene);
+            // Practice after watching is played, not watched.
+            me.Run("click MainMenuMain setStateOpen", "click MainMenuMain GameMode2_ButtonClick", "wait 0.5");
+            Assert.DoesNotContain("error", me.Run("pointer GameEngine down 783 276", "pointer GameEngine up 783 276", "set Panel_GamePowerSlider.slider 1"));
         }
         });
     }

@@ -58,6 +58,7 @@ public class GameInfoManager : MonoBehaviour
 	public void setGameMode (int _mode)
 	{
 		gameMode = _mode;
+		gameSubMode = 0;
 	}
 
 	/// <summary>
