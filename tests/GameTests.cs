@@ -145,6 +145,28 @@ public class GameTests
         Assert.Contains("Pocketed: ball " + target, computerShot);
     }
 
+    // The computer's turn without the cue ball in hand: a release of the player's slider does
+    // not shoot for it, and it aims from the cue ball at a ball it can pocket.
+    [Fact]
+    public void TheComputersTurnIsItsOwnAndItAimsFromTheCueBall()
+    {
+        Play play = Practice();
+        Ball[] balls = Balls();
+        play.Run("pointer GameEngine down 783 276", "pointer GameEngine up 783 276", "set Panel_GamePowerSlider.slider 1", "click Panel_GamePowerSlider OnReleasePower");
+        while (GameEngine.Instance.IsRolling()) play.Run("wait 0.1");
+        Assert.True(Rules.smAITurn);
+        Rules rules = GameEngine.Instance.smTable.rules;
+        int target = rules.smOpenTable ? 11 : rules.smAINextBall;
+        for (int i = 1; i < balls.Length; i++)
+            if (i != target && i != 8) balls[i].mIsPocketed = true;
+        Place(balls[8], 200, 400);
+        Place(balls[0], 500, 350);
+        Place(balls[target], 820, 180);
+        Assert.DoesNotContain("Shot:", play.Run("set Panel_GamePowerSlider.slider 1", "click Panel_GamePowerSlider OnReleasePower"));
+        string shot = play.Run("wait 20");
+        Assert.True(shot.Contains("first touched " + target), shot);
+    }
+
     [Fact]
     public void TheComputerFindsAPlaceForTheCueBallInHand()
     {

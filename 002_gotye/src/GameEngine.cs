@@ -206,7 +206,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	/// </summary>
 	public void Shoot (float _power)
 	{
-		if (isRolling || smTable == null) {
+		if (!CanPlay ()) {
 			return;
 		}
 		MathVector hit = new MathVector (Cue.smCueVector);
@@ -553,7 +553,8 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 			}
 			balls [0].SetBallPosition ();
 		}
-		MathVector hit = new MathVector ();
+		// The AI aims from the start of the vector: the cue ball's centre.
+		MathVector hit = new MathVector (new Point (balls [0].mMovement.mFromPoint), new Point (balls [0].mMovement.mFromPoint));
 		smTable.smAi.selectHitVector (smTable, hit, AI_DIFFICULTY, smTable.smAIPockets);
 		hit.normalize ();
 		hit.mul (smTable.smAi.selectHitStrength (Statics.FRICTION, Statics.RUBBER_FRICTION), true);
