@@ -232,6 +232,7 @@ public class OnlineTests
             me.Run("click MainMenuMain PopFriendOpen true", "wait 0.5", "click Pop_Friend_Item OnClick_Watch");
             AtTable(me);
             Assert.Equal(1, GameInfoManager.instance.gameSubMode);
+            Assert.False(GameMain.instance.panel_play.panel_gameChat.gameObject.activeSelf);
             me.Run("wait 0.5");
             Assert.Single(UnityEngine.Object.FindObjectsOfType<Pfb_WatchPlayer>());
 

@@ -141,7 +141,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 		return spots;
 	}
 
-	private static bool IsWatching ()
+	public static bool IsWatching ()
 	{
 		return GameInfoManager.instance.gameSubMode == 1;
 	}

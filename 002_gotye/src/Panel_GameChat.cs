@@ -21,7 +21,7 @@ public class Panel_GameChat : MonoBehaviour
 
 	public void InitChatData ()
 	{
-		gameObject.SetActive (GameEngine.IsOnline ());
+		gameObject.SetActive (GameEngine.IsOnline () && !GameEngine.IsWatching ());
 		MessageDispatcher.Instance.AddReceiveDelegate (3400, OnChatPush);
 	}
 
