@@ -58,6 +58,8 @@ public class MenuTests
 
         menu.Run("click Panel_Pop_Player OnClick_PlayerHead", "click ChangeHeadManager ChangeHead 3", "wait 0.5");
         Assert.Equal("3", PlayerManager.Instance.SelfInfo.face);
+        Assert.Equal("Sprites/player_head3", MainMenuMain.instance.panel_player.img_head.overrideSprite.name);
+        Assert.Equal("Sprites/player_head3", pop.btn_playerHead.image.overrideSprite.name);
         });
     }
 

@@ -54,6 +54,8 @@ public class ChangeHeadManager : MonoBehaviour
 		if (header.code == 0) {
 			ChangePlayerInfoResp resp = JsonParser.ToObject<ChangePlayerInfoResp> (s);
 			PlayerManager.Instance.SelfInfo = resp.data.role;
+			MainMenuMain.instance.UpdateMainMenuData ();
+			MainMenuMain.instance.panel_pop_player.UpdatePopPlayer (PlayerManager.Instance.SelfInfo);
 		} else {
 			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
 		}
