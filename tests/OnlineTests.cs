@@ -205,6 +205,8 @@ public class OnlineTests
             for (int i = 0; i < 400 && Host.loadedScene == 2; i++) me.Run("wait 0.1");
             Assert.Equal(1, Host.loadedScene);
             peer.WaitFor(me, "奖金3000");
+            Assert.NotEqual(PlayerManager.Instance.SelfInfo.uid, PlayerManager.Instance.TourWinnerInfo.uid);
+            Assert.Contains("lbl_nickname: " + PlayerManager.Instance.TourWinnerInfo.nickname, me.Run("add PanelTourOtherWin", "show"));
         });
     }
 

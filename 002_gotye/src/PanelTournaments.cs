@@ -238,6 +238,13 @@ public class PanelTournaments : MonoBehaviour
         else
         {
             isWin = false;
+            for (int i = 0; i < detail.Final[0].roles.Length; i++)
+            {
+                if (detail.Final[0].roles[i].uid == detail.Final[0].winnerPlayer)
+                {
+                    PlayerManager.Instance.TourWinnerInfo = detail.Final[0].roles[i];
+                }
+            }
             GameMain.instance.gotoMainMenu();
         }
         PlayerManager.Instance.TournamentsId = 0;
