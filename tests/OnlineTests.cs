@@ -158,6 +158,11 @@ public class OnlineTests
             Panel_GameFinish finish = GameMain.instance.panel_gameFinish;
             Assert.True(finish.player_left.sprite_win.activeSelf);
             Assert.Equal(StaticText.FINISH1V1_GET_MONEY + 360, finish.player_left.text_money.text);
+
+            // The peer has quit: this side leaves all the same, and its menu is served.
+            peer.Dispose();
+            me.Run("wait 0.5", "click Panel_GameFinish OnClick_Back", "wait 1");
+            Assert.Contains("Pfb_FriendMain_Item0/text_name: " + PlayerManager.Instance.SelfInfo.nickname, me.Run("show"));
         });
     }
 

@@ -139,8 +139,18 @@ public class Session
         byte[] json = Encoding.UTF8.GetBytes(JsonParser.ToString(new Dictionary<string, object> { { "header", header }, { "body", body } }));
         lock (this)
         {
-            stream.Write(ByteTools.IntToBytes(json.Length), 0, 4);
-            stream.Write(json, 0, json.Length);
+            // A connection that has gone drops what is sent to it; its own loop ends its session.
+            try
+            {
+                stream.Write(ByteTools.IntToBytes(json.Length), 0, 4);
+                stream.Write(json, 0, json.Length);
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
         }
     }
 
