@@ -113,7 +113,9 @@ public class Player
         hud.spinBall.panelSpin.bigRadius = 80;
         hud.transform.Find("pockets").gameObject.AddComponent<PocketController>();
         GameObject main = Host.SceneObject("GameMain");
-        main.transform.Find("panel_play/panel_gameTut/panel_tutMoveFree").gameObject.AddComponent<Panel_TutMoveFree>().panel_powerSlider = hud.powerSlider;
+        Panel_TutMoveFree tut = main.transform.Find("panel_play/panel_gameTut/panel_tutMoveFree").gameObject.AddComponent<Panel_TutMoveFree>();
+        UnityEngine.Object.DestroyImmediate(tut.panel_powerSlider.gameObject);
+        tut.panel_powerSlider = hud.powerSlider;
         main.AddComponent<GameMain>();
     }
 

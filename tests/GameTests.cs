@@ -183,7 +183,8 @@ public class GameTests
     [Fact]
     public void TheTutorialShowsTheAimThenPotsBallOne()
     {
-        Play play = Start("wait 0.1", "click GameInfoManager setGameMode 3", "click LoadingManager ShowPanelLoading 2", "wait 0.5");
+        GameInfoManager.instance.setGameMode(3);
+        Play play = Start("wait 0.1", "click LoadingManager ShowPanelLoading 2", "wait 0.5");
         Ball[] balls = Balls();
         Assert.Equal(2, balls.Length);
         Panel_GameTut tut = GameMain.instance.panel_play.panel_gameTut;
@@ -198,6 +199,7 @@ public class GameTests
         Assert.True(Cue.Instance.isCollideWithBall);
         Assert.True(tut.panel_tutMoveFree.obj_tisp1.activeSelf);
         Assert.Same(HUD.Instance.powerSlider, tut.panel_tutMoveFree.panel_powerSlider);
+        Assert.Same(HUD.Instance.powerSlider, Assert.Single(UnityEngine.Object.FindObjectsOfType<Panel_GamePowerSlider>()));
 
         string pot = play.Run("set Panel_GamePowerSlider.slider 0.5", "click Panel_GamePowerSlider OnReleasePower", "wait 20");
         Assert.True(pot.Contains("Pocketed: ball 1"), pot);
