@@ -115,6 +115,17 @@ public class GameTests
         return Start("wait 0.1", "click GameInfoManager setGameMode 2", "click LoadingManager ShowPanelLoading 2", "wait 0.5");
     }
 
+    // Only the computer's target and the 8 are left on the table; returns the target.
+    static int LeaveTheComputersTarget()
+    {
+        Rules rules = GameEngine.Instance.smTable.rules;
+        int target = rules.smOpenTable ? 11 : rules.smAINextBall;
+        Ball[] balls = Balls();
+        for (int i = 1; i < balls.Length; i++)
+            if (i != target && i != 8) balls[i].mIsPocketed = true;
+        return target;
+    }
+
     [Fact]
     public void InPracticeTheComputerShootsItsTurnsAndTakesTheCueBallInHand()
     {
@@ -130,11 +141,7 @@ public class GameTests
         // After a foul of the player the computer has the cue ball in hand: it places it behind a
         // ball it can pocket, and shoots from there.
         while (Rules.smAITurn) play.Run("wait 20");
-        Rules rules = GameEngine.Instance.smTable.rules;
-        int target = rules.smOpenTable ? 11 : rules.smAINextBall;
-        // Only the computer's target and the 8 are left on the table.
-        for (int i = 1; i < balls.Length; i++)
-            if (i != target && i != 8) balls[i].mIsPocketed = true;
+        int target = LeaveTheComputersTarget();
         Place(balls[8], 900, 450);
         Place(balls[0], 600, 200);
         Place(balls[target], 300, 150);
@@ -155,10 +162,7 @@ public class GameTests
         play.Run("pointer GameEngine down 783 276", "pointer GameEngine up 783 276", "set Panel_GamePowerSlider.slider 1", "click Panel_GamePowerSlider OnReleasePower");
         while (GameEngine.Instance.IsRolling()) play.Run("wait 0.1");
         Assert.True(Rules.smAITurn);
-        Rules rules = GameEngine.Instance.smTable.rules;
-        int target = rules.smOpenTable ? 11 : rules.smAINextBall;
-        for (int i = 1; i < balls.Length; i++)
-            if (i != target && i != 8) balls[i].mIsPocketed = true;
+        int target = LeaveTheComputersTarget();
         Place(balls[8], 200, 400);
         Place(balls[0], 500, 350);
         Place(balls[target], 820, 180);
