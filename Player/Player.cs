@@ -38,6 +38,7 @@ public class Player
             long sleep = frame * 1000 / FramesPerSecond - clock.ElapsedMilliseconds;
             if (sleep > 0) Thread.Sleep((int)sleep);
         }
+        Host.ApplicationQuit();
         return 0;
     }
 

@@ -44,6 +44,13 @@ namespace UnityEngine
                 }
         }
 
+        // OnApplicationQuit of the active behaviours, sent once as the player quits.
+        public static void ApplicationQuit()
+        {
+            foreach (MonoBehaviour b in Engine.behaviours.ToArray())
+                if (b.isActiveAndEnabled) Engine.Send(b, "OnApplicationQuit");
+        }
+
         // OnGUI of the active behaviours: the labels they lay out.
         public static List<string> RunGUI()
         {
