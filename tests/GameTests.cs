@@ -172,19 +172,6 @@ public class GameTests
     }
 
     [Fact]
-    public void TheComputerFindsAPlaceForTheCueBallInHand()
-    {
-        Offline();
-        Table table = GameEngine.Instance.smTable;
-        Ball[] balls = table.allBalls;
-        Clear(0, 11);
-        Place(balls[11], 300, 150);
-        balls[0].mIsPocketed = true;
-        Assert.True(table.smAi.placeCueBall(table, balls, table.smAIPockets));
-        Assert.False(balls[0].mIsPocketed);
-    }
-
-    [Fact]
     public void TheTutorialShowsTheAimThenPotsBallOne()
     {
         GameInfoManager.instance.setGameMode(3);

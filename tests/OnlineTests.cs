@@ -253,7 +253,8 @@ public class OnlineTests
             Assert.Equal(1, Host.loadedScene);
             // Practice after watching is played, not watched.
             me.Run("click MainMenuMain setStateOpen", "click MainMenuMain GameMode2_ButtonClick", "wait 0.5");
-            Assert.DoesNotContain("error", me.Run("pointer GameEngine down 783 276", "pointer GameEngine up 783 276", "set Panel_GamePowerSlider.slider 1"));
+            Assert.Equal(0, GameInfoManager.instance.gameSubMode);
+            Assert.Contains("Shot:", me.Run("pointer GameEngine down 783 276", "pointer GameEngine up 783 276", "set Panel_GamePowerSlider.slider 1", "click Panel_GamePowerSlider OnReleasePower"));
         }
         });
     }

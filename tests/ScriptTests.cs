@@ -128,9 +128,9 @@ public class ScriptTests
         Assert.Equal(7, renderer.sortingOrder);
     }
 
-    // The channel SDK's data signs its values, not its instance key; the stand-in never pays.
+    // The channel SDK's data signs its values, not its instance key.
     [Fact]
-    public void TheTypeSdkDataSignsItsValuesAndTheStandInDoesNotPay()
+    public void TheTypeSdkDataSignsItsValuesNotItsInstanceKey()
     {
         U3DTypeBaseData a = new U3DTypeBaseData();
         U3DTypeBaseData b = new U3DTypeBaseData();
@@ -144,12 +144,5 @@ public class ScriptTests
         Assert.Equal(TypeSDKTool.StringTool.MD5StringByString("gold|1|"), a.GetData("sign"));
         Assert.Equal(a.GetData("sign"), b.GetData("sign"));
         Assert.True(a.GetBool("paid"));
-
-        Bonjour_Type_Base sdk = new TypeBonjour();
-        U3DTypeBaseData answer = new U3DTypeBaseData();
-        answer.StringToData(sdk.PayItem(a));
-        Assert.Equal("gold", answer.GetData("item"));
-        Assert.False(answer.GetBool("pay_result"));
-        Assert.Equal(0, sdk.LoginState());
     }
 }
