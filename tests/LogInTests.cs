@@ -55,7 +55,7 @@ public class LogInTests
         Assert.Equal(2, Host.loadedScene);
         Assert.Equal(3, GameInfoManager.instance.gameMode);
         Assert.Equal("alice", PlayerPrefs.GetString("loginNickname"));
-        Assert.Equal("secret", PlayerPrefs.GetString("loginPassword"));
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("loginPassword"));
         Assert.Equal(4, GameInfoManager.instance.gameAllItemsData.cues.Length);
         Assert.Equal(2, GameInfoManager.instance.info_actData.Length);
 

@@ -144,11 +144,11 @@ public class Panel_Login : MonoBehaviour
             ActivityResp response = JsonParser.ToObject<ActivityResp>(s);
             GameInfoManager.instance.info_actData = response.data;
 
-            // 存储寄存名和密码
+            // 存储寄存名; the password is never kept on the device
             if (toggle_nickname)
             {
                 PlayerPrefs.SetString("loginNickname", nickname.text);
-                PlayerPrefs.SetString("loginPassword", password.text);
+                PlayerPrefs.SetString("loginPassword", string.Empty);
             }
             else
             {
