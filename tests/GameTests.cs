@@ -256,6 +256,19 @@ public class GameTests
         Assert.True(ball.mMovement.mXComponent < 0);
     }
 
+    // Two balls rolling at each other, 40 apart at 10 a step each: the 12 between their edges
+    // closes in six tenths of the step.
+    [Fact]
+    public void TwoRollingBallsMeetPartWayThroughTheStep()
+    {
+        Ball ball = new Ball(Statics.TYPE_DOT_MARKED_BALL, new Point(100, 276, false), 1);
+        ball.mMovement.reset(40960, 0);
+        Ball other = new Ball(Statics.TYPE_DOT_MARKED_BALL, new Point(140, 276, false), 2);
+        other.mMovement.reset(-40960, 0);
+        other.mIsMoving = true;
+        Assert.InRange(GamePhysics.detectDynamicCollision(ball, other), 2400, 2500);
+    }
+
     [Fact]
     public void WhereTheRulesAskForACalledPocketTheShooterChoosesOne()
     {

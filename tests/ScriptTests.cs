@@ -30,6 +30,27 @@ public class ScriptTests
         Assert.Equal(new[] { false, true }, new[] { panels[PanelManager.PANEL_MAIN_MENU].gameObject.activeSelf, panels[PanelManager.PANEL_PLAY].gameObject.activeSelf });
     }
 
+    // The reel's slots stay one slot apart, in order, as each wraps from the top to the bottom.
+    [Fact]
+    public void TheReelKeepsItsSlotsInOrderAsTheyWrap()
+    {
+        Play play = GameTests.Start("wait 0.1");
+        GameObject go = new GameObject("reel");
+        go.SetActive(false);
+        TigerMachine reel = go.AddComponent<TigerMachine>();
+        reel.slotHeight = 1;
+        reel.slots = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            reel.slots[i] = new GameObject("slot" + i);
+            reel.slots[i].transform.localPosition = new Vector3(0, -i, 0);
+        }
+        go.SetActive(true);
+        // 46 frames of 4/30 each, each slot wrapping from 1 down to the bottom.
+        play.Run("wait 1.5");
+        Assert.Equal(new[] { 0.133, -0.867, -1.867 }, reel.slots.Select(s => Math.Round(s.transform.localPosition.y, 3)));
+    }
+
     // A group's finish comes when its longest tweener ends, wherever it stands in the group.
     [Fact]
     public void AGroupFinishesWithItsLongestTweener()

@@ -483,7 +483,7 @@ public class Ball : MovableObject
 	{
 		Animator anim = rt_ball.transform.GetComponent<Animator> ();
 		anim.Stop ();
-		anim.enabled = true;
+		anim.enabled = false;
 	}
 
 	public void setBallScale (Vector3 _scale)

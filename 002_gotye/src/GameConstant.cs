@@ -423,7 +423,7 @@ public class MathExtended
 		}
 		int min = (int)m1.mFromPoint.mXCoord;
 		int max = (int)m1.mToPoint.mXCoord;
-		if ((min <= max && x >= min && x <= max) || (max > min && x >= max && x <= min)) {
+		if ((min <= max && x >= min && x <= max) || (min > max && x >= max && x <= min)) {
 			int y = (int)(((long)((int)((long)temp1 * delta2Y >> 12) - (int)((long)temp2 * delta1Y >> 12)) << 24) / divider >> 12);
 			if (m1.mYComponent == 0) {
 				y = (int)m1.mFromPoint.mYCoord;
@@ -433,13 +433,13 @@ public class MathExtended
 			}
 			min = (int)m1.mFromPoint.mYCoord;
 			max = (int)m1.mToPoint.mYCoord;
-			if ((min <= max && y >= min && y <= max) || (max > min && y >= max && y <= min)) {
+			if ((min <= max && y >= min && y <= max) || (min > max && y >= max && y <= min)) {
 				min = (int)m2.mFromPoint.mXCoord;
 				max = (int)m2.mToPoint.mXCoord;
-				if ((min <= max && x >= min && x <= max) || (max > min && x >= max && x <= min)) {
+				if ((min <= max && x >= min && x <= max) || (min > max && x >= max && x <= min)) {
 					min = (int)m2.mFromPoint.mYCoord;
 					max = (int)m2.mToPoint.mYCoord;
-					if ((min <= max && y >= min && y <= max) || (max > min && y >= max && y <= min)) {
+					if ((min <= max && y >= min && y <= max) || (min > max && y >= max && y <= min)) {
 						P.mXCoord = x;
 						P.mYCoord = y;
 					}

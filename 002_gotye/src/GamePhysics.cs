@@ -162,18 +162,10 @@ public class GamePhysics
 		
 		if(returnValue != int.MaxValue)
 		{
-			int lengthRatio = int.MaxValue;
-			if(smSomeOtherVectorContainer.mLength != 0)
-			{
-				// On a hit, this returns the relative length over the original length, not the
-				// contact ratio found above. When the original length is 0, the result stays
-				// int.MaxValue.
-				lengthRatio = (int)(((long)firstBall.mMovement.mLength << 12) / smSomeOtherVectorContainer.mLength);
-			}
-		    // Restoring here, after lengthRatio has been read, matters: restoring first would make
-		    // the ratio always 4096.
+		    // Both balls move steadily through the step, so the contact comes at the same fraction
+		    // of it in either frame: the ratio found in the second ball's frame is returned as it is.
 		    firstBall.mMovement.copy(smSomeOtherVectorContainer);
-		    return lengthRatio;
+		    return returnValue;
 		}
 		else
 		{
@@ -410,8 +402,8 @@ public class GamePhysics
 		        // both balls are stopped so that they cannot stay in contact forever.
                 if (81920 - secondObject.mMass == 0)
 		        {
-		            // Two >> 12 shifts are applied here but only one in the unequal-mass branch
-		            // below, so the two branches scale the impulse differently.
+		            // Two >> 12 shifts bring the product back to 20:12, as in the unequal-mass
+		            // branch below.
 		            int vl = (int)(optimizedP * secondObject.mMass >> 12 >> 12);
 					
 					if(vl==0)
@@ -437,8 +429,8 @@ public class GamePhysics
 			        // own scaled impulse, and mul changes the vector in place.
 			        if (!smSomeOtherVectorContainer.copy(smBetweenCentersContainer))
 			            smSomeOtherVectorContainer = new MathVector(smBetweenCentersContainer);
-		            int vl = (int)((long)optimizedP * (long)secondObject.mMass >> 12);
-		            int vs = (int)((long)optimizedP * 81920L >> 12);
+		            int vl = (int)((long)optimizedP * (long)secondObject.mMass >> 12 >> 12);
+		            int vs = (int)((long)optimizedP * 81920L >> 12 >> 12);
 		            
 			        smBetweenCentersContainer.mul(vl, true);
 			            smSomeOtherVectorContainer.mul(vs, true);

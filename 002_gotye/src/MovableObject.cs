@@ -101,7 +101,7 @@ public class MovableObject
         // Takes 20 times the component's share of the length; e.g. x 300, y 400, length 500 takes
         // 12 off x and 16 off y. mLength must be nonzero here, which the nonzero component ensures
         // only while mLength is kept current.
-        mMovement.mXComponent -= xSign * ((flatAbsFriction * mMovement.mXComponent) / mMovement.mLength);
+        mMovement.mXComponent -= xSign * ((flatAbsFriction * Math.Abs(mMovement.mXComponent)) / mMovement.mLength);
       }
     }
     if (mMovement.mYComponent != 0)
@@ -112,7 +112,7 @@ public class MovableObject
       }
       else
       {
-        mMovement.mYComponent -= ySign * ((flatAbsFriction * mMovement.mYComponent) / mMovement.mLength);
+        mMovement.mYComponent -= ySign * ((flatAbsFriction * Math.Abs(mMovement.mYComponent)) / mMovement.mLength);
       }
     }
     // Length is recomputed after friction because the next call's friction split divides by it.

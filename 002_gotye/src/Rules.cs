@@ -292,7 +292,7 @@ public class Rules
             // Takes the lowest-numbered ball above the current target that is still on the table.
             for (int i = smNextBall + 1; i < smNumberOfBalls; i++)
             {
-              if (balls[i].mIsPocketed && !smRespotBalls[smNextBall])
+              if (balls[i].mIsPocketed && !smRespotBalls[i])
               {
                 //Do Nothing!
               }

@@ -74,17 +74,16 @@ public class TigerMachine : MonoBehaviour{
 	private void SwapPosition(){
 		if(direction == MoveDirection.vertical){
 			// Only vertical reels wrap: a slot above the threshold moves to one slot height below
-			// the last slot.
+			// the last slot, and becomes the last in the array.
 			if(slots[0].transform.localPosition.y >= posThreshold){
 				slots[0].transform.localPosition = new Vector3(0, slots[slots.Length - 1].transform.localPosition.y - posThreshold, 0);
+				SwapArrays();
 			}
 		}
-		
-		SwapArrays();
 	}
 	
 	/// <summary>
-	/// Rotates the array by one every frame whether or not a slot wrapped.
+	/// Rotates the array by one: the first slot becomes the last.
 	/// </summary>
 	private void SwapArrays(){
 		GameObject tempSlot = slots[0];
