@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -135,16 +137,45 @@ public class MenuTests
         });
     }
 
+    // A server with no notices and no activities: both tabs open, empty.
+    [Fact]
+    public void EmptyNoticeAndActivityListsOpenEmpty()
+    {
+        GameServer server = Net.StartServer();
+        try
+        {
+            const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+            World world = (World)typeof(GameServer).GetField("world", own).GetValue(server);
+            Catalog catalog = (Catalog)typeof(World).GetField("catalog", own).GetValue(world);
+            catalog.notices = new SystemNotifyRespData[0];
+            catalog.activities = new ActivityRespData[0];
+            string tabs = Menu().Run("click MainMenuMain PopActivitiesOpen true", "wait 0.5", "click Panel_Pop_Activities PopActivitiesLableButtonClick 1", "wait 0.5");
+            Assert.DoesNotContain("Exception", tabs);
+            Assert.True(MainMenuMain.instance.panel_pop_activities.panel_activity.activeSelf);
+        }
+        finally
+        {
+            Net.CloseClient();
+            server.Stop();
+        }
+    }
+
     [Fact]
     public void NoticesAndActivitiesFillTheirTabsAndTheEventImagesShowInTurn()
     {
         Net.Served(() =>
         {
-        // A run shows the start-up event images once: this is a fresh run's first menu.
+        // A run shows the start-up event images once: this is a fresh run's first menu, with
+        // nothing cached.
         GameInfoManager.instance.isShowAct = false;
+        string[] cached = { Application.dataPath + "/Resources/activity1.png", Application.dataPath + "/Resources/activity2.png" };
+        foreach (string file in cached) File.Delete(file);
         Play menu = Menu();
-        // The start-up event images, one after another, as each closes.
+        // The start-up event images, one after another, as each closes. A download that fails
+        // leaves the default image up, and caches nothing.
         Assert.Contains("Panel_Pop_GetImage/text_name: Diamond bonus", menu.Run("show"));
+        Panel_Pop_GetImage image = Active<Panel_Pop_GetImage>();
+        Assert.Equal(new[] { true, false }, new[] { image.image_default.gameObject.activeSelf, image.image_get.gameObject.activeSelf });
         Assert.Contains("Panel_Pop_GetImage/text_name: Cue sale", menu.Run("click Panel_Pop_GetImage CloseEvent", "show"));
         menu.Run("click Panel_Pop_GetImage CloseEvent");
         Assert.Null(UnityEngine.Object.FindObjectsOfType<Panel_Pop_GetImage>().FirstOrDefault());
@@ -158,6 +189,7 @@ public class MenuTests
         string activity = menu.Run("pointer Panel_Pop_Activities.go_activity_item[1] down 0 0", "pointer Panel_Pop_Activities.go_activity_item[1] up 0 0", "show");
         Assert.Contains("text_activityName: Cue sale", activity);
         Assert.Contains("text_activityInfo: Every cue in the shop at a discount.", activity);
+        Assert.False(File.Exists(cached[0]) || File.Exists(cached[1]));
         menu.Run("click Panel_Pop_Activities OnClick_Go", "wait 0.5");
         Assert.True(MainMenuMain.instance.panel_pop_shop.gameObject.activeSelf);
         });

@@ -215,6 +215,9 @@ public class Panel_Pop_Activities : MonoBehaviour {
                 }
             }
 
+            // An earlier entry's download still running is stopped, so it neither shows nor caches
+            // its image under this entry's file name.
+            StopAllCoroutines();
             image_default.gameObject.SetActive(false);
             image_get.gameObject.SetActive(false);
             // Image data is read from GameInfoManager.info_actData by the same index, so that list
@@ -226,9 +229,10 @@ public class Panel_Pop_Activities : MonoBehaviour {
             if (File.Exists(filePath))
             {
                 Debug.Log("文件" + _activityData.image_name + "已存在");
-                // Resources.Load takes the name without extension, while the existence check needs
-                // the full .png path.
-                Texture2D _tempTexture = (Texture2D)Resources.Load(_activityData.image_name, typeof(Texture2D));
+                // The file is read from its path: Resources.Load sees only what the build packed,
+                // not a file written at run time.
+                Texture2D _tempTexture = new Texture2D(2, 2);
+                _tempTexture.LoadImage(File.ReadAllBytes(filePath));
                 image_get.gameObject.SetActive(true);
                 image_get.overrideSprite = Sprite.Create(_tempTexture, new Rect(0, 0, _tempTexture.width, _tempTexture.height), Vector2.zero);
             }
@@ -266,13 +270,15 @@ public class Panel_Pop_Activities : MonoBehaviour {
     //初始化活动图片
     public void InitGetImageData(ActivityRespData _data)
     {
-        // filePath is a field, so the coroutine saves to whichever path was set most recently.
+        // filePath is a field, so an earlier download still running is stopped first.
+        StopAllCoroutines();
         linkType = _data.click_link;
         filePath = Application.dataPath + "/Resources/" + _data.image_name + ".png";
         if (File.Exists(filePath))
         {
             Debug.Log("文件" + _data.image_name + "已存在");
-            Texture2D _tempTexture = (Texture2D)Resources.Load(_data.image_name, typeof(Texture2D));
+            Texture2D _tempTexture = new Texture2D(2, 2);
+            _tempTexture.LoadImage(File.ReadAllBytes(filePath));
             image_get.gameObject.SetActive(true);
             image_get.overrideSprite = Sprite.Create(_tempTexture, new Rect(0, 0, _tempTexture.width, _tempTexture.height), Vector2.zero);
         }
@@ -289,7 +295,11 @@ public class Panel_Pop_Activities : MonoBehaviour {
     {
         WWW _www = new WWW(_url);
         yield return _www;
-        // The downloaded texture is shown even if the request failed.
+        // A failed download leaves the default image up and caches nothing.
+        if (!string.IsNullOrEmpty(_www.error))
+        {
+            yield break;
+        }
         image_default.gameObject.SetActive(false);
         image_get.gameObject.SetActive(true);
         Texture2D _tempTexture = _www.texture;
@@ -382,9 +392,11 @@ public class Panel_Pop_Activities : MonoBehaviour {
             panel_activity.gameObject.SetActive(false);
             panel_notice.gameObject.SetActive(true);
             initNoticeData(resp.data);
-            // The first entry is selected automatically, so an empty list would make this index 0
-            // out of range.
-            PopNoticeItemClick(0);
+            // The first entry is selected automatically when there is one.
+            if (go_notice_item.Length > 0)
+            {
+                PopNoticeItemClick(0);
+            }
         }
         else
         {
@@ -401,7 +413,10 @@ public class Panel_Pop_Activities : MonoBehaviour {
             panel_activity.gameObject.SetActive(true);
             panel_notice.gameObject.SetActive(false);
             initActivityData(resp.data);
-            PopActivityItemClick(0);
+            if (go_activity_item.Length > 0)
+            {
+                PopActivityItemClick(0);
+            }
         }
         else
         {

@@ -53,6 +53,9 @@ public class Panel_Pop_GetImage : MonoBehaviour
 
 	public void InitGetImageData (ActivityRespData _data)
 	{
+		// The previous image's download, if still running, is stopped: it would show and cache that
+		// image as this one.
+		StopAllCoroutines ();
 		this.onImageClick = null;
 		text_name.text = _data.name;
 		image_default.gameObject.SetActive (false);
@@ -65,10 +68,10 @@ public class Panel_Pop_GetImage : MonoBehaviour
 		if (filePath != null && File.Exists (filePath)) {
 			Debug.Log ("文件" + _data.image_name + "已存在");
 
-			// The existence check is on the PNG file, but loading goes through Resources by bare
-			// name, so a file present on disk but not in the Resources build yields a null texture
-			// here.
-			Texture2D image_tex = (Texture2D)Resources.Load (_data.image_name, typeof(Texture2D));
+			// The cached PNG is read from its path: Resources.Load sees only what the build packed,
+			// not a file written at run time.
+			Texture2D image_tex = new Texture2D (2, 2);
+			image_tex.LoadImage (File.ReadAllBytes (filePath));
 			image_get.gameObject.SetActive (true);
 			image_get.overrideSprite = Sprite.Create (image_tex, new Rect (0, 0, image_tex.width, image_tex.height), Vector2.zero);
 
@@ -96,10 +99,13 @@ public class Panel_Pop_GetImage : MonoBehaviour
 	IEnumerator GetImage (string _url)
 	{
 
-		// The coroutine reads filePath at completion, so a second InitGetImageData call before it
-		// finishes redirects where the first download is saved.
+		// filePath is read at completion; InitGetImageData stops this download before it changes.
 		WWW www = new WWW (_url);
 		yield return www;
+		// A failed download leaves the default image up and caches nothing.
+		if (!string.IsNullOrEmpty (www.error)) {
+			yield break;
+		}
 		image_default.gameObject.SetActive (false);
 		image_get.gameObject.SetActive (true);
 		Texture2D newTexture = www.texture;

@@ -143,10 +143,14 @@ namespace UnityEngine
         public int height = 8;
     }
 
-    // A blank picture: it encodes to an empty file.
+    // A blank picture: it encodes to an empty file, and loading a file leaves it blank.
     public sealed class Texture2D : Texture
     {
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+
         public byte[] EncodeToPNG() { return new byte[0]; }
+        public bool LoadImage(byte[] data) { return data.Length > 0; }
     }
 
     public sealed class Material : Object
