@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // Shop, money, inventory and cue upgrades in the main menu, with the server stand-in.
@@ -89,7 +90,11 @@ public class ShopTests
             "click Panel_Pop_Shop PopShopLableButtonClick 1", "wait 0.5", "click Pop_ShopTable_Item#1 BuyButtonClick", "wait 0.5");
         menu.Run("click MainMenuMain PopPackageOpen true", "wait 0.5", "click Pop_PackageCue_Item#2 UseButtonClick", "wait 0.5");
         Assert.Equal(2002, PlayerManager.Instance.SelfInfo.cue.itemid);
-        menu.Run("click Panel_Pop_Package PopPackageLableButtonClick 1", "wait 0.5", "click Pop_PackageTable_Item#2 UseButtonClick", "wait 0.5");
+        // A tab left before its reply comes stays hidden.
+        menu.Run("click Panel_Pop_Package PopPackageLableButtonClick 0", "click Panel_Pop_Package PopPackageLableButtonClick 1", "wait 0.5");
+        ScrollRect[] tabs = MainMenuMain.instance.panel_pop_package.scrollRect_panel;
+        Assert.Equal(new[] { false, true }, new[] { tabs[0].gameObject.activeSelf, tabs[1].gameObject.activeSelf });
+        menu.Run("click Pop_PackageTable_Item#2 UseButtonClick", "wait 0.5");
         Assert.Equal(1002, PlayerManager.Instance.SelfInfo.table.itemid);
 
         // The bought cue comes with 300 experience: its first two stars need 100 and 200.

@@ -92,6 +92,8 @@ public class SocialTests
         {
         MenuTests.Menu();
         PlayerInfo friend = PlayerManager.Instance.SelfInfo;
+        MenuTests.Menu();
+        string stranger = PlayerManager.Instance.SelfInfo.nickname;
         Play menu = MenuTests.Menu();
         string self = PlayerManager.Instance.SelfInfo.nickname;
         Assert.Equal(0, Again(6000, new FriendAddReq { targetUid = friend.uid }));
@@ -121,6 +123,10 @@ public class SocialTests
             string coins = menu.Run("click Panel_Pop_Ranking PopRankingLableButtonClick 1", "wait 0.5", "show");
             Assert.True(coins.IndexOf("text_playerName: " + friend.nickname) < coins.IndexOf("text_playerName: " + self));
         }
+        // The world list asked for just before the friends' is not shown as theirs.
+        string friends = menu.Run("click Panel_Pop_Ranking PopRackingTypeButtonClick 0", "click Panel_Pop_Ranking PopRackingTypeButtonClick 1", "wait 0.5", "show");
+        Assert.Contains("text_playerName: " + friend.nickname, friends);
+        Assert.DoesNotContain("text_playerName: " + stranger, friends);
         menu.Run("click Panel_Pop_Ranking PopRankingMoneyItemClick 1", "wait 0.5");
         Assert.Equal(self, Other().text_nickName.text);
         });

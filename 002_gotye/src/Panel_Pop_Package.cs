@@ -95,6 +95,9 @@ public class Panel_Pop_Package : MonoBehaviour
 		//进商城的状态
 		private bool isToShop;
 
+		// The tab chosen last; a reply for another tab that comes after it is dropped.
+		private int lableIndex;
+
 		private void Awake ()
 		{
 				Debug.Log ("Panel_Pop_Package Awake!!!");
@@ -120,6 +123,7 @@ public class Panel_Pop_Package : MonoBehaviour
 		{
 				//关闭全部面板数据与数据显示
 				CloseAllPanel ();
+				lableIndex = _index;
 				// Tab index indexes button_lable, scrollRect_panel and the switch below, so these
 				// arrays must keep the same tab order.
 				Image image = button_lable [_index].GetComponent<Image> ();
@@ -172,6 +176,9 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// </summary>
 		private void OnGetPackageCueComplete (Header header, string s)
 		{
+				if (lableIndex != 0) {
+						return;
+				}
 				// Code 0 means success; on any other code the tab's scroll view stays hidden,
 				// since CloseAllPanel already hid it.
 				if (header.code == 0) {
@@ -188,6 +195,9 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// </summary>
 		private void OnGetPackageTableComplete (Header header, string s)
 		{
+				if (lableIndex != 1) {
+						return;
+				}
 				if (header.code == 0) {
 						GetPackageTableResp packageTableResp = JsonParser.ToObject<GetPackageTableResp> (s);
 						InitPopPackageTableData (packageTableResp.data);
@@ -202,6 +212,9 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// </summary>
 		private void OnGetPackageHeroComplete (Header header, string s)
 		{
+				if (lableIndex != 2) {
+						return;
+				}
 				if (header.code == 0) {
 						GetPackageHeroResp packageHeroResp = JsonParser.ToObject<GetPackageHeroResp> (s);
 						// The length check guards the index into data[0] in the log line only.
@@ -220,6 +233,9 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// </summary>
 		private void OnGetPackageItemComplete (Header header, string s)
 		{
+				if (lableIndex != 3) {
+						return;
+				}
 				if (header.code == 0) {
 						GetPackageItemResp packageItemResp = JsonParser.ToObject<GetPackageItemResp> (s);
 						InitPopPackageItemData (packageItemResp.data);
@@ -234,6 +250,9 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// </summary>
 		private void OnGetPackageFaceComplete (Header header, string s)
 		{
+				if (lableIndex != 4) {
+						return;
+				}
 				if (header.code == 0) {
 						GetPackageFaceResp packageItemResp = JsonParser.ToObject<GetPackageFaceResp> (s);
 						InitPopPackageFaceData (packageItemResp.data);

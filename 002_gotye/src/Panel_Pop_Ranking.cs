@@ -27,6 +27,9 @@ public class Panel_Pop_Ranking : MonoBehaviour
 
     private int rankingLableIndex;
     private int rankingType;
+    // Requests sent and not yet answered. Replies come in the order of the requests, so only the
+    // last one's reply is for the tab and type now chosen.
+    private int rankingRequests;
     /// <summary>
     /// ITEM_Y pads the content height; ITEM_HIGHT is not read here, and content height uses a
     /// literal 77 per row instead.
@@ -253,9 +256,11 @@ public class Panel_Pop_Ranking : MonoBehaviour
         switch (rankingType)
         {
             case (int)RankType.World:
+                rankingRequests++;
                 Messager.Instance.GetRankInfo(_index, OnGetRankInfoComplete);
                 break;
             case (int)RankType.Friend:
+                rankingRequests++;
                 Messager.Instance.GetFriendRanking(_index, OnGetFriendRankInfoComplete);
                 break;
         }
@@ -329,11 +334,16 @@ public class Panel_Pop_Ranking : MonoBehaviour
     }
 
     /// <summary>
-    /// On code 0, fills the tab selected when the reply arrives, not the one selected when it was
-    /// sent. Any other code shows header.desc as a warning.
+    /// On code 0, fills the selected tab, unless a later request is still waiting: the reply is
+    /// then for a tab or type no longer chosen, and is dropped. Any other code shows header.desc
+    /// as a warning.
     /// </summary>
     private void OnGetRankInfoComplete(Header header, string s)
     {
+        if (--rankingRequests > 0)
+        {
+            return;
+        }
         if (header.code == 0)
         {
             var resp = JsonParser.ToObject<RankResp>(s);
@@ -367,6 +377,10 @@ public class Panel_Pop_Ranking : MonoBehaviour
     /// </summary>
     private void OnGetFriendRankInfoComplete(Header header, string s)
     {
+        if (--rankingRequests > 0)
+        {
+            return;
+        }
         if (header.code == 0)
         {
             var resp = JsonParser.ToObject<FriendRankingResp>(s);
