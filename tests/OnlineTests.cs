@@ -251,6 +251,10 @@ public class OnlineTests
             Assert.Contains("nice shot", me.Run("show"));
             me.Run("click Panel_Watch OnClick_ExitWatch", "wait 1");
             Assert.Equal(1, Host.loadedScene);
+            // The watch panel's push handlers went with it.
+            var receivers = (System.Collections.Generic.Dictionary<int, DelegateSocketCallBack>)typeof(MessageDispatcher)
+                .GetField("receivers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MessageDispatcher.Instance);
+            Assert.DoesNotContain(receivers.Keys, cmd => cmd == 3007 || cmd == 3402 || cmd == 3206);
             // Practice after watching is played, not watched.
             me.Run("click MainMenuMain setStateOpen", "click MainMenuMain GameMode2_ButtonClick", "wait 0.5");
             Assert.Equal(0, GameInfoManager.instance.gameSubMode);

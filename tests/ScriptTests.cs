@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -115,6 +116,25 @@ public class ScriptTests
         Assert.Equal(new[] { "Ace", "3 - 4", "75.00%", "9000" }, new[] { other.lbl_nickname.text, other.lbl_tourWins.text, other.lbl_winRate.text, other.lbl_totalWins.text });
         play.Run("pointer PanelTourOtherWin.btn_backToMainMenu down 0 0", "pointer PanelTourOtherWin.btn_backToMainMenu up 0 0");
         Assert.True(One<PanelManager>().allPanel[PanelManager.PANEL_MAIN_MENU].gameObject.activeSelf);
+    }
+
+    // Every quarter over and one semi played: the bracket is at the semis, four players at two
+    // tables, for a player out of the running too.
+    [Fact]
+    public void TheBracketIsAtTheSemisOnceEveryQuarterIsOver()
+    {
+        GameTests.Start("wait 0.1", "click Panel_Login OnButtonClick_OffLineGame", "wait 0.5");
+        PlayerManager.Instance.SelfInfo = new PlayerInfo { uid = 900001 };
+        Func<long, SearchOppenentRespData> table = winner => new SearchOppenentRespData { roles = new[] { new PlayerInfo { uid = 900002 }, new PlayerInfo { uid = 900003 } }, winnerPlayer = winner };
+        TournamentsDetailsRespData detail = new TournamentsDetailsRespData
+        {
+            Quarter = new[] { table(900002), table(900002), table(900002), table(900002) },
+            Semi = new[] { table(900002), table(0) },
+            Final = new[] { new SearchOppenentRespData() },
+        };
+        object state = typeof(PanelTournaments).GetMethod("getInfoState", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(GameMain.instance.panel_tournaments, new object[] { detail });
+        Assert.Equal(2, state);
+        Assert.Equal(new[] { 4, 2 }, new[] { GameMain.instance.leftWinCount, GameMain.instance.rightWinCount });
     }
 
     // The canvas matches height on wide screens and width on narrow ones; a depth sorts a canvas

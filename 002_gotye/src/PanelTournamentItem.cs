@@ -41,12 +41,14 @@ public class PanelTournamentItem : MonoBehaviour
             }
         }
 
-        // A non-zero winnerPlayer marks a finished table. This text is overwritten by the
-        // tableStatus switch below when the status is 0 or 1.
-        if (item.winnerPlayer != 0)
+        // A non-zero winnerPlayer marks a finished table; empty seats are passed over. This text
+        // is overwritten by the tableStatus switch below when the status is 0 or 1.
+        if (item.winnerPlayer != 0 && item.roles != null)
         {
             for (int i = 0; i < item.roles.Length; i++)
             {
+                if (item.roles[i] == null)
+                    continue;
                 if (item.roles[i].uid == item.winnerPlayer)
                 {
                     // The winner slot is highlighted one way for the local player and another way

@@ -183,14 +183,14 @@ public class PanelTournaments : MonoBehaviour
             }
         }
         Debug.Log("temp 1 " + finishedNum);
-        // finishedNum is never reset, so at the quarter check below it still holds the semi wins.
-        // For example, one finished semi plus three finished quarters also adds up to 4.
         if (finishedNum == 2)
         {
             GameMain.instance.SetVsCount(2, 1);
             return infoState;
         }
 
+        // The quarters are counted on their own, so a finished semi does not add to them.
+        finishedNum = 0;
         infoState = 2;
         for (int i = 0; i < quater.Length; i++)
         {

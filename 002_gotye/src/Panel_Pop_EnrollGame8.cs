@@ -47,8 +47,8 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
 
     public void OnGetTournamentsDetailComplete(Header header, string s)
     {
-        // The response is parsed before the code check; on a non-zero code nothing happens and
-        // b_enterGame8 stays true.
+        // The response is parsed before the code check; on a non-zero code the player is warned
+        // and b_enterGame8 stays true.
         TournamentsDetailsResp _data = JsonParser.ToObject<TournamentsDetailsResp>(s);
 
         if (header.code == 0)
@@ -56,7 +56,11 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
             SoundManager.instance.PlayNewAUD(9, false);
             PlayerManager.Instance.TournamentsDetails = _data.data.round;
             enterGame8();
-        }    
+        }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
+        }
     }
 
     /// <summary>

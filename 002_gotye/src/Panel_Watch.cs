@@ -43,8 +43,18 @@ public class Panel_Watch : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Registers listeners for message codes 3007, 3402 and 3206, then asks for the watcher list
-	/// and package type 3 items.
+	/// The handlers InitData added go with the panel, so later pushes do not reach it.
+	/// </summary>
+	void OnDestroy ()
+	{
+		MessageDispatcher.Instance.RemoveReceiveDelegate(3007);
+		MessageDispatcher.Instance.RemoveReceiveDelegate(3402);
+		MessageDispatcher.Instance.RemoveReceiveDelegate(3206);
+	}
+
+	/// <summary>
+	/// Registers listeners for message codes 3007, 3402 and 3206, until the panel is destroyed,
+	/// then asks for the watcher list and package type 3 items.
 	/// </summary>
 	public void InitData(long _tableID, int _watchType)
 	{
