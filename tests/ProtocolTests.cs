@@ -1,3 +1,7 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Xunit;
 
 // The protocol layer against the server stand-in: UnitySocket sends, Pool matches replies to their
@@ -50,5 +54,36 @@ public class ProtocolTests
         MessageDispatcher.Instance.Invoke(push.respHeader, push.resp);
         Assert.Null(ticker);
         });
+    }
+
+    // A message with a header and no body is taken as a reply, and what comes after it still
+    // arrives.
+    [Fact]
+    public void AMessageWithoutABodyKeepsTheReceivingGoing()
+    {
+        GameServer server = Net.StartServer();
+        server.Stop();
+        TcpListener raw = new TcpListener(IPAddress.Parse(Environment.GetEnvironmentVariable("GAME_SERVER")), GameServer.Port);
+        raw.Start();
+        try
+        {
+            Net.Send(100, new HeartReq());
+            using (TcpClient peer = raw.AcceptTcpClient())
+            {
+                foreach (string message in new[] { "{\"header\":{\"cmd\":100,\"code\":0,\"desc\":\"\"}}", "{\"header\":{\"cmd\":5202,\"code\":0,\"desc\":\"\"},\"body\":{}}" })
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(message);
+                    peer.GetStream().Write(ByteTools.IntToBytes(bytes.Length), 0, 4);
+                    peer.GetStream().Write(bytes, 0, bytes.Length);
+                }
+                Assert.Equal(100, Net.Next().respHeader.cmd);
+                Assert.Equal(5202, Net.Next().respHeader.cmd);
+            }
+        }
+        finally
+        {
+            Net.CloseClient();
+            raw.Stop();
+        }
     }
 }

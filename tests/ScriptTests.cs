@@ -169,7 +169,7 @@ public class ScriptTests
         Assert.Equal(7, renderer.sortingOrder);
     }
 
-    // The channel SDK's data signs its values, not its instance key.
+    // The channel SDK's data signs its values, not its instance key or an earlier sign.
     [Fact]
     public void TheTypeSdkDataSignsItsValuesNotItsInstanceKey()
     {
@@ -185,5 +185,11 @@ public class ScriptTests
         Assert.Equal(TypeSDKTool.StringTool.MD5StringByString("gold|1|"), a.GetData("sign"));
         Assert.Equal(a.GetData("sign"), b.GetData("sign"));
         Assert.True(a.GetBool("paid"));
+        // Signed again, or copied from signed data and signed, the same values keep their sign.
+        a.freshSign();
+        U3DTypeBaseData copy = new U3DTypeBaseData();
+        copy.copyData(b);
+        copy.freshSign();
+        Assert.Equal(new[] { b.GetData("sign"), b.GetData("sign") }, new[] { a.GetData("sign"), copy.GetData("sign") });
     }
 }

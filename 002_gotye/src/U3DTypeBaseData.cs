@@ -154,8 +154,9 @@ public class U3DTypeBaseData {
         // gives "1|2|", which is then hashed with MD5.
         foreach (string key in _attMap.Keys) {
             
-            // Skipped because it differs per instance, so identical data gives the same sign.
-            if ("data_ins_key" == key) {
+            // The instance key differs per instance and the sign is this method's own result, so
+            // both are skipped: identical data gives the same sign, however often it is signed.
+            if ("data_ins_key" == key || "sign" == key) {
                 
             } else{
                 valueAppend += _attMap[key].ToString()+ "|";

@@ -140,8 +140,9 @@ public class UnitySocket {
         {
             NetRequest netRequest = Pool.GetNetRequest(responseHeader.cmd);
             JProperty jp = jTable.Property("body");
-            var jObj = jp.Value;
-            if (!(string.IsNullOrEmpty(jObj.ToString())))
+            // A message may come with a header alone; it is taken as one with an empty body.
+            var jObj = jp != null ? jp.Value : null;
+            if (jObj != null && !(string.IsNullOrEmpty(jObj.ToString())))
             {
                 JObject body = (JObject)jTable["body"];
            
