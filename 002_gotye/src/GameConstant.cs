@@ -323,19 +323,19 @@ public class MathExtended
 	}
 
 	/// <summary>
-	/// Range excludes max here, so the result is min..max-1, despite the name.
+	/// Range excludes its max, so max + 1 makes the result min..max.
 	/// </summary>
 	public static int randomIncludeMax (int min, int max)
 	{
-		return UnityEngine.Random.Range (min, max);
+		return UnityEngine.Random.Range (min, max + 1);
 	}
 
 	/// <summary>
-	/// Result is min..max-2. For example (0, 4) gives 0 to 2.
+	/// Result is min..max-1. For example (0, 4) gives 0 to 3.
 	/// </summary>
 	public static int randomExcludeMax (int min, int max)
 	{
-		return UnityEngine.Random.Range (min, max - 1);
+		return UnityEngine.Random.Range (min, max);
 	}
 
 	/// <summary>

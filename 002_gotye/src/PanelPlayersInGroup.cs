@@ -87,6 +87,8 @@ public class PanelPlayersInGroup : MonoBehaviour
 
 	public void SetMessage(string msg)
 	{
+		// An earlier bubble's timer is stopped, so it does not hide this message early.
+		StopAllCoroutines();
 		StartCoroutine(ShowChat(msg));
 	}
 

@@ -41,6 +41,7 @@ public class PanelTourSelfWin : MonoBehaviour
 		lbl_level.text = PlayerManager.Instance.SelfInfo.level.ToString();
 		awardCoins = PlayerManager.Instance.CurGameInfo.winaward;
 		lbl_awardCoins.text = awardCoins.ToString();
+		winCoins = 0;
 		lbl_winCoins.text = "0";
 		
 		sprite_title.spriteName = ToolFunc.RuleId2SpriteName(PlayerManager.Instance.CurGameInfo.ruleid);

@@ -119,6 +119,7 @@ public class PanelTournamentItem : MonoBehaviour
         }
         else
         {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
         }
     }
 

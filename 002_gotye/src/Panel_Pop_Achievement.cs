@@ -145,8 +145,9 @@ public class Panel_Pop_Achievement : MonoBehaviour {
     //点击授勋item
     private void PopAchievement1ItemClick(int _index)
     {
-        // canClick keeps a drag on the scroll view from also opening the detail popup.
-        if (ToolFunc.canClick)
+        // canClick keeps a drag on the scroll view from also opening the detail popup; once the
+        // close button has cleared the items, a tap during the close animation does nothing.
+        if (ToolFunc.canClick && go_achievement1_item != null)
         {
             // The lookup uses the current tab, so lable_Index must still match the tab the item
             // was clicked in.

@@ -121,7 +121,7 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
     public void enterGame8()
     {
         MainMenuMain.instance.CloseDrawMarquee();
-        // The 3101 handler is removed only when entering the game, not when cancelling.
+        // The 3101 handler is removed when entering the game, as when cancelling.
         MessageDispatcher.Instance.RemoveReceiveDelegate(3101);
         GameInfoManager.instance.setGameMode(1);
         LoadingManager.instance.ShowPanelLoading(2);
@@ -146,6 +146,7 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
             Debug.LogError("OnCancelGame8Complete " + _data.data);
             if (_data.data == true)
             {
+                MessageDispatcher.Instance.RemoveReceiveDelegate(3101);
                 MainMenuMain.instance.PopEnrollGame8Open(false);
             }
         }

@@ -126,6 +126,11 @@ public class Panel_Pop_Mail : MonoBehaviour {
     }
     public void OnClickDeleteAll()
     {
+        // Nothing is listed while a refresh waits for its reply.
+        if (go_mail_item == null)
+        {
+            return;
+        }
         // All listed mail ids go in one request; the list is rebuilt only when it succeeds.
         long[] mids = new long[go_mail_item.Length];
         for (long i = 0; i < mids.Length; i++)
@@ -142,6 +147,10 @@ public class Panel_Pop_Mail : MonoBehaviour {
         {
             DeleteMailResp resp = JsonParser.ToObject<DeleteMailResp>(s);
             UpdatePopMailData();
+        }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
         }
     }
     public void OnClickGetAll()

@@ -116,6 +116,10 @@ public class Panel_Pop_MailContent : MonoBehaviour {
         {
             PopMailContentCloseButtonClick();
         }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
+        }
     }
     public void GetItemButtonClick()
     {

@@ -169,7 +169,7 @@ public class Panel_Pop_Ranking : MonoBehaviour
                 GameObject insGo = Instantiate(pfb_rankingScore_item);
                 go_rankingScore_item[i] = insGo.GetComponent<Pop_RankingScore_Item>();
                 ToolFunc.AddChild(insGo.transform, add_rankingScore_item);
-                insGo.name = "Pop_RankingBall_Item" + i;
+                insGo.name = "Pop_RankingScore_Item" + i;
                 go_rankingScore_item[i].SetRankingScoreItemInfo(_data[i], i);
                 ToolFunc.setScrollRectItem(insGo, scrollRect_panel[3], i, PopRankingScoreItemClick);
             }

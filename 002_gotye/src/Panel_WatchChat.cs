@@ -29,8 +29,7 @@ public class Panel_WatchChat : MonoBehaviour
 
 	public void OnClick_Send()
 	{
-		// An empty string still passes this check and is sent.
-		if (input_msg.text != null)
+		if (!string.IsNullOrEmpty(input_msg.text))
 		{
 			Messager.Instance.WatchChat(GameInfoManager.instance.newSyncTableData.tableId, input_msg.text, OnWatchChatComplete);
 		}

@@ -281,7 +281,7 @@ public class Table
 				_i = 0;
 				if( _isMovingLeft )
 				{
-					if( _k < balls.Length )
+					if( _k < balls.Length - 1 )
 						++_k;
 					else
 					{
@@ -333,8 +333,8 @@ public class Table
 		aObject.moveAbsolute( _x, _y, true );
 	}
  	/// <summary>
- 	/// Pockets are drawn as full circles, 0 to 360 degrees, using the radius as both width and
- 	/// height.
+ 	/// Pockets are drawn as full circles, 0 to 360 degrees, in a box twice the radius wide and
+ 	/// high.
  	/// </summary>
  	public void draw( Graphic g )
 	{
@@ -346,8 +346,8 @@ public class Table
  		{
 			g.drawArc(	smPockets[ _j ].mMovement.mFromPoint.mXCoord - smPockets[ _j ].mRadius,
 						smPockets[ _j ].mMovement.mFromPoint.mYCoord - smPockets[ _j ].mRadius,
-						smPockets[ _j ].mRadius,
-						smPockets[ _j ].mRadius,
+						2 * smPockets[ _j ].mRadius,
+						2 * smPockets[ _j ].mRadius,
 					 	0,
 					 	360 
 					 );
