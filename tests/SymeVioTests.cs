@@ -1,6 +1,6 @@
 using Xunit;
 
-// 003_SymeVio: the native bridge's static calls, typed as clicks.
+// SymeVio: the native bridge's static calls, typed as clicks.
 public class SymeVioTests
 {
     [Fact]

@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// 001_part: the editor gizmo and the billing plugin's receiver, run from the Player.
-public class PartTests
+// The editor gizmo and the billing plugin's receiver, run from the Player.
+public class GizmoAndPayListenerTests
 {
     [Fact]
     public void GizmoDrawsItsSphereAndALineOnlyToATarget()
