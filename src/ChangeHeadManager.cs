@@ -51,7 +51,7 @@ public class ChangeHeadManager : MonoBehaviour
 
 	private void OnChangeHeadComplete (Header header, string s)
 	{
-		if (header.code == 0) {
+		if (header.code == Header.SUCCEED) {
 			ChangePlayerInfoResp resp = JsonParser.ToObject<ChangePlayerInfoResp> (s);
 			PlayerManager.Instance.SelfInfo = resp.data.role;
 			MainMenuMain.instance.UpdateMainMenuData ();

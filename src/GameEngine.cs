@@ -278,7 +278,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	private void OnTableEnd (Header header, string s)
 	{
 		NewSearchOppenentResp resp = JsonParser.ToObject<NewSearchOppenentResp> (s);
-		if (header.code == 0 && resp.data != null && resp.data.winner != null) {
+		if (header.code == Header.SUCCEED && resp.data != null && resp.data.winner != null) {
 			tableEnd = resp.data;
 			// An end that no shot here brings (the other side's time ran out) shows at once.
 			if (!isRolling && !isFinishing) {

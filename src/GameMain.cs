@@ -393,7 +393,7 @@ public class GameMain : MonoBehaviour
 		// The reply is parsed before its code is checked; only code 0 replaces
 		// _gameMainFinishData, and any other code leaves it as it was.
 		FinishPlayerStateResp _data = JsonParser.ToObject<FinishPlayerStateResp> (s);
-		if (header.code == 0)
+		if (header.code == Header.SUCCEED)
 		{
 			_gameMainFinishData = _data.data;
 			Debug.LogWarning ("收到3303 : " + _gameMainFinishData.uid + " " + _gameMainFinishData.isContinue);

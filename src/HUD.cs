@@ -547,7 +547,7 @@ public class HUD : MonoBehaviour
     void GameFinish(Header header, string s)
     {
         TournamentsTimeupResp resp = JsonParser.ToObject<TournamentsTimeupResp>(s);
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             Debug.LogWarning(resp.data.winner.uid);
             GameEngine.Instance.ShowFinish(resp.data.winner, resp.data.won);

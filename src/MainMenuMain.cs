@@ -164,7 +164,7 @@ public class MainMenuMain : MonoBehaviour {
 
 	private void GetDrawMarqueeComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			DrawMarqueeResp data_ = JsonParser.ToObject<DrawMarqueeResp>(s);
 
@@ -208,7 +208,7 @@ public class MainMenuMain : MonoBehaviour {
 
 	private void OnGetPlayerInfoComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			PlayerInfoResp playerInfo = JsonParser.ToObject<PlayerInfoResp>(s);
 			PlayerManager.Instance.SelfInfo = playerInfo.data.role;
@@ -223,7 +223,7 @@ public class MainMenuMain : MonoBehaviour {
 
 	private void OnGetDailyRewardComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			DailyRewardResp res = JsonParser.ToObject<DailyRewardResp>(s);
 			GameInfoManager.instance.dailyRewardData = res;
@@ -241,7 +241,7 @@ public class MainMenuMain : MonoBehaviour {
 
 	private void OnGetRedPointComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			RedPointResp res = JsonParser.ToObject<RedPointResp>(s);
 			panel_menu.InitData(res.data);
@@ -560,7 +560,7 @@ public class MainMenuMain : MonoBehaviour {
 
 	private void OnChooseGamBlingComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			ChooseGameResp res = JsonParser.ToObject<ChooseGameResp>(s);
 			// Assumes the response holds at least one game entry.
@@ -579,7 +579,7 @@ public class MainMenuMain : MonoBehaviour {
 
 	private void OnEnrollGamblingComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			SoundManager.instance.PlayNewAUD(8, true);
 			EnrollGameResp res = JsonParser.ToObject<EnrollGameResp>(s);

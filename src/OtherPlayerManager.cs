@@ -29,7 +29,7 @@ public class OtherPlayerManager : MonoBehaviour
 
 	public void OnGetOtherPlayerInfoComplete (Header header, string s)
 	{
-		if (header.code == 0) {
+		if (header.code == Header.SUCCEED) {
 			PlayerInfoResp resp = JsonParser.ToObject<PlayerInfoResp> (s);
 			panel_pop_otherPlayer.gameObject.SetActive (true);
 			panel_pop_otherPlayer.InitData (resp.data.role);

@@ -108,7 +108,7 @@ public class PanelTournamentItem : MonoBehaviour
 
     public void OnWatchComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             NewSyncTableResp resp = JsonParser.ToObject<NewSyncTableResp>(s);
             if (resp != null)
@@ -140,7 +140,7 @@ public class PanelTournamentItem : MonoBehaviour
     void OnTournamentGotoGameComplete(Header header, string s)
     {
         Debug.Log("OnTournamentGotoGameComplete!!!");
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             NewSearchOppenentResp resp = JsonParser.ToObject<NewSearchOppenentResp>(s);
             GameInfoManager.instance.newSyncTableData = resp.data;

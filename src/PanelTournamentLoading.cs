@@ -42,7 +42,7 @@ public class PanelTournamentLoading : MonoBehaviour
     void OnCancelTournamentsComplete(Header header, string s)
     {
         CancelTournamentsResp resp = JsonParser.ToObject<CancelTournamentsResp>(s);
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             PlayerManager.Instance.TournamentsId = 0;
             PanelManager.Instance.Show(2);
@@ -52,7 +52,7 @@ public class PanelTournamentLoading : MonoBehaviour
     void OnSyncTournamentsPlayerNumberComplete(Header header, string s)
     {
         SyncTournamentsPlayerNumberResp resp = JsonParser.ToObject<SyncTournamentsPlayerNumberResp>(s);
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             // A sign for each other player who has joined; until every sign is lit, it asks again.
             SyncPlayerNumber(resp.data.roles.Length - 1);
@@ -77,7 +77,7 @@ public class PanelTournamentLoading : MonoBehaviour
     void OnGetTournamentsDetailComplete(Header header, string s)
     {
         TournamentsDetailsResp resp = JsonParser.ToObject<TournamentsDetailsResp>(s);
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             PlayerManager.Instance.TournamentsDetails = resp.data.round;
             PanelManager.Instance.Show(5);

@@ -76,7 +76,7 @@ public class PanelTournaments : MonoBehaviour
 
     void OnCancelTournamentsComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
 
             CancelTournamentsResp resp = JsonParser.ToObject<CancelTournamentsResp>(s);
@@ -91,7 +91,7 @@ public class PanelTournaments : MonoBehaviour
 
     void OnGetTournamentsDetailComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             TournamentsDetailsResp resp = JsonParser.ToObject<TournamentsDetailsResp>(s);
             PlayerManager.Instance.TournamentsDetails = resp.data.round;
@@ -252,7 +252,7 @@ public class PanelTournaments : MonoBehaviour
     void OnGetTournamentsWonInfoComplete(Header header, string s)
     {
         TournamentsWonInfoResp resp = JsonParser.ToObject<TournamentsWonInfoResp>(s);
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             GameMain.instance.tournamentsWonInfo = resp.data;
             Debug.Log("锦标赛冠军 奖金" + GameMain.instance.tournamentsWonInfo.coins);
@@ -291,7 +291,7 @@ public class PanelTournaments : MonoBehaviour
         QuitTournamentsResp resp = JsonParser.ToObject<QuitTournamentsResp>(s);
 
         // Leaves only when the server reports success and also confirms the quit in resp.data.
-        if ((header.code == 0) && (resp.data == true))
+        if ((header.code == Header.SUCCEED) && (resp.data == true))
         {
             GameMain.instance.gotoMainMenu();
         }

@@ -38,7 +38,7 @@ public class Panel_Friend : MonoBehaviour {
 
 	private void OnGetFriendRankingComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			FriendRankingResp res = JsonParser.ToObject<FriendRankingResp>(s);
 			panelFriendState = 0;

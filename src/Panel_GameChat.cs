@@ -36,7 +36,7 @@ public class Panel_GameChat : MonoBehaviour
 
 	private void OnChatComplete (Header header, string s)
 	{
-		if (header.code == 0) {
+		if (header.code == Header.SUCCEED) {
 			string msg = JsonParser.ToObject<ChatResp> (s).data;
 			HUD.Instance.ShowSelfChatMsg (msg);
 			AddLine (msg);

@@ -35,7 +35,7 @@ public class Panel_GameFinish : MonoBehaviour
 
 	private void OnContinueComplete (Header header, string s)
 	{
-		if (header.code != 0) {
+		if (header.code != Header.SUCCEED) {
 			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
 		}
 	}

@@ -109,7 +109,7 @@ public class Panel_Login : MonoBehaviour
 
     private void OnRegisterComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             RegisterResp response = JsonParser.ToObject<RegisterResp>(s);
             PlayerManager.Instance.RegInfo = response.data;
@@ -124,7 +124,7 @@ public class Panel_Login : MonoBehaviour
 
     private void OnGetAllItemsComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             GetAllItemsResp response = JsonParser.ToObject<GetAllItemsResp>(s);
             GameInfoManager.instance.gameAllItemsData = response.data;
@@ -139,7 +139,7 @@ public class Panel_Login : MonoBehaviour
 
     private void OnGetActivityComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             ActivityResp response = JsonParser.ToObject<ActivityResp>(s);
             GameInfoManager.instance.info_actData = response.data;
@@ -165,7 +165,7 @@ public class Panel_Login : MonoBehaviour
 
     private void OnInitCharacterComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {            
             InitCharacterResp response = JsonParser.ToObject<InitCharacterResp>(s);
             PlayerManager.Instance.SelfInfo = response.data.role;
@@ -186,7 +186,7 @@ public class Panel_Login : MonoBehaviour
 
     private void OnGenerateCharacterComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             GenerateCharacterResp response = JsonParser.ToObject<GenerateCharacterResp>(s);
             PlayerManager.Instance.SelfInfo = response.data.role;

@@ -46,7 +46,7 @@ public class Panel_Player : MonoBehaviour {
 
 	private void OnShowSelfProfileComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			PlayerInfoResp playerInfo = JsonParser.ToObject<PlayerInfoResp>(s);
 			PlayerManager.Instance.SelfInfo = playerInfo.data.role;

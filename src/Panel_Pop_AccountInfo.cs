@@ -79,7 +79,7 @@ public class Panel_Pop_AccountInfo : MonoBehaviour {
     //账号,密码注册
     public void OnFillAccountComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             // On success the registration info is replaced with the server's reply before the
             // panel closes.

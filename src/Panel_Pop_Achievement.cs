@@ -87,7 +87,7 @@ public class Panel_Pop_Achievement : MonoBehaviour {
 
     private void OnGetAllAchievementsComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             AchievementsListResp resp = JsonParser.ToObject<AchievementsListResp>(s);
             // Categories type1, type2 and type3 fill tab indices 0, 1 and 2 in that order,

@@ -386,7 +386,7 @@ public class Panel_Pop_Activities : MonoBehaviour {
     //获取公告数据
     private void OnSystemNotifyComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             SystemNotifyResp resp = JsonParser.ToObject<SystemNotifyResp>(s);   
             panel_activity.gameObject.SetActive(false);
@@ -407,7 +407,7 @@ public class Panel_Pop_Activities : MonoBehaviour {
     //获取活动数据
     private void OnGetActivityComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             ActivityResp resp = JsonParser.ToObject<ActivityResp>(s);          
             panel_activity.gameObject.SetActive(true);

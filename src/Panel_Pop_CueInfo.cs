@@ -270,7 +270,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
 
     void OnCueStarUpComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             CueStarUpResp _data = JsonParser.ToObject<CueStarUpResp>(s);
             // Refreshes the package list before showing the result, then InitData reloads this
@@ -290,7 +290,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
 
     void OnCueGradeUpComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             CueStarUpResp _data = JsonParser.ToObject<CueStarUpResp>(s);
             MainMenuMain.instance.panel_pop_package.PopPackageLableButtonClick(0);

@@ -206,7 +206,7 @@ public class Panel_Pop_DailyReward : MonoBehaviour {
 
     void OnGetWeekLoginRewardComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             GetWeekLoginRewardResp _data = JsonParser.ToObject<GetWeekLoginRewardResp>(s);
 

@@ -41,7 +41,7 @@ public class Panel_Pop_EnrollGamBling : MonoBehaviour
     // 匹配1V1 对手
     void OnNewSearchOppenentComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             NewSearchOppenentResp _data = JsonParser.ToObject<NewSearchOppenentResp>(s);
             if (_data.data != null && _data.data.roles != null)
@@ -99,7 +99,7 @@ public class Panel_Pop_EnrollGamBling : MonoBehaviour
 
     public void OnCancelSearchOppenentComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             CancelSearchOppenentResp _data = JsonParser.ToObject<CancelSearchOppenentResp>(s);
             if (_data.data == true)

@@ -46,7 +46,7 @@ public class Panel_Pop_EnrollGame1V1 : MonoBehaviour
     {
         Debug.Log("OnNewSearchOppenentComplete!!!");
 
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             NewSearchOppenentResp _data = JsonParser.ToObject<NewSearchOppenentResp>(s);
             if (_data.data != null && _data.data.roles != null)
@@ -102,7 +102,7 @@ public class Panel_Pop_EnrollGame1V1 : MonoBehaviour
 
     public void OnCancelSearchOppenentComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             CancelSearchOppenentResp _data = JsonParser.ToObject<CancelSearchOppenentResp>(s);
             if (_data.data == true)

@@ -51,7 +51,7 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
         // and b_enterGame8 stays true.
         TournamentsDetailsResp _data = JsonParser.ToObject<TournamentsDetailsResp>(s);
 
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             SoundManager.instance.PlayNewAUD(9, false);
             PlayerManager.Instance.TournamentsDetails = _data.data.round;
@@ -88,7 +88,7 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
     /// </summary>
     public void OnSearchTournamentsComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             SyncTournamentsPlayerNumberResp _data = JsonParser.ToObject<SyncTournamentsPlayerNumberResp>(s);
 
@@ -140,7 +140,7 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
 
     public void OnCancelGame8Complete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             CancelTournamentsResp _data = JsonParser.ToObject<CancelTournamentsResp>(s);
             Debug.LogError("OnCancelGame8Complete " + _data.data);

@@ -41,7 +41,7 @@ public class Panel_Pop_Friend : MonoBehaviour {
         // The body is parsed before the code check, so a failed reply is still run through the
         // parser.
         FriendListResp resp = JsonParser.ToObject<FriendListResp>(s);
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             initFriendData(resp.data);
         }

@@ -39,7 +39,7 @@ public class Panel_Pop_GameMode0 : MonoBehaviour {
 
     private void OnChoose1on1Complete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             ChooseGameResp resp = JsonParser.ToObject<ChooseGameResp>(s);
             SoundManager.instance.PlayNewAUD(6, false);
@@ -110,7 +110,7 @@ public class Panel_Pop_GameMode0 : MonoBehaviour {
     }
     private void OnEnrollGameComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             SoundManager.instance.PlayNewAUD(8, true);
             EnrollGameResp resp = JsonParser.ToObject<EnrollGameResp>(s);

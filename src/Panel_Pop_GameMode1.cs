@@ -45,7 +45,7 @@ public class Panel_Pop_GameMode1 : MonoBehaviour
     /// </summary>
     private void OnChoose1on1Complete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             ChooseGameResp resp = JsonParser.ToObject<ChooseGameResp>(s);
             SoundManager.instance.PlayNewAUD(6, false);
@@ -105,7 +105,7 @@ public class Panel_Pop_GameMode1 : MonoBehaviour
     }
     private void OnEnrollTournamentsComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             SoundManager.instance.PlayNewAUD(8, true);
             EnrollTournamentsResp resp = JsonParser.ToObject<EnrollTournamentsResp>(s);

@@ -35,7 +35,7 @@ public class Panel_Pop_Mail : MonoBehaviour {
     }
     private void OnSyncMailComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             SyncMailResp resp = JsonParser.ToObject<SyncMailResp>(s);
             initMailData(resp.data);
@@ -96,7 +96,7 @@ public class Panel_Pop_Mail : MonoBehaviour {
     }
     private void OnReadMainComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             ReadMailResp resp = JsonParser.ToObject<ReadMailResp>(s);
 
@@ -143,7 +143,7 @@ public class Panel_Pop_Mail : MonoBehaviour {
 
     private void OnDeleteAllMailComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             DeleteMailResp resp = JsonParser.ToObject<DeleteMailResp>(s);
             UpdatePopMailData();

@@ -112,7 +112,7 @@ public class Panel_Pop_MailContent : MonoBehaviour {
         // The reply is parsed before the code check, so a failed delete still goes through the
         // parser.
         DeleteMailResp resp = JsonParser.ToObject<DeleteMailResp>(s);
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             PopMailContentCloseButtonClick();
         }
@@ -130,7 +130,7 @@ public class Panel_Pop_MailContent : MonoBehaviour {
 
     private void OnGetMailItemComplete(Header header, string s)
     {
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             GetMailItemResp resp = JsonParser.ToObject<GetMailItemResp>(s);
             // Closing this panel leads to PopMailContentCloseEvent, which reloads the mailbox so

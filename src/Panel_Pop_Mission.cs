@@ -102,7 +102,7 @@ public class Panel_Pop_Mission : MonoBehaviour {
 	}
 	
 	public void OnGetPlayerTaskInfoComplete(Header header, string s) {
-		if (header.code == 0) {
+		if (header.code == Header.SUCCEED) {
 			PlayerTaskInfoResp response = JsonParser.ToObject<PlayerTaskInfoResp>(s);
 			// A missing category leaves its tab empty; the other categories are still filled.
 			if(response.data.DAY != null){

@@ -101,7 +101,7 @@ public class Panel_Pop_Money : MonoBehaviour {
 	}
 	//0：金币， 1：钻石
 	private void OnShowCoinPanelComplete(Header header, string s) {
-		if (header.code == 0) {
+		if (header.code == Header.SUCCEED) {
 			
 			GetShopCoinResp response = JsonParser.ToObject<GetShopCoinResp>(s);
 			
@@ -118,7 +118,7 @@ public class Panel_Pop_Money : MonoBehaviour {
 	}
 	
 	private void OnShowCashPanelComplete(Header header, string s) {
-		if (header.code == 0) {
+		if (header.code == Header.SUCCEED) {
 			GetChargeInfoResp response = JsonParser.ToObject<GetChargeInfoResp>(s);
 			UpdateMoneyDiamond(response.data);
 			scrollRect_panel[1].gameObject.SetActive(true);

@@ -181,7 +181,7 @@ public class Panel_Pop_Package : MonoBehaviour
 				}
 				// Code 0 means success; on any other code the tab's scroll view stays hidden,
 				// since CloseAllPanel already hid it.
-				if (header.code == 0) {
+				if (header.code == Header.SUCCEED) {
 						GetPackageCueResp packageCueResp = JsonParser.ToObject<GetPackageCueResp> (s);
 						InitPopPackageCueData (packageCueResp.data);
 						scrollRect_panel [0].gameObject.SetActive (true);
@@ -198,7 +198,7 @@ public class Panel_Pop_Package : MonoBehaviour
 				if (lableIndex != 1) {
 						return;
 				}
-				if (header.code == 0) {
+				if (header.code == Header.SUCCEED) {
 						GetPackageTableResp packageTableResp = JsonParser.ToObject<GetPackageTableResp> (s);
 						InitPopPackageTableData (packageTableResp.data);
 						scrollRect_panel [1].gameObject.SetActive (true);
@@ -215,7 +215,7 @@ public class Panel_Pop_Package : MonoBehaviour
 				if (lableIndex != 2) {
 						return;
 				}
-				if (header.code == 0) {
+				if (header.code == Header.SUCCEED) {
 						GetPackageHeroResp packageHeroResp = JsonParser.ToObject<GetPackageHeroResp> (s);
 						// The length check guards the index into data[0] in the log line only.
 						if (packageHeroResp.data.Length > 0) {
@@ -236,7 +236,7 @@ public class Panel_Pop_Package : MonoBehaviour
 				if (lableIndex != 3) {
 						return;
 				}
-				if (header.code == 0) {
+				if (header.code == Header.SUCCEED) {
 						GetPackageItemResp packageItemResp = JsonParser.ToObject<GetPackageItemResp> (s);
 						InitPopPackageItemData (packageItemResp.data);
 						scrollRect_panel [3].gameObject.SetActive (true);
@@ -253,7 +253,7 @@ public class Panel_Pop_Package : MonoBehaviour
 				if (lableIndex != 4) {
 						return;
 				}
-				if (header.code == 0) {
+				if (header.code == Header.SUCCEED) {
 						GetPackageFaceResp packageItemResp = JsonParser.ToObject<GetPackageFaceResp> (s);
 						InitPopPackageFaceData (packageItemResp.data);
 						scrollRect_panel [4].gameObject.SetActive (true);

@@ -344,7 +344,7 @@ public class Panel_Pop_Ranking : MonoBehaviour
         {
             return;
         }
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             var resp = JsonParser.ToObject<RankResp>(s);
             switch (rankingLableIndex)
@@ -381,7 +381,7 @@ public class Panel_Pop_Ranking : MonoBehaviour
         {
             return;
         }
-        if (header.code == 0)
+        if (header.code == Header.SUCCEED)
         {
             var resp = JsonParser.ToObject<FriendRankingResp>(s);
             switch (rankingLableIndex)

@@ -53,7 +53,7 @@ public class Panel_Pop_Shop : MonoBehaviour
 
 	private void OnGetShopComplete (int _index, Header header, string s)
 	{
-		if (header.code != 0) {
+		if (header.code != Header.SUCCEED) {
 			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
 			return;
 		}

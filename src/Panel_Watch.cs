@@ -82,7 +82,7 @@ public class Panel_Watch : MonoBehaviour
 
 		// A non-zero code is dropped silently here, unlike the other handlers, which show
 		// header.desc.
-		if(header.code != 0)
+		if(header.code != Header.SUCCEED)
 			return;
 		NewSearchOppenentResp resp = JsonParser.ToObject<NewSearchOppenentResp>(s);
 		if (resp.data != null 
@@ -101,7 +101,7 @@ public class Panel_Watch : MonoBehaviour
 	{
 		GetPackageItemResp resp = JsonParser.ToObject<GetPackageItemResp>(s);
 
-		if (header.code == 0)
+		if (header.code == Header.SUCCEED)
 		{
 			// Starts from an empty item, so itemData is never null after a successful reply even
 			// if 3003 is absent; the label then keeps its old text.
@@ -125,7 +125,7 @@ public class Panel_Watch : MonoBehaviour
 
 	private void GetWatchPlayerComplete(Header header, string s)
 	{
-		if (header.code == 0)
+		if (header.code == Header.SUCCEED)
 		{
 			WatchPlayerResp wpr = JsonParser.ToObject<WatchPlayerResp>(s);
 			
@@ -142,7 +142,7 @@ public class Panel_Watch : MonoBehaviour
 
 	private void GetWatchChatComplete(Header header, string s)
 	{
-		if(header.code == 0)
+		if(header.code == Header.SUCCEED)
 		{
 			WatchChatDispatcherResp resp = JsonParser.ToObject<WatchChatDispatcherResp>(s);
 			panel_watchChatShow.AddWatchChat(resp.data.msg);
@@ -226,7 +226,7 @@ public class Panel_Watch : MonoBehaviour
 	/// </summary>
 	public void OnExitComplete(Header header, string s)
 	{
-		if (header.code == 0)
+		if (header.code == Header.SUCCEED)
 		{
 			ExitWatchResp resp = JsonParser.ToObject<ExitWatchResp>(s);
 			if (resp.data)

@@ -37,7 +37,7 @@ public class Panel_WatchChat : MonoBehaviour
 
 	public void OnWatchChatComplete(Header header, string s)
 	{
-		if (header.code == 0)
+		if (header.code == Header.SUCCEED)
 		{
          	this.OnClick_Close();
 		}

@@ -94,7 +94,7 @@ public class Pfb_GameFinishPlayer : MonoBehaviour
 
 	public void OnAddFriendComplete(Header header, string s)
 	{
-		if (header.code == 0)
+		if (header.code == Header.SUCCEED)
 		{
 			FriendAddResp resp = JsonParser.ToObject<FriendAddResp>(s);
 			if (resp.data)

@@ -28,7 +28,7 @@ public class Pfb_Total_Button : MonoBehaviour
 
 	private void OnGetTotalLoginRewardComplete (Header header, string s)
 	{
-		if (header.code == 0) {
+		if (header.code == Header.SUCCEED) {
 			button_get.interactable = false;
 			GetItemManager.instance.ShowGetItem (ToolFunc.getItemData (rewardData.gold, rewardData.diamond, rewardData.items), OnOKButtonClick);
 		} else {

@@ -85,7 +85,7 @@ public class Pop_PackageTable_Item : MonoBehaviour {
 	/// </summary>
 	private void OnUseItemComplete(Header header, string s)
 	{
-		if (header.code == 0)
+		if (header.code == Header.SUCCEED)
 		{
 			UseGoodsResp resp = JsonParser.ToObject<UseGoodsResp>(s);
 
