@@ -17,7 +17,7 @@ public class LogoMain : MonoBehaviour
         NetDisconnectionManager.instance.InitData();
         LoadingManager.instance.InitData();
         GameParam.instance.InitData();
-        SoundManager.instance.PlayBackground(0);        
+        SoundManager.instance.PlayBackground((int)BGM_AUD.TYPE_MUSIC);        
     }
 
     void Start () 

@@ -151,7 +151,7 @@ public class MainMenuMain : MonoBehaviour {
 		// CloseDrawMarquee removes it.
 		MessageDispatcher.Instance.AddReceiveDelegate(5202, GetDrawMarqueeComplete);
 
-		SoundManager.instance.PlayBackground(0);
+		SoundManager.instance.PlayBackground((int)BGM_AUD.TYPE_MUSIC);
 	}
 
 	/// <summary>
@@ -298,13 +298,13 @@ public class MainMenuMain : MonoBehaviour {
 
 		panel_pop_player.gameObject.SetActive(_isActive);
 		if(_isActive == true)
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 	}
 	public void PopSetOpen (bool _isActive){
 		panel_pop_set.gameObject.SetActive(_isActive);
 		if(_isActive == true)
 		{
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			
 			panel_pop_set.initData (PlayerManager.Instance.SelfInfo);
 		}
@@ -313,20 +313,20 @@ public class MainMenuMain : MonoBehaviour {
 		panel_pop_accountInfo.gameObject.SetActive(_isActive);
 		if(_isActive == true)
 		{
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			panel_pop_accountInfo.InitData();
 		}
 	}
 	public void PopMoneyOpen (bool _isActive){
 		panel_pop_money.gameObject.SetActive(_isActive);
 		if(_isActive == true)
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 	}
 	public void PopActivitiesOpen (bool _isActive){
 		panel_pop_activities.gameObject.SetActive(_isActive);
 		if(_isActive == true){
 			panel_pop_activities.InitData(0);
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		}
 	}
 	public void PopMailOpen (bool _isActive)
@@ -334,13 +334,13 @@ public class MainMenuMain : MonoBehaviour {
 		panel_pop_mail.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
 			panel_pop_mail.PopMailClick();
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		}
 	}
 	public void PopMailContentOpen (bool _isActive){
 		panel_pop_mailContent.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		}
 	}
 	public void PopRankingOpen (bool _isActive){
@@ -348,7 +348,7 @@ public class MainMenuMain : MonoBehaviour {
 		panel_pop_ranking.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
 			panel_pop_ranking.InitData(0);
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		}
 	}
 	/// <summary>
@@ -356,7 +356,7 @@ public class MainMenuMain : MonoBehaviour {
 	/// </summary>
 	public void PopAchievementOpen (bool _isActive){
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			panel_pop_achievement.InitData(0);
 		}
 		
@@ -365,7 +365,7 @@ public class MainMenuMain : MonoBehaviour {
 	public void PopAchievementInfoOpen (bool _isActive){
 		panel_pop_achievementInfo.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		}
 	}
 
@@ -373,7 +373,7 @@ public class MainMenuMain : MonoBehaviour {
 	{
 		panel_pop_mission.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			panel_pop_mission.InitData(0);
 		}
 	}
@@ -381,7 +381,7 @@ public class MainMenuMain : MonoBehaviour {
 	public void PopDailyRewardOpen (bool _isActive){
 		panel_pop_dailyReward.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			panel_pop_dailyReward.InitDailyRewardData(GameInfoManager.instance.dailyRewardData);
 		}
 	}
@@ -389,7 +389,7 @@ public class MainMenuMain : MonoBehaviour {
 	public void PopFriendOpen (bool _isActive){
 		panel_pop_friend.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			panel_pop_friend.PopFriendClick();
 		}
 	}
@@ -397,7 +397,7 @@ public class MainMenuMain : MonoBehaviour {
 	public void PopShopOpen (bool _isActive){
 		panel_pop_shop.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			panel_pop_shop.InitData(0);
 		}
 	}
@@ -405,18 +405,18 @@ public class MainMenuMain : MonoBehaviour {
 	public void PopPackageOpen (bool _isActive){
 		panel_pop_package.gameObject.SetActive(_isActive);
 		if(_isActive == true) {
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			panel_pop_package.InitData(0);
 		}
 	}
 
 	public void PopHeroShowOpen (bool _isActive){
-		SoundManager.instance.PlayNewAUD(0);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		panel_pop_heroShow.gameObject.SetActive(_isActive);
 	}
 
 	public void PopTableShowOpen(bool _isActive){
-		SoundManager.instance.PlayNewAUD(0);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		panel_pop_tableShow.gameObject.SetActive(_isActive);
 	}
 
@@ -540,7 +540,7 @@ public class MainMenuMain : MonoBehaviour {
 	public void GameMode2_ButtonClick ()
 	{
 		if (mainMenuState.Equals(MainMenuState.mmSt_OpenMain)){
-			SoundManager.instance.PlayNewAUD(0);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 			PlayerManager.Instance.TournamentsId = 0;
 			CloseDrawMarquee();
 			GameInfoManager.instance.setGameMode(2);

@@ -95,7 +95,7 @@ public class Panel_Friend : MonoBehaviour {
 
 		switch (panelFriendState) {
 		case 0 :
-			SoundManager.instance.PlayNewAUD(1);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE);
 			MainMenuMain.instance.friendPanelClose();
 			// A negative x scale mirrors the arrow so it points the other way when the panel is
 			// folded.
@@ -104,7 +104,7 @@ public class Panel_Friend : MonoBehaviour {
 			break;
 
 		case 1 :
-			SoundManager.instance.PlayNewAUD(2);
+			SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_YES);
 			MainMenuMain.instance.friendPanelOpen();
 			_button_open.localScale = new Vector3(1, 1, 1);
 			this.panelFriendState = 0;

@@ -28,7 +28,7 @@ public class Panel_GameFinish : MonoBehaviour
 
 	public void OnClick_Continue ()
 	{
-		SoundManager.instance.PlayNewAUD (0);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_BUTTON);
 		MessageDispatcher.Instance.AddReceiveDelegate (3206, OnNextGame);
 		Messager.Instance.ContinueGame (PlayerManager.Instance.TableId, OnContinueComplete);
 	}
@@ -58,7 +58,7 @@ public class Panel_GameFinish : MonoBehaviour
 
 	public void OnClick_Back ()
 	{
-		SoundManager.instance.PlayNewAUD (0);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_BUTTON);
 		if (GameEngine.IsOnline () && GameInfoManager.instance.gameMode != 1) {
 			Messager.Instance.QuitFinishStatus (PlayerManager.Instance.TableId, OnQuitComplete);
 		}

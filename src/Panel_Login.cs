@@ -75,7 +75,7 @@ public class Panel_Login : MonoBehaviour
 
     public void FastLogin_ButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         if (readUserAgreement)
         {
             if (androidSDKOK)
@@ -94,7 +94,7 @@ public class Panel_Login : MonoBehaviour
 
     public void OnButtonClick_OffLineGame()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         GameInfoManager.instance.setGameMode(-1);
         LogoMain.instance.OpenPanelLogin(false);
         LoadingManager.instance.ShowPanelLoading(2);
@@ -102,7 +102,7 @@ public class Panel_Login : MonoBehaviour
 
     public void OnClick_Gambling0()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         GameInfoManager.instance.setGameMode(4);    // 百人牌九
         LoadingManager.instance.ShowPanelLoading(2);
     }

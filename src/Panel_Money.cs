@@ -15,7 +15,7 @@ public class Panel_Money : MonoBehaviour {
 
 	public void Panel_Money_OnButtonClick (int _buttonIndex)
 	{
-		SoundManager.instance.PlayNewAUD(0);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON);
 		MainMenuMain.instance.PopMoneyOpen(true);
 		MainMenuMain.instance.panel_pop_money.InitData(_buttonIndex);
 	}

@@ -97,7 +97,7 @@ public class Panel_Pop_AccountInfo : MonoBehaviour {
     //点击了关闭按钮
     public void OnClick_Close()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         // Hiding is deferred: the close animation is expected to call Event_Close when it
         // finishes.
         _anim.Play("AccountInfoOff");

@@ -81,7 +81,7 @@ public class Panel_Pop_Achievement : MonoBehaviour {
     //授勋按钮点击
     public void PopAchievementLableButtonClick(int _index)
     {
-        SoundManager.instance.PlayNewAUD(3, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_LABLE, false);
         InitData(_index);
     }
 
@@ -188,7 +188,7 @@ public class Panel_Pop_Achievement : MonoBehaviour {
     //点击了授勋界面关闭按钮
     public void PopAchievementCloseButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);    
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);    
         // Clearing the items here makes the next open fetch fresh data even before the close
         // animation finishes.
         go_achievement1_item = null;

@@ -45,7 +45,7 @@ public class Panel_Pop_AchievementInfo : MonoBehaviour {
     //点击关闭按钮
     public void PopAchievementInfoCloseButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         // The actual close is done by PopAchievementInfoCloseEvent, called when the close
         // animation ends.
         anim_pop_achievementInfo.SetInteger("PopAchievementInfoState", 1);

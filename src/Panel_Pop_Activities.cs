@@ -153,7 +153,7 @@ public class Panel_Pop_Activities : MonoBehaviour {
         // Ignored while the scroll view is being dragged.
         if (ToolFunc.canClick)
         {
-            SoundManager.instance.PlayNewAUD(0, false);
+            SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
             if (go_notice_item != null)
             {
                 Image _image;
@@ -184,7 +184,7 @@ public class Panel_Pop_Activities : MonoBehaviour {
     {
         if (ToolFunc.canClick)
         {
-            SoundManager.instance.PlayNewAUD(0, false);
+            SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
             if (go_activity_item != null)
             {
                 Image _image;
@@ -379,7 +379,7 @@ public class Panel_Pop_Activities : MonoBehaviour {
     //活动，公告按钮点击
     public void PopActivitiesLableButtonClick(int _index)
     {
-        SoundManager.instance.PlayNewAUD(3, false);     
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_LABLE, false);     
         InitData(_index);
     }
 
@@ -445,7 +445,7 @@ public class Panel_Pop_Activities : MonoBehaviour {
     //点击了活动，公告界面关闭按钮
     public void PopActivitiesCloseButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);    
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);    
         // The animation end is expected to call PopActivitiesCloseEvent, which does the actual
         // hide.
         anim_pop_activities.SetInteger("PopActivitiesState", 1);

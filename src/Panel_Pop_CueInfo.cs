@@ -246,14 +246,14 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
 
     public void OnButtonMaxClick()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         MainMenuMain.instance.panel_pop_cueMax.Open();
         MainMenuMain.instance.panel_pop_cueMax.InitData(packageCueInfo);
     }
 
     public void OnButtonLvUpClick()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         // Clicks are ignored unless InitData found enough exp; the grey material alone does not
         // block the button.
         if (isLvUp)
@@ -306,7 +306,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
 
     public void Open()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         gameObject.SetActive(true);
         // OpenEvent and CloseEvent are called from the animation clips; the object is only
         // deactivated once the close clip ends.
@@ -318,7 +318,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
     }
     public void Close()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         anim_pop_cueInfo.Play("PopCueInfoClose");
     }
     public void CloseEvent()

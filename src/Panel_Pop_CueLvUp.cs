@@ -125,7 +125,7 @@ public class Panel_Pop_CueLvUp : MonoBehaviour {
 
     public void Open()
     {
-        SoundManager.instance.PlayNewAUD(11, false);
+        SoundManager.instance.PlayNewAUD(SoundManager.ItemObtain, false);
         gameObject.SetActive(true);
         anim_pop_cueMax.Play("PopCueLvUpOpen");    
     }
@@ -135,7 +135,7 @@ public class Panel_Pop_CueLvUp : MonoBehaviour {
     }
     public void Close()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         anim_pop_cueMax.Play("PopCueLvUpClose");
     }
     public void CloseEvent()

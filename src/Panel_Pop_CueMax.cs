@@ -58,7 +58,7 @@ public class Panel_Pop_CueMax : MonoBehaviour {
 
     public void Open()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         gameObject.SetActive(true);
         anim_pop_cueMax.Play("PopCueMaxOpen");
     }
@@ -68,7 +68,7 @@ public class Panel_Pop_CueMax : MonoBehaviour {
     }
     public void Close()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         anim_pop_cueMax.Play("PopCueMaxClose");
     }
     public void CloseEvent()

@@ -233,7 +233,7 @@ public class Panel_Pop_DailyReward : MonoBehaviour {
 
     void OnOKButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         Debug.Log(" " + addCoin + " " + addDiamond);
         // The menu money is only updated when the player closes the gained-items window.
         MainMenuMain.instance.UpdateMainMenuMoney(addCoin, addDiamond);
@@ -241,7 +241,7 @@ public class Panel_Pop_DailyReward : MonoBehaviour {
 
     public void PopDailyRewardCloseButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         anim_dailyReward.SetInteger("DailyRewardState", 1);
     }
 

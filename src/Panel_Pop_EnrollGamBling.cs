@@ -93,7 +93,7 @@ public class Panel_Pop_EnrollGamBling : MonoBehaviour
 
     public void exitButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         Messager.Instance.CancelSearchOppenent(OnCancelSearchOppenentComplete);
     }
 

@@ -134,7 +134,7 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
 
     public void exitButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         Messager.Instance.CancelTournaments(PlayerManager.Instance.TournamentsId, OnCancelGame8Complete);
     }
 

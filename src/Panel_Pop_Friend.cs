@@ -109,7 +109,7 @@ public class Panel_Pop_Friend : MonoBehaviour {
     }
     public void PopFriendCloseButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         // The animation is expected to call PopFriendCloseEvent when it ends, which hides the
         // panel.
         anim_pop_ranking.SetInteger("PopFriendState", 1);

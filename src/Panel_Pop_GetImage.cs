@@ -127,13 +127,13 @@ public class Panel_Pop_GetImage : MonoBehaviour
 
 	public void BtnClose ()
 	{
-		SoundManager.instance.PlayNewAUD (1);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_FALSE);
 		anim_getImage.Play ("PopGetImage_Close");
 	}
 
 	public void Open ()
 	{
-		SoundManager.instance.PlayNewAUD (0);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_BUTTON);
 		gameObject.SetActive (true);
 		anim_getImage.Play ("PopGetImage_Open");
 	}

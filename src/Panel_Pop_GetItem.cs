@@ -54,7 +54,7 @@ public class Panel_Pop_GetItem : MonoBehaviour
 			ClearGetItem ();
 			UpDateGetItemData (_data);
 		}
-		SoundManager.instance.PlayNewAUD (11);
+		SoundManager.instance.PlayNewAUD (SoundManager.ItemObtain);
 	}
 
 	public void ClearGetItem ()

@@ -47,7 +47,7 @@ public class Panel_Pop_LvUp : MonoBehaviour
 
 	public void OnClick_Ok ()
 	{
-		SoundManager.instance.PlayNewAUD (0);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_BUTTON);
 		anim.SetInteger ("LvUpState", 1);
 
 	}

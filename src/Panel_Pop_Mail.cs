@@ -160,7 +160,7 @@ public class Panel_Pop_Mail : MonoBehaviour {
 
     public void PopMailCloseButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         anim_pop_mail.SetInteger("PopMailState", 1);
     }
     public void PopMailCloseEvent()

@@ -151,7 +151,7 @@ public class Panel_Pop_MailContent : MonoBehaviour {
     }
     public void PopMailContentCloseButtonClick()
     {
-        SoundManager.instance.PlayNewAUD(1, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         anim_pop_mailContent.SetInteger("PopMailContentState", 1);
     }
     public void PopMailContentCloseEvent()

@@ -84,7 +84,7 @@ public class Panel_Pop_Mission : MonoBehaviour {
 	}
 	
 	public void PopMissionButtonClick(int _index){
-		SoundManager.instance.PlayNewAUD(3);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_LABLE);
 		InitData(_index);
 	}
 	
@@ -239,7 +239,7 @@ public class Panel_Pop_Mission : MonoBehaviour {
 	}
 
 	public void PopMissionCloseButtonClick(){
-		SoundManager.instance.PlayNewAUD(1);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE);
 		anim_pop_mission.SetInteger("PopMissionState",1);
 	}
 	

@@ -96,7 +96,7 @@ public class Panel_Pop_Money : MonoBehaviour {
 	}
 	
 	public void PopMoneyLableButtonClick(int _index){
-		SoundManager.instance.PlayNewAUD(3);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_LABLE);
 		InitData(_index);
 	}
 	//0：金币， 1：钻石
@@ -203,7 +203,7 @@ public class Panel_Pop_Money : MonoBehaviour {
 	}
 
 	public void PopMoneyCloseButtonClick(){
-		SoundManager.instance.PlayNewAUD(1);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE);
 		anim_pop_money.SetInteger("PopMoneyState",1);
 	}
 	

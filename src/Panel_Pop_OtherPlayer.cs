@@ -113,7 +113,7 @@ public class Panel_Pop_OtherPlayer : MonoBehaviour {
 	//-----------------------------------------------
 
 	public void LableButtonClick(int _index){
-		SoundManager.instance.PlayNewAUD(3);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_LABLE);
 		UpDateLable(_index);
 	}
 	
@@ -128,7 +128,7 @@ public class Panel_Pop_OtherPlayer : MonoBehaviour {
 	}
 	
 	public void CloseButtonClick(){
-		SoundManager.instance.PlayNewAUD(1);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE);
 		anim.SetInteger("OtherPlayerState",1);
 	}
 

@@ -62,7 +62,7 @@ public class Panel_Pop_Set : MonoBehaviour
     /// </summary>
     public void OnButtonMusicClick()
     {
-        SoundManager.instance.PlayNewAUD((int)BGM_AUD.TYPE_MUSIC);
+        SoundManager.instance.PlayNewAUD((int)BGM_AUD.EFFECT_BUTTON_CLICK);
         SoundManager.instance.setMusic();
         setMusicButton();
         if (SoundManager.instance.isMusicOn)
@@ -93,7 +93,7 @@ public class Panel_Pop_Set : MonoBehaviour
     {
         // The click sound plays before setSound, so it can be heard even when this click turns
         // sound off.
-        SoundManager.instance.PlayNewAUD((int)BGM_AUD.TYPE_MUSIC);
+        SoundManager.instance.PlayNewAUD((int)BGM_AUD.EFFECT_BUTTON_CLICK);
         SoundManager.instance.setSound();
         setSoundButton();
     }

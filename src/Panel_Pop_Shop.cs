@@ -119,7 +119,7 @@ public class Panel_Pop_Shop : MonoBehaviour
 
 	public void PopShopCloseButtonClick ()
 	{
-		SoundManager.instance.PlayNewAUD (1);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_FALSE);
 		anim_pop_shop.SetInteger ("PopShopState", 1);
 	}
 

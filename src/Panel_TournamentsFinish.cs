@@ -17,7 +17,7 @@ public class Panel_TournamentsFinish : MonoBehaviour
 
 	public void OnClick_Back ()
 	{
-		SoundManager.instance.PlayNewAUD (0);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_BUTTON);
 		GameMain.instance.gotoMainMenu ();
 	}
 }

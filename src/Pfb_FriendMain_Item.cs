@@ -30,7 +30,7 @@ public class Pfb_FriendMain_Item : MonoBehaviour
 
 	public void OnClick_Head ()
 	{
-		SoundManager.instance.PlayNewAUD (0);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_BUTTON);
 		Messager.Instance.GetPlayerInfo (playerInfo.uid, OtherPlayerManager.instance.OnGetOtherPlayerInfoComplete);
 	}
 }

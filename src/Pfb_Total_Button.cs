@@ -22,7 +22,7 @@ public class Pfb_Total_Button : MonoBehaviour
 
 	public void OnClick_Get ()
 	{
-		SoundManager.instance.PlayNewAUD (0);
+		SoundManager.instance.PlayNewAUD (SoundType.SOUND_IN_UI_BUTTON);
 		Messager.Instance.GetTotalLoginReward (rewardData.day, OnGetTotalLoginRewardComplete);
 	}
 

@@ -27,7 +27,7 @@ public class Pfb_UseItem : MonoBehaviour
 
 	public void SetUse(bool _use)
 	{
-		SoundManager.instance.PlayNewAUD(0, false);
+		SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
 		this.isUse = _use;
 		this.img_itemUse.gameObject.SetActive(isUse);
 	}

@@ -73,7 +73,7 @@ public class Pop_Friend_Item : MonoBehaviour
     //点击 围观 按钮
     public void OnClick_Watch()
     {
-        SoundManager.instance.PlayNewAUD(0, false);
+        SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         if (friendData.tableId != 0L) //如果在工作中，直接请求服务器
         {
             Messager.Instance.OpenWatch(friendData.tableId, OnWatchComplete);

@@ -89,7 +89,7 @@ public class Pop_PackageTable_Item : MonoBehaviour {
 		{
 			UseGoodsResp resp = JsonParser.ToObject<UseGoodsResp>(s);
 
-			SoundManager.instance.PlayNewAUD(10, false);
+			SoundManager.instance.PlayNewAUD(SoundManager.ButtonOK, false);
 			
 			PlayerManager.Instance.SelfInfo = resp.data.role;
 			MainMenuMain.instance.panel_pop_package.PopPackageLableButtonClick(1);
