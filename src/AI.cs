@@ -60,9 +60,9 @@ public class AI
 		case 1:
 			{
 				// Once ball 8 is the required target, it is returned without a search.
-				if(table.rules.smAINextBall == 8)
+				if(table.rules.smAINextBall == Statics.BALL_INDEX_8)
 				{
-					return 8;
+					return Statics.BALL_INDEX_8;
 				}
 
 
@@ -167,7 +167,7 @@ public class AI
 					MovableObject											toCheck																						= GamePhysics.calculateAim(	balls,
 																																																				table.smWalls,
 																																																				cueBall,
-																																																				50,
+																																																				Statics.AIM_NUMBER_OF_ITERATIONS,
 																																																				false,
 																																																				pockets);
 					cueBall.mMovement.copy(smVectorContainer);
@@ -265,7 +265,7 @@ public class AI
 				MovableObject											toCheck																						= GamePhysics.calculateAim(	balls,
 																																																			table.smWalls,
 																																																			cueBall,
-																																																			50,
+																																																			Statics.AIM_NUMBER_OF_ITERATIONS,
 																																																			false,
 																																																			pockets);
 				cueBall.mMovement.copy(smVectorContainer);
@@ -377,7 +377,7 @@ public class AI
 			MovableObject												toCheck																						= GamePhysics.calculateAimCarefully(	balls,
 																																																								table.smWalls,
 																																																								balls[index],
-																																																								50,
+																																																								Statics.AIM_NUMBER_OF_ITERATIONS,
 																																																								pockets);
 
 			balls[index].mMovement.copy(smVectorContainer);
@@ -391,8 +391,8 @@ public class AI
 				// stopped here to keep the table state unchanged.
 				switch(toCheck.mType)
 				{
-				case 4:
-				case 6:
+				case Statics.TYPE_DOT_MARKED_BALL:
+				case Statics.TYPE_LINE_MARKED_BALL:
 					{
 						toCheck.mMovement.reset(0, 0);
 						toCheck.smSpinForwardVector.reset(0, 0);
@@ -403,7 +403,7 @@ public class AI
 				}
 			}	
 			
-			if(toCheck == null || toCheck.mType != 8)
+			if(toCheck == null || toCheck.mType != Statics.TYPE_POCKET)
 			{
 				continue;
 			}
@@ -421,14 +421,14 @@ public class AI
 			toCheck																	= GamePhysics.calculateAimCarefully(	balls,
 								                                                                                table.smWalls,
 								                                                                                cueBall,
-								                                                                                50,
+								                                                                                Statics.AIM_NUMBER_OF_ITERATIONS,
 																												pockets);
 			if(toCheck != null)
 			{
 				switch(toCheck.mType)
 				{
-				case 4:
-				case 6:
+				case Statics.TYPE_DOT_MARKED_BALL:
+				case Statics.TYPE_LINE_MARKED_BALL:
 					{
 						toCheck.mMovement.reset(0, 0);
 						toCheck.smSpinForwardVector.reset(0, 0);
@@ -447,19 +447,19 @@ public class AI
 							toCheck															= GamePhysics.calculateAimCarefully(	balls,
 												                                                                                            table.smWalls,
 												                                                                                            cueBall,
-												                                                                                            50,
+												                                                                                            Statics.AIM_NUMBER_OF_ITERATIONS,
 												                                                                                            pockets);
 							if(toCheck != null)
 							{
-								if(toCheck.mType == 8)
+								if(toCheck.mType == Statics.TYPE_POCKET)
 								{
 									break;
 								}
 								
 								switch(toCheck.mType)
 								{
-								case 4:
-								case 6:
+								case Statics.TYPE_DOT_MARKED_BALL:
+								case Statics.TYPE_LINE_MARKED_BALL:
 									{
 										toCheck.mMovement.reset(0, 0);
 										toCheck.smSpinForwardVector.reset(0, 0);
@@ -739,7 +739,7 @@ public class AI
 		
 		// Height above the line on which a ball centre touches the cushion, one radius of 57344
 		// in; a negative height means the point is inside the ball-contact band.
-		int																	leftFar																						= smVectorContainer.dot(cushion.mNormal) - 57344;
+		int																	leftFar																						= smVectorContainer.dot(cushion.mNormal) - Statics.RADIUS;
 		
 		if(leftFar < 0)
 		{
@@ -753,13 +753,13 @@ public class AI
 			return false;
 		}
 		
-		int																	leftClose																					= smVectorContainer.dot(cushion.mNormal) - 57344;
+		int																	leftClose																					= smVectorContainer.dot(cushion.mNormal) - Statics.RADIUS;
 		GamePhysics.smSomeOtherVectorContainer.copy(cushion.mMovement);
 		
 		// Shifts the cushion segment inward by one radius, so the reflection is computed on the
 		// line the ball centre follows.
-		GamePhysics.smSomeOtherVectorContainer.moveRelative((cushion.mNormal.mXComponent * 57344) >> 12,
-		                                    				(cushion.mNormal.mYComponent * 57344) >> 12,
+		GamePhysics.smSomeOtherVectorContainer.moveRelative((cushion.mNormal.mXComponent * Statics.RADIUS) >> 12,
+		                                    				(cushion.mNormal.mYComponent * Statics.RADIUS) >> 12,
 		                                    				true);
 		
 		GamePhysics.smNormalizedContainer.copy(GamePhysics.smSomeOtherVectorContainer);
@@ -778,7 +778,7 @@ public class AI
 		
 		// The bounce point may lie up to one radius past either end of the cushion, to allow
 		// contact at the corners.
-		if(xtca > -57344 && xtca < GamePhysics.smSomeOtherVectorContainer.mLength + 57344)
+		if(xtca > -Statics.RADIUS && xtca < GamePhysics.smSomeOtherVectorContainer.mLength + Statics.RADIUS)
 		{
 			GamePhysics.smNormalizedContainer.mul(xtca, true);
 			
@@ -821,7 +821,7 @@ public class AI
 		MovableObject													toCheck																						= GamePhysics.calculateAimCarefully(	balls,
 																																																				table.smWalls,
 																																																				balls[ballIndex],
-																																																				50,
+																																																				Statics.AIM_NUMBER_OF_ITERATIONS,
 																																																				pockets);
 		
 
@@ -829,8 +829,8 @@ public class AI
 		{
 			switch(toCheck.mType)
 			{
-			case 4:
-			case 6:
+			case Statics.TYPE_DOT_MARKED_BALL:
+			case Statics.TYPE_LINE_MARKED_BALL:
 				{
 					toCheck.mMovement.reset(0, 0);
 					toCheck.smSpinForwardVector.reset(0, 0);
@@ -862,7 +862,7 @@ public class AI
 		toCheck															= GamePhysics.calculateAimCarefully(	balls,
 								                                                                                table.smWalls,
 								                                                                                balls[ballIndex],
-								                                                                                50,
+								                                                                                Statics.AIM_NUMBER_OF_ITERATIONS,
 																												pockets);
 		
 
@@ -870,8 +870,8 @@ public class AI
 		{
 			switch(toCheck.mType)
 			{
-			case 4:
-			case 6:
+			case Statics.TYPE_DOT_MARKED_BALL:
+			case Statics.TYPE_LINE_MARKED_BALL:
 				{
 					toCheck.mMovement.reset(0, 0);
 					toCheck.smSpinForwardVector.reset(0, 0);
@@ -920,14 +920,14 @@ public class AI
 			MovableObject											toCheck																						= GamePhysics.calculateAimCarefully(	balls,
 								                                                                                                                                table.smWalls,
 								                                                                                                                                balls[ballIndex],
-								                                                                                                                                50,
+								                                                                                                                                Statics.AIM_NUMBER_OF_ITERATIONS,
 																																								pockets);
 			if(toCheck != null)
 			{
 				switch(toCheck.mType)
 				{
-				case 4:
-				case 6:
+				case Statics.TYPE_DOT_MARKED_BALL:
+				case Statics.TYPE_LINE_MARKED_BALL:
 					{
 						toCheck.mMovement.reset(0, 0);
 						toCheck.smSpinForwardVector.reset(0, 0);
@@ -992,14 +992,14 @@ public class AI
 						toCheck					= GamePhysics.calculateAimCarefully(	balls,
                                                                               			table.smWalls,
 								                                              			balls[0],
-								                                              			50,
+								                                              			Statics.AIM_NUMBER_OF_ITERATIONS,
 																              			pockets);
 						if(toCheck != null)
 						{
 							switch(toCheck.mType)
 							{
-							case 4:
-							case 6:
+							case Statics.TYPE_DOT_MARKED_BALL:
+							case Statics.TYPE_LINE_MARKED_BALL:
 								{
 									toCheck.mMovement.reset(0, 0);
 									toCheck.smSpinForwardVector.reset(0, 0);
@@ -1087,7 +1087,7 @@ public class AI
 				MovableObject											toCheck																						= GamePhysics.calculateAimCarefully(	balls,
 																																																					table.smWalls,
 																																																					balls[i],
-																																																					50,
+																																																					Statics.AIM_NUMBER_OF_ITERATIONS,
 																																																					pockets);
 
 				balls[i].mMovement.copy(smVectorContainer);
@@ -1098,8 +1098,8 @@ public class AI
 				{
 					switch(toCheck.mType)
 					{
-					case 4:
-					case 6:
+					case Statics.TYPE_DOT_MARKED_BALL:
+					case Statics.TYPE_LINE_MARKED_BALL:
 						{
 							toCheck.mMovement.reset(0, 0);
 							toCheck.smSpinForwardVector.reset(0, 0);
@@ -1107,7 +1107,7 @@ public class AI
 							
 							break;
 						}
-					case 8:
+					case Statics.TYPE_POCKET:
 						{
 							pockets[j].mMovement.mFromPoint.sub(balls[i].mMovement.mFromPoint,
 															    smVectorContainer);
@@ -1144,8 +1144,8 @@ public class AI
 							{
 								switch(toCheck.mType)
 								{
-								case 4:
-								case 6:
+								case Statics.TYPE_DOT_MARKED_BALL:
+								case Statics.TYPE_LINE_MARKED_BALL:
 									{
 										toCheck.mMovement.reset(0, 0);
 										toCheck.smSpinForwardVector.reset(0, 0);

@@ -29,7 +29,7 @@ public class Ball : MovableObject
 	private Vector3 pocketPos;
 	private int mScores;
 	public int mNumber;
-	private float w;
+	private float orbitAngle;
 	private float pocketRadius;
 	private int ballIndex;
 	private int pocketIndex;
@@ -66,8 +66,8 @@ public class Ball : MovableObject
 	{
 		mMovement = new MathVector (aCenter, new Point (aCenter));
 		// Radius 14 << 12 (14 * 4096). Half of the 28-unit ball size used in drawFrame.
-		mRadius = 57344;
-		mMass = 81920;
+		mRadius = Statics.RADIUS;
+		mMass = Statics.MASS;
 		mType = type;
 	}
 
@@ -90,15 +90,15 @@ public class Ball : MovableObject
 	{
 		// Side spin is stored scaled by 30. moveWithSpin takes 1 off it per step, so a spinX of 1
 		// lasts 30 steps.
-		smSpinSide = -spinX * 30;
+		smSpinSide = -spinX * Statics.BALL_SIDE_MUL;
 
-		int spinmul = spinY * 80;
+		int spinmul = spinY * Statics.BALL_SPIN_MUL;
 
 		// The forward spin vector is the shot vector scaled by spinY * 80 divided by 2r² in fixed
 		// point. A zero spinY gives no forward spin.
-		int vxtest = (int)(((long)spinmul * x << 12) / (2L * mRadius * mRadius >> 12));
-		int vytest = (int)(((long)spinmul * y << 12) / (2L * mRadius * mRadius >> 12));
-		smSpinForwardVector.resetRelative (vxtest, vytest);
+		int spinVx = (int)(((long)spinmul * x << 12) / (2L * mRadius * mRadius >> 12));
+		int spinVy = (int)(((long)spinmul * y << 12) / (2L * mRadius * mRadius >> 12));
+		smSpinForwardVector.resetRelative (spinVx, spinVy);
 		mMovement.resetRelative (x, y);
 	}
 
@@ -106,9 +106,9 @@ public class Ball : MovableObject
 	{
 		// After a collision the ball keeps a small fixed forward spin and 90% of its speed
 		// (3686/4096); the spin is then scaled to 60% (2457/4096).
-		int vxtest = (int)((10L * x << 12) / (2L * mRadius * mRadius >> 12));
-		int vytest = (int)((10L * y << 12) / (2L * mRadius * mRadius >> 12));
-		smSpinForwardVector.resetRelative (vxtest, vytest);
+		int spinVx = (int)(((long)Statics.BALL_COLLISION_MONVEMENT_MUL * x << 12) / (2L * mRadius * mRadius >> 12));
+		int spinVy = (int)(((long)Statics.BALL_COLLISION_MONVEMENT_MUL * y << 12) / (2L * mRadius * mRadius >> 12));
+		smSpinForwardVector.resetRelative (spinVx, spinVy);
 		smSpinForwardVector.mul (2457, true);
 		mMovement.resetRelative (x, y);
 		mMovement.mul (3686, true);
@@ -128,12 +128,12 @@ public class Ball : MovableObject
 	{
 		// Side spin decays toward zero by one per step from either sign and never crosses zero.
 		if (smSpinSide > 0) {
-			smSpinSide = (smSpinSide - 1);
+			smSpinSide = (smSpinSide - Statics.BALL_SIDE_DECAY);
 			if (smSpinSide < 0) {
 				smSpinSide = 0;
 			}
 		} else if (smSpinSide < 0) {
-			smSpinSide = (smSpinSide + 1);
+			smSpinSide = (smSpinSide + Statics.BALL_SIDE_DECAY);
 			if (smSpinSide > 0) {
 				smSpinSide = 0;
 			}
@@ -143,26 +143,26 @@ public class Ball : MovableObject
 		// When speed and spin nearly match (difference under 1600), the ball is rolling without
 		// slip and friction only trims 35 units off its length each step. Below 35 it stops
 		// outright.
-		MathVector testii = new MathVector (mMovement);
-		testii.sub (smSpinForwardVector);
-		if (testii.mLength < 1600) {
-			if (mMovement.mLength < (10 * 3 + 5) && smSpinForwardVector.mLength < (10 * 3 + 5)) {
+		MathVector slip = new MathVector (mMovement);
+		slip.sub (smSpinForwardVector);
+		if (slip.mLength < Statics.BALL_SLIDE_ROLL_DELTA) {
+			if (mMovement.mLength < Statics.BALL_SPINFORWARD_DELTA && smSpinForwardVector.mLength < Statics.BALL_SPINFORWARD_DELTA) {
 				mMovement.reset (0, 0);
 				smSpinForwardVector.reset (0, 0);
 			} else {
-				int dura = 0;
-				int duraii = 0;
+				int newX = 0;
+				int newY = 0;
 				if (mMovement.mLength != 0) {
-					dura = mMovement.mXComponent - 35 * mMovement.mXComponent / mMovement.mLength;
-					duraii = mMovement.mYComponent - 35 * mMovement.mYComponent / mMovement.mLength;
+					newX = mMovement.mXComponent - Statics.BALL_SPINFORWARD_DELTA * mMovement.mXComponent / mMovement.mLength;
+					newY = mMovement.mYComponent - Statics.BALL_SPINFORWARD_DELTA * mMovement.mYComponent / mMovement.mLength;
 				} else {
 					// This branch runs only with zero speed. It divides by the spin length, which
 					// is not 0 here because stopping happens earlier when both are small.
-					dura = mMovement.mXComponent - 35 * smSpinForwardVector.mXComponent / smSpinForwardVector.mLength;
-					duraii = mMovement.mYComponent - 35 * smSpinForwardVector.mYComponent / smSpinForwardVector.mLength;
+					newX = mMovement.mXComponent - Statics.BALL_SPINFORWARD_DELTA * smSpinForwardVector.mXComponent / smSpinForwardVector.mLength;
+					newY = mMovement.mYComponent - Statics.BALL_SPINFORWARD_DELTA * smSpinForwardVector.mYComponent / smSpinForwardVector.mLength;
 				}
-				smSpinForwardVector.reset (dura, duraii);
-				mMovement.reset (dura, duraii);
+				smSpinForwardVector.reset (newX, newY);
+				mMovement.reset (newX, newY);
 			}
 		} else {
 			// Sliding case. The friction share F1 and the spin share F4 transfer momentum between
@@ -231,7 +231,7 @@ public class Ball : MovableObject
 	{
 		mScores = scores;
 		if (moveToPocketBar == true) {
-			mPocketAnimationState = 2; //Animate and move to the pocket bar
+			mPocketAnimationState = Statics.POCKET_ANIMATION_MOVE_TO_BAR; //Animate and move to the pocket bar
 		} else {
 			mPocketAnimationState = 4; //Animate and drop into the hole
 		}
@@ -249,7 +249,7 @@ public class Ball : MovableObject
 		if (mPocketAnimationCounter >= 6) { //End of the animation
 			setSpeed (0, 0);
 			mPocketAnimationCounter = 0;
-			mPocketAnimationState = -1;
+			mPocketAnimationState = Statics.POCKET_ANIMATION_NONE;
 			mScores = 0;
 		} else {
 			draw ();
@@ -317,7 +317,7 @@ public class Ball : MovableObject
 		// Fixed point to pixels: subtract the radius to get the top-left corner, then shift by 12.
 		int x = mMovement.mFromPoint.mXCoord - mRadius >> 12;
 		int y = mMovement.mFromPoint.mYCoord - mRadius >> 12;
-		int ballSize = 28 * Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS;
+		int ballSize = Statics.BALL_DIAMETER * Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS;
 		if (Statics.USE_BALLS_ANIMATION) {
 			g.drawImage (mMovement.mFromPoint.mXCoord - mRadius >> 12, mMovement.mFromPoint.mYCoord - mRadius >> 12, 0);
 		} else {
@@ -346,17 +346,17 @@ public class Ball : MovableObject
 			// speed / r / π * 360 / 2.
 			float angleF = ((((speedF / mRadius) / 3.14f) * 360) / 2);
 			ballToRotate.Rotate(axis, angleF);
-			ballToRotate.Rotate(Vector3.forward, -smSpinSide / LINE_MARKED_BALL_NUMBER_OF_FRAMES);
+			ballToRotate.Rotate(Vector3.forward, -smSpinSide / Statics.BALL_SPINE_ROTATE_RATIO);
 		}
 	}
 
     private void SetParameters (Point aCenter)
 	{
 		mMovement = new MathVector (aCenter, new Point (aCenter));
-		mRadius = 57344;
-		mMass = 81920;
+		mRadius = Statics.RADIUS;
+		mMass = Statics.MASS;
 		mPocketAnimationFrameIndex = 26;
-		mPocketAnimationState = -1;
+		mPocketAnimationState = Statics.POCKET_ANIMATION_NONE;
 	}
 
     public void ShowBall ()
@@ -376,7 +376,7 @@ public class Ball : MovableObject
 		this.pocketIndex = pocketIndex;
 		mScores = scores;
 		if (moveToPocketBar == true) {
-			mPocketAnimationState = 2; //Animate and move to the pocket bar
+			mPocketAnimationState = Statics.POCKET_ANIMATION_MOVE_TO_BAR; //Animate and move to the pocket bar
 		} else {
 			mPocketAnimationState = 4; //Animate and drop into the hole
 		}
@@ -398,7 +398,7 @@ public class Ball : MovableObject
 		}
 		setSpeed (0, 0);
 		mPocketAnimationCounter = 0;
-		mPocketAnimationState = -1;
+		mPocketAnimationState = Statics.POCKET_ANIMATION_NONE;
 		mScores = 0;
       
         pocketRadius = 12;
@@ -418,14 +418,14 @@ public class Ball : MovableObject
 		float X = ballGameObject.transform.localPosition.x;
 		float Y = ballGameObject.transform.localPosition.y;
 		float Z = ballGameObject.transform.localPosition.z;
-		w+=speed*Time.deltaTime;
+		orbitAngle+=speed*Time.deltaTime;
 		if (pocketRadius > 0) {
 			// The radius shrinks by 0.2 every tween update, so the orbit spirals inward until it
 			// reaches zero.
 			pocketRadius -= 0.2f;
 		}
-		X=(float)(pocketPos.x+System.Math.Cos(w)*pocketRadius);
-		Y=(float)(pocketPos.y+System.Math.Sin(w)*pocketRadius);
+		X=(float)(pocketPos.x+System.Math.Cos(orbitAngle)*pocketRadius);
+		Y=(float)(pocketPos.y+System.Math.Sin(orbitAngle)*pocketRadius);
 		rt_ball.anchoredPosition = new Vector2 (X, Y);
 	}
 

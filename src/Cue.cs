@@ -10,7 +10,7 @@ public class Cue : MonoBehaviour
 {
 	public static Cue Instance;
 	public static MathVector smCueVector = new MathVector (0, 0, 4096, 0, true);
-	public static int AIM_LINE_LENGTH = 30;
+	public static int AIM_LINE_LENGTH = Statics.AIM_LINE_LENGTH;
 
 	public bool isCollideWithBall;
 	public GoodsItem_Cue cueInfo;

@@ -23,7 +23,7 @@ public class GameEngine : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 	/// 4 for the tutorial, 0 for every other game.
 	/// </summary>
 	public static int smGameMode;
-	public static int MAX_HIT_STRENGTH = 106496;
+	public static int MAX_HIT_STRENGTH = Statics.MAX_HIT_STRENGTH;
 
 	public const int STEPS_PER_FRAME = 2;
 	public const int AI_DIFFICULTY = 1;

@@ -85,7 +85,7 @@ public class GameMain : MonoBehaviour
 			case 4:
 				StartCoroutine(startGambling0());
 				break;
-			case 6:
+			case GameMode.WATCH:
 				// Mode 6 is rewritten to 0 before spectating starts, so later reads of gameMode
 				// see a 1v1 match and not 6.
 				GameInfoManager.instance.gameMode = 0;
@@ -124,7 +124,7 @@ public class GameMain : MonoBehaviour
 		PlayerManager.Instance.SelfInfo= GameInfoManager.default_player;
 		PlayerManager.Instance.OppenentInfo0= GameInfoManager.default_player;
 		GameEngine.smGameMode = 4;
-		Rules.smSubRules = 4;
+		Rules.smSubRules = (int)Rules.SUBRULES.offline;
 		Rules.smAITurn=false;
 		
 		showGame ();
@@ -143,7 +143,7 @@ public class GameMain : MonoBehaviour
 		GameEngine.smGameMode = 0;
 		PlayerManager.Instance.SelfInfo = GameInfoManager.default_player;
 		PlayerManager.Instance.OppenentInfo0 = GameInfoManager.default_player;		
-		Rules.smSubRules = 4;
+		Rules.smSubRules = (int)Rules.SUBRULES.offline;
 		Rules.smAITurn=false;
 		
 		showGame ();
@@ -183,7 +183,7 @@ public class GameMain : MonoBehaviour
 		PlayerManager.Instance.OppenentInfo0 = GameInfoManager.default_player;
 
 
-		Rules.smSubRules = 4;
+		Rules.smSubRules = (int)Rules.SUBRULES.offline;
 		Rules.smAITurn=false;
 		
 		showGame ();
@@ -280,7 +280,7 @@ public class GameMain : MonoBehaviour
 			else
 				Rules.smAITurn=false;
 			Debug.Log("initWatchPlayer "+Rules.smAITurn);
-			Rules.smSubRules = 1;
+			Rules.smSubRules = (int)Rules.SUBRULES.standard;
 		}
 	}
 	
@@ -312,7 +312,7 @@ public class GameMain : MonoBehaviour
 			Rules.smAITurn=true;
 		else
 			Rules.smAITurn=false;
-		Rules.smSubRules = 1;
+		Rules.smSubRules = (int)Rules.SUBRULES.standard;
 	}
 	
 

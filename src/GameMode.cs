@@ -3,7 +3,7 @@
 /// </summary>
 public class GameMode
 {
-	public const int MODE6 = 6;	//观战
+	public const int WATCH = 6;	//观战
 }
 
 /// <summary>

@@ -64,7 +64,7 @@ public class GamePhysics
 		    yRange = -yRange;
 		// The moving ball's radius of 57344 (14.0 in 20:12) is added to the other object's own
 		// radius. A centre distance below this sum counts as contact.
-		int totalRadius = 57344 + secondObject.mRadius;
+		int totalRadius = Statics.RADIUS + secondObject.mRadius;
 		
 		if(firstBall.mMovement.mFromPoint.mXCoord >= secondObject.mMovement.mFromPoint.mXCoord - totalRadius - xRange &&
 			firstBall.mMovement.mFromPoint.mXCoord <= secondObject.mMovement.mFromPoint.mXCoord + totalRadius + xRange &&
@@ -181,7 +181,7 @@ public class GamePhysics
 	public static bool detectStaticStaticCollision(Ball firstObject, Ball secondObject)
 	{
 		// The per-axis checks reject far pairs before the distance is computed.
-		int totalRadius = 57344 + 57344;
+		int totalRadius = Statics.RADIUS + Statics.RADIUS;
 		int tempRange = firstObject.mMovement.mFromPoint.mXCoord - secondObject.mMovement.mFromPoint.mXCoord;
 		if(tempRange > totalRadius || tempRange < -totalRadius)
 		{
@@ -234,7 +234,7 @@ public class GamePhysics
 				}
                 // The end point is within 57344 of this edge's start point, and the previous edge
                 // was not hit, so this corner is reported.
-                if(smBetweenCentersContainer.mLength < 57344 && returnValue != counter - 1)
+                if(smBetweenCentersContainer.mLength < Statics.RADIUS && returnValue != counter - 1)
 				{
 				    return counter << 12;
 				}
@@ -266,7 +266,7 @@ public class GamePhysics
 		    else
 		    {
 				int edgeDistance = array[counter].mNormal.dot(smBetweenCentersContainer);
-                int radius = 57344;
+                int radius = Statics.RADIUS;
 				// The first condition is contact within the radius. With checkMaxSpeed, a ball
 				// that has gone more than radius + 49152 behind the edge is not counted.
 				if(edgeDistance < radius && (!checkMaxSpeed || edgeDistance > -(radius + 49152)))
@@ -319,7 +319,7 @@ public class GamePhysics
 		{
 		    // progress = (dpStart - 57344) / (dpStart - dpEnd) in 20:12. For example, a start 20.0
 		    // away and an end 4.0 away give (6.0 / 16.0) = 1536.
-		    progress = (int)(((long) (dpStart - 57344) << 24) / (dpStart - dpEnd) >> 12);
+		    progress = (int)(((long) (dpStart - Statics.RADIUS) << 24) / (dpStart - dpEnd) >> 12);
 		}
 	    // This is a linear interpolation between the start and end points. 4096 - progress is the
 	    // weight of the start point.
@@ -358,7 +358,7 @@ public class GamePhysics
         int progress = 0;
         if (dpStart - dpEnd != 0)
         {
-            progress = (int)(((long)(dpStart - 57344) << 24) / (dpStart - dpEnd) >> 12);
+            progress = (int)(((long)(dpStart - Statics.RADIUS) << 24) / (dpStart - dpEnd) >> 12);
         }
         int newX = (int)((long)(4096 - progress) * (long)firstBall.mMovement.mFromPoint.mXCoord >> 12)
                  + (int)((long)progress * (long)firstBall.mMovement.mToPoint.mXCoord >> 12);
@@ -396,11 +396,11 @@ public class GamePhysics
 		        // The value is the relative normal speed times 2, divided by the summed masses,
 		        // with the moving ball's mass taken as 81920. The >> 12 on the sum keeps the
 		        // division in fixed point.
-		        long optimizedP = (((long)a1 - (long)a2) * 2L << 12) / (81920 + secondObject.mMass >> 12);
+		        long optimizedP = (((long)a1 - (long)a2) * 2L << 12) / (Statics.MASS + secondObject.mMass >> 12);
 
 		        // Special case: both masses are equal (81920). If the resulting movement is zero,
 		        // both balls are stopped so that they cannot stay in contact forever.
-                if (81920 - secondObject.mMass == 0)
+                if (Statics.MASS - secondObject.mMass == 0)
 		        {
 		            // Two >> 12 shifts bring the product back to 20:12, as in the unequal-mass
 		            // branch below.
@@ -429,8 +429,8 @@ public class GamePhysics
 			        // own scaled impulse, and mul changes the vector in place.
 			        if (!smSomeOtherVectorContainer.copy(smBetweenCentersContainer))
 			            smSomeOtherVectorContainer = new MathVector(smBetweenCentersContainer);
-		            int vl = (int)((long)optimizedP * (long)secondObject.mMass >> 12 >> 12);
-		            int vs = (int)((long)optimizedP * 81920L >> 12 >> 12);
+		            int vl = (int)(optimizedP * secondObject.mMass >> 12 >> 12);
+		            int vs = (int)(optimizedP * Statics.MASS >> 12 >> 12);
 		            
 			        smBetweenCentersContainer.mul(vl, true);
 			            smSomeOtherVectorContainer.mul(vs, true);
@@ -760,7 +760,7 @@ public class GamePhysics
 			    int firstBallToPointY = obj.mMovement.mToPoint.mYCoord - circleCentre.mYCoord;
 			    // The circle is shrunk by the moving ball's radius so that the ball's centre can
 			    // be tested as a point.
-			    int realRadius = circleRadius - 57344;
+			    int realRadius = circleRadius - Statics.RADIUS;
 			
 			    // if the destination point is inside obstacle circle, no intersection occurs
 			    if (((long)firstBallToPointX * (long)firstBallToPointX >> 12)

@@ -213,9 +213,9 @@ public class HUD : MonoBehaviour
 
             ShowSpinBall();
             GameMain.instance.ReSetAiHit();
-            // Sub rule 4 is spectating, where both turns show a player label and the power slider
+            // Offline play on one device shows a player label for either turn, and the power slider
             // stays available.
-            if (Rules.smSubRules != 4)//非观战
+            if (Rules.smSubRules != (int)Rules.SUBRULES.offline)
             {
                 if (GameInfoManager.instance.gameSubMode == 0)
                 {
@@ -248,7 +248,7 @@ public class HUD : MonoBehaviour
             Rules.smAITurn = true;
             GameMain.instance.ReSetMyHit();
 
-            if (Rules.smSubRules != 4)
+            if (Rules.smSubRules != (int)Rules.SUBRULES.offline)
             {
                 if (GameInfoManager.instance.gameSubMode == 0)
                 {
@@ -295,8 +295,8 @@ public class HUD : MonoBehaviour
     {
         // Other code may change these statics during a turn; every turn starts from these values
         // again.
-        GameEngine.MAX_HIT_STRENGTH = 106496;
-        Cue.AIM_LINE_LENGTH = 30;
+        GameEngine.MAX_HIT_STRENGTH = Statics.MAX_HIT_STRENGTH;
+        Cue.AIM_LINE_LENGTH = Statics.AIM_LINE_LENGTH;
     }
 
     void HideSpinBall()
@@ -374,7 +374,7 @@ public class HUD : MonoBehaviour
     public void InitBallImage(bool isPlayerDotBall, Ball[] balls, bool isShowTisp)
     {
         Debug.Log("InitBallImage!!!");
-        if (Rules.smSubRules != 4 && isShowTisp)
+        if (Rules.smSubRules != (int)Rules.SUBRULES.offline && isShowTisp)
         {
             if (GameInfoManager.instance.gameSubMode == 0)
             {

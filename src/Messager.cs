@@ -785,7 +785,7 @@ public class Messager : MonoBehaviour
 			// The heartbeat is only considered on frames with no reply to dispatch, so a reply
 			// every frame postpones it. timer starts at 0, so the first heartbeat goes out once
 			// Time.time reaches 10 seconds, and later ones at least 10 seconds apart.
-			if (Time.time - timer >= 10f) {
+			if (Time.time - timer >= Config.HEART_BEAT_RATE) {
 				Heart (null);
 				timer = Time.time;
 			}

@@ -17,7 +17,7 @@ public class MovableObject
   /// <summary>
   /// 10 units in 12-bit fixed point: 10 &lt;&lt; 12 = 40960.
   /// </summary>
-  private static int POCKET_RADIUS = 10 << 12;
+  private static int POCKET_RADIUS = Statics.POCKET_RADIUS << 12;
 
   /// <summary>
   /// Builds a stationary pocket: the movement vector runs from center to center, so its components

@@ -89,7 +89,7 @@ public class Pop_Friend_Item : MonoBehaviour
             {
                 GameInfoManager.instance.newSyncTableData = newSyncTableResp.data;
                 MainMenuMain.instance.CloseDrawMarquee();
-                GameInfoManager.instance.setGameMode(GameMode.MODE6);
+                GameInfoManager.instance.setGameMode(GameMode.WATCH);
                 LoadingManager.instance.ShowPanelLoading(2);
             }
         }

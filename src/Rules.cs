@@ -281,7 +281,7 @@ public class Rules
         if (balls[smNextBall].mIsPocketed && !smRespotBalls[smNextBall])
         {
           // Pocketing the 9 clears the table, so both targets become -1.
-          if (smNextBall == 9)
+          if (smNextBall == Statics.BALL_INDEX_9)
           {
             smNextBall = -1;
             smAINextBall = -1;   
@@ -413,7 +413,7 @@ public class Rules
         if (smOpenTable)
         {
           // On an open table only a first hit on the 8 is a foul.
-          return touchedBallNumber == 8;
+          return touchedBallNumber == Statics.BALL_INDEX_8;
         }
         if (touchedBallNumber < Statics.BALL_INDEX_8)
         {
@@ -520,7 +520,7 @@ public class Rules
               return GAME_END_PLAYER;
             }
           }
-          else if (balls[9].mIsPocketed)
+          else if (balls[Statics.BALL_INDEX_9].mIsPocketed)
           {
             if (smAITurn)
             {
@@ -535,7 +535,7 @@ public class Rules
         else
         {
           // A foul that also sinks the last ball, the 9, gives the game to the opponent.
-          if (smNextBall == -1 && balls[9].mIsPocketed)
+          if (smNextBall == -1 && balls[Statics.BALL_INDEX_9].mIsPocketed)
           {
             if (smAITurn)
             {
@@ -612,13 +612,13 @@ public class Rules
         }
         break;
       case TUTORIAL_RULES:       //Tutorial
-        if (balls[1].mIsPocketed)
+        if (balls[Statics.BALL_INDEX_1].mIsPocketed)
         {
           return GAME_END_PLAYER;
         }
         break;
       case GAME_TEST_GAMBLING0:
-        if (balls[1].mIsPocketed)
+        if (balls[Statics.BALL_INDEX_1].mIsPocketed)
         {
             return GAME_END_PLAYER;
         }

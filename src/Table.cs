@@ -40,13 +40,13 @@ public class Table
 		switch( _type )
 		{
 			case 0:
-	  			rules = new Rules( 1, smBallSpots[ 0 ], smBallSpots[ 1 ] );
+	  			rules = new Rules( Rules.EIGHT_BALLS_RULES, smBallSpots[ 0 ], smBallSpots[ 1 ] );
 				break;
 	  		case 1:
-  				rules = new Rules( 4, smBallSpots[ 0 ], smBallSpots[ 1 ] );
+  				rules = new Rules( Rules.TUTORIAL_RULES, smBallSpots[ 0 ], smBallSpots[ 1 ] );
   				break;
   			case 2:
-  				rules = new Rules( 5, smBallSpots[ 0 ], smBallSpots[ 1 ] );
+  				rules = new Rules( Rules.GAME_TEST_GAMBLING0, smBallSpots[ 0 ], smBallSpots[ 1 ] );
   				break;
 		}
 		smAi = new AI();
@@ -191,7 +191,7 @@ public class Table
                     // The trial shot points ball j at pocket i with a speed of 160.
                     allBalls[_j].mMovement.mul(160, false);
                     allBalls[_j].mIsMoving = true;
-                    MovableObject _tBall = GamePhysics.calculateAimCarefully(allBalls, smWalls, allBalls[_j], 50, _pockets);
+                    MovableObject _tBall = GamePhysics.calculateAimCarefully(allBalls, smWalls, allBalls[_j], Statics.AIM_NUMBER_OF_ITERATIONS, _pockets);
                     allBalls[_j].mMovement.copy(smVectorContainer);
                     allBalls[_j].mIsMoving = false;
                     
@@ -200,13 +200,13 @@ public class Table
                         switch (_tBall.mType)
                         {
                             // Objects of these types are stopped so the trial leaves them at rest.
-                            case 4:
-                            case 6:
+                            case Statics.TYPE_DOT_MARKED_BALL:
+                            case Statics.TYPE_LINE_MARKED_BALL:
                                 _tBall.mMovement.reset(0, 0);
                                 _tBall.mIsMoving = false;
                                 break;
 
-                            case 8:
+                            case Statics.TYPE_POCKET:
                                 // Builds the vector from ball j back away from the pocket, 114688
                                 // long, and moves it to start at its tip. That tip is the
                                 // candidate cue-ball position.
@@ -230,8 +230,8 @@ public class Table
                                 {
                                     switch (_tBall.mType)
                                     {
-                                        case 4:
-                                        case 6:
+                                        case Statics.TYPE_DOT_MARKED_BALL:
+                                        case Statics.TYPE_LINE_MARKED_BALL:
                                             _tBall.mMovement.reset(0, 0);
                                             _tBall.mIsMoving = false;
                                             break;
@@ -241,7 +241,7 @@ public class Table
                                 // The position is accepted if the cue ball's path is clear or its
                                 // first hit is ball j. The cue ball's movement is then set toward
                                 // ball j.
-                                if (_tBall == null || (object)allBalls[_j] == (object)_tBall)
+                                if (_tBall == null || allBalls[_j] == _tBall)
                                 {
                                     allBalls[_j].mMovement.mFromPoint.sub(smVectorContainer.mToPoint, allBalls[0].mMovement);
                                     return true;
@@ -302,7 +302,7 @@ public class Table
 				balls[ ballNumber ].moveAbsolute( spots[ _k ] );
 			else
 			{
-				placeRandomly( 57344, balls[ ballNumber ] );
+				placeRandomly( Statics.RADIUS, balls[ ballNumber ] );
 				return;
 			}
 		}
@@ -368,10 +368,10 @@ public class Table
         int posX = allBalls[_ballIndex].mMovement.mFromPoint.mXCoord;
         int posY = allBalls[_ballIndex].mMovement.mFromPoint.mYCoord;
 
-		int _up = smWalls[1].mMovement.mFromPoint.mXCoord + 57344;
-		int _down = smWalls[14].mMovement.mFromPoint.mXCoord - 57344;
-		int _left = smWalls[5].mMovement.mFromPoint.mYCoord + 57344;
-		int _right = smWalls[22].mMovement.mFromPoint.mYCoord - 57344;
+		int _up = smWalls[1].mMovement.mFromPoint.mXCoord + Statics.RADIUS;
+		int _down = smWalls[14].mMovement.mFromPoint.mXCoord - Statics.RADIUS;
+		int _left = smWalls[5].mMovement.mFromPoint.mYCoord + Statics.RADIUS;
+		int _right = smWalls[22].mMovement.mFromPoint.mYCoord - Statics.RADIUS;
 		
 		int _x = posX;
 		int _y = posY;
@@ -404,7 +404,7 @@ public class Wall: MovableObject
 
 	public Wall (Point start, Point end)
 	{
-		mType = 10;
+		mType = Statics.TYPE_WALL;
 		mMovement = new MathVector(start, end);
 		mMass = 1;
 		mNormal = new MathVector(mMovement);
