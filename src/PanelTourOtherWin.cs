@@ -47,6 +47,6 @@ public class PanelTourOtherWin : MonoBehaviour
 	//button function
 	void BackToMainMenu()
 	{
-		PanelManager.Instance.Show(2);
+		PanelManager.Instance.Show(PanelManager.PANEL_MAIN_MENU);
 	}
 }

@@ -81,6 +81,6 @@ public class PanelTourSelfWin : MonoBehaviour
 	//button function
 	void BackToMainMenu()
 	{
-		PanelManager.Instance.Show(2);
+		PanelManager.Instance.Show(PanelManager.PANEL_MAIN_MENU);
 	}
 }

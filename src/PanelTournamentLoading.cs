@@ -45,7 +45,7 @@ public class PanelTournamentLoading : MonoBehaviour
         if (header.code == Header.SUCCEED)
         {
             PlayerManager.Instance.TournamentsId = 0;
-            PanelManager.Instance.Show(2);
+            PanelManager.Instance.Show(PanelManager.PANEL_MAIN_MENU);
         }
     }
 
@@ -80,7 +80,7 @@ public class PanelTournamentLoading : MonoBehaviour
         if (header.code == Header.SUCCEED)
         {
             PlayerManager.Instance.TournamentsDetails = resp.data.round;
-            PanelManager.Instance.Show(5);
+            PanelManager.Instance.Show(PanelManager.PANEL_TOURNMENTS);
         }
     }
 

@@ -18,9 +18,9 @@ public class Panel_Pop_EnrollGamBling : MonoBehaviour
     void Update()
     {
         // State 2 is consumed as 3 at once so the game is entered only once.
-        if (enrollPlayerHead.enrollPlayerHeadState == 2)
+        if (enrollPlayerHead.enrollPlayerHeadState == EnrollPlayerHead.ST_STOP)
         {
-            enrollPlayerHead.enrollPlayerHeadState = 3;
+            enrollPlayerHead.enrollPlayerHeadState = EnrollPlayerHead.ST_OK;
             enterGamBling();
         }
     }

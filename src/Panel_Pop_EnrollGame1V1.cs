@@ -20,9 +20,9 @@ public class Panel_Pop_EnrollGame1V1 : MonoBehaviour
     {
         // Moves the head from state 2 to 3 on the first frame it is seen, so enterGame1V1 runs
         // once per match.
-        if (enrollPlayerHead.enrollPlayerHeadState == 2)
+        if (enrollPlayerHead.enrollPlayerHeadState == EnrollPlayerHead.ST_STOP)
         {
-            enrollPlayerHead.enrollPlayerHeadState = 3;
+            enrollPlayerHead.enrollPlayerHeadState = EnrollPlayerHead.ST_OK;
             enterGame1V1();
         }
     }

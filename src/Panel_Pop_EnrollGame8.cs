@@ -22,16 +22,16 @@ public class Panel_Pop_EnrollGame8 : MonoBehaviour
 
         for (int i = 0; i < enrollPlayerHead.Length; i++)
         {
-            if (enrollPlayerHead[i].enrollPlayerHeadState == 2)
+            if (enrollPlayerHead[i].enrollPlayerHeadState == EnrollPlayerHead.ST_STOP)
             {
-                enrollPlayerHead[i].enrollPlayerHeadState = 3;
+                enrollPlayerHead[i].enrollPlayerHeadState = EnrollPlayerHead.ST_OK;
             }
         }
 
         // Entry waits until every head reaches state 3, that is, all have finished their reveal.
         for (int i = 0; i < enrollPlayerHead.Length; i++)
         {
-            if (enrollPlayerHead[i].enrollPlayerHeadState == 3)
+            if (enrollPlayerHead[i].enrollPlayerHeadState == EnrollPlayerHead.ST_OK)
             {
                 _count++;
             }

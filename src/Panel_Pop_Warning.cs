@@ -32,10 +32,10 @@ public class Panel_Pop_Warning : MonoBehaviour
 	{
 		text_warning.text = _warning;
 		switch (type) {
-		case 0:
+		case WarningManager.WARNING_TYPE_0:
 			anim_pop_warning.Play ("PopWarning0_On");
 			break;
-		case 1:
+		case WarningManager.WARNING_TYPE_1:
 			anim_pop_warning.Play ("PopWarning1_On");
 			break;
 		case 2:
