@@ -136,7 +136,7 @@ public class AI
 
 			for(int j = table.smNumberOfPockets - 1; j >= 0; j--)
 			{
-				bool														goalBall																					= true;
+				bool														tryCushionRoute																					= true;
 
 				pockets[j].mMovement.mFromPoint.sub(	balls[i].mMovement.mFromPoint,
 														smBetweenCentersVectorContainer);
@@ -176,7 +176,7 @@ public class AI
 					
 					if(balls[i] == toCheck)
 					{
-						goalBall			= false;
+						tryCushionRoute			= false;
 
 						// The first pottable route resets distance, so pottable routes always
 						// replace any earlier best that was only plain contact.
@@ -201,7 +201,7 @@ public class AI
 					}
 				}
 
-				if(goalBall)
+				if(tryCushionRoute)
 				{
 				    // Walks the cushions in the order getNextCushion gives, starting at 0 and
 				    // stopping when it returns -1.
@@ -584,21 +584,21 @@ public class AI
 				continue;
 			}
 
-			int																betweenCueBallAndTheBall																	= MathExtended.calculateDistance(	balls[0].mMovement.mFromPoint,
+			int																pathLength																	= MathExtended.calculateDistance(	balls[0].mMovement.mFromPoint,
 																																																					balls[i].mMovement.mFromPoint);
 			// Cheap early exit: if the cue-ball leg alone already reaches the best total, the
 			// pocket leg can only make this ball worse.
-			if(betweenCueBallAndTheBall >= distance)
+			if(pathLength >= distance)
 			{
 				continue;
 			}
 
-			betweenCueBallAndTheBall 												+= MathExtended.calculateDistance(	pockets[resultPocketIndex].mMovement.mFromPoint,
+			pathLength 												+= MathExtended.calculateDistance(	pockets[resultPocketIndex].mMovement.mFromPoint,
 																																					balls[i].mMovement.mFromPoint);
 
-			if(betweenCueBallAndTheBall < distance)
+			if(pathLength < distance)
 			{
-				distance 															= betweenCueBallAndTheBall;
+				distance 															= pathLength;
 				locBallIndex														= i;
 				locPocketIndex														= resultPocketIndex;
 			}
@@ -633,34 +633,34 @@ public class AI
 						continue;
 					}
 					
-					int															resultPocketIndex2																			= selectPocketToHitWithOneCushion(	table,
+					int															cushionPocketIndex																			= selectPocketToHitWithOneCushion(	table,
 																																																								i,
 																																																								smResultPointContainer,
 																																																								pockets);
 					
-					if(resultPocketIndex2 == -1)
+					if(cushionPocketIndex == -1)
 					{
 						continue;
 					}
 
-					int															betweenCueBallAndTheBall																	= MathExtended.calculateDistance(	balls[0].mMovement.mFromPoint,
+					int															pathLength																	= MathExtended.calculateDistance(	balls[0].mMovement.mFromPoint,
 																																																						smResultPointContainer);
 					
-					if(betweenCueBallAndTheBall >= distance)
+					if(pathLength >= distance)
 					{
 						continue;
 					}
 
 					// Distance is measured from the cue ball to the contact point and then from
 					// there to the ball, not to the pocket.
-					betweenCueBallAndTheBall 											+= MathExtended.calculateDistance(	balls[i].mMovement.mFromPoint,
+					pathLength 											+= MathExtended.calculateDistance(	balls[i].mMovement.mFromPoint,
 																																					smResultPointContainer);				
 
-					if(betweenCueBallAndTheBall < distance)
+					if(pathLength < distance)
 					{
-						distance 														= betweenCueBallAndTheBall;
+						distance 														= pathLength;
 						locBallIndex													= i;
-						locPocketIndex													= resultPocketIndex2;
+						locPocketIndex													= cushionPocketIndex;
 
 						smPointContainer.mXCoord										= smResultPointContainer.mXCoord;
 						smPointContainer.mYCoord										= smResultPointContainer.mYCoord;
@@ -765,7 +765,7 @@ public class AI
 		GamePhysics.smNormalizedContainer.copy(GamePhysics.smSomeOtherVectorContainer);
 		GamePhysics.smNormalizedContainer.normalize();
 		
-		int																	xtca																						= GamePhysics.smNormalizedContainer.dot(smVectorContainer);
+		int																	bounceOffset																						= GamePhysics.smNormalizedContainer.dot(smVectorContainer);
 
 		destination.sub(balls[ballIndex].mMovement.mFromPoint, smVectorContainer);
 		
@@ -774,13 +774,13 @@ public class AI
 		// Mirror-reflection point: along the cushion, the split follows the ratio of the two
 		// heights. For example, heights 100 and 300 and a run of 400 put the bounce 100 from the
 		// ball end.
-		xtca								+= closeLeg * leftClose / (leftClose + leftFar);
+		bounceOffset								+= closeLeg * leftClose / (leftClose + leftFar);
 		
 		// The bounce point may lie up to one radius past either end of the cushion, to allow
 		// contact at the corners.
-		if(xtca > -Statics.RADIUS && xtca < GamePhysics.smSomeOtherVectorContainer.mLength + Statics.RADIUS)
+		if(bounceOffset > -Statics.RADIUS && bounceOffset < GamePhysics.smSomeOtherVectorContainer.mLength + Statics.RADIUS)
 		{
-			GamePhysics.smNormalizedContainer.mul(xtca, true);
+			GamePhysics.smNormalizedContainer.mul(bounceOffset, true);
 			
 			result.mXCoord																				= GamePhysics.smNormalizedContainer.mToPoint.mXCoord;
 			result.mYCoord																				= GamePhysics.smNormalizedContainer.mToPoint.mYCoord;

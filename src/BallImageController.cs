@@ -12,7 +12,7 @@ public class BallImageController : MonoBehaviour
     /// <summary>
     /// When no slot is on, slot 0 is made to show the eight ball.
     /// </summary>
-    void SetUnActive()
+    void ShowEightBallIfNoneOn()
     {
         if (CheckLeft() == -1)
         {
@@ -55,7 +55,7 @@ public class BallImageController : MonoBehaviour
         // slot.
         foreach (BallImage ball in balls)
         {
-            SetUnActive();
+            ShowEightBallIfNoneOn();
         }
         if (isDotBall)
         {

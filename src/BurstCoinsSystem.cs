@@ -119,11 +119,11 @@ public class BurstCoinsSystem : MonoBehaviour {
 			
 			// Picks one of 15 columns 106 apart; column 0 centres near x = -780 and column 14 near
 			// x = 704, each jittered by ±250.
-			int count = Random.Range (0, 15) % 15;
+			int column = Random.Range (0, 15) % 15;
 			float interval = 106;
-			Vector3 randomFrom = new Vector3 (-780 + count * interval + Random.Range (-250, 250), 550 + Random.Range (-125, 125), 0);
+			Vector3 randomFrom = new Vector3 (-780 + column * interval + Random.Range (-250, 250), 550 + Random.Range (-125, 125), 0);
 			// Coins fall from around y = 550 to y = -500 and keep the column of their start point.
-			Vector3 randomTo = new Vector3 (-780 + count * interval + Random.Range (-250, 250), -500, 0);
+			Vector3 randomTo = new Vector3 (-780 + column * interval + Random.Range (-250, 250), -500, 0);
 			
 			g.transform.localPosition = randomFrom;
 			g.GetComponent<PathGenerator> ().GeneratePath (randomTo);

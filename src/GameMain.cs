@@ -400,10 +400,10 @@ public class GameMain : MonoBehaviour
 		}
 	}
 
-	public void AddVsCount(int isWin)
+	public void AddVsCount(int winnerSide)
 	{
 		// Only 0 counts as a left win; every other value adds to rightWinCount.
-		if( isWin == 0)
+		if( winnerSide == 0)
 			leftWinCount++;
 		else 
 			rightWinCount++;

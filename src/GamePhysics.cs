@@ -583,7 +583,7 @@ public class GamePhysics
 		{
 			counter++;
 
-	        int minimalNormollisionRatio = int.MaxValue;
+	        int minimalCollisionRatio = int.MaxValue;
 		    int max = smBalls.Length;
 
 		    while(--max >= 0)
@@ -596,9 +596,9 @@ public class GamePhysics
 				
 				detectedCollisionRatio = detectDynamicStaticCollision(ball, smBalls[max]);
 				
-				if(detectedCollisionRatio < minimalNormollisionRatio)
+				if(detectedCollisionRatio < minimalCollisionRatio)
 				{
-					minimalNormollisionRatio = detectedCollisionRatio;
+					minimalCollisionRatio = detectedCollisionRatio;
 			        ballCollision = smBalls[max];
 					collisionType = COLLISION_OBJECT;
 				}
@@ -609,9 +609,9 @@ public class GamePhysics
 		    while(--max >= 0)
 		    {
 				detectedCollisionRatio = detectDynamicStaticCollision(ball, pockets[max]);
-				if(detectedCollisionRatio < minimalNormollisionRatio)
+				if(detectedCollisionRatio < minimalCollisionRatio)
 				{
-					minimalNormollisionRatio = detectedCollisionRatio;
+					minimalCollisionRatio = detectedCollisionRatio;
 					collisionType = COLLISION_POCKET;
 					pocketCollision = pockets[max];
 					// Only the first pocket that beats the current minimum is taken; the remaining
@@ -637,20 +637,20 @@ public class GamePhysics
 						    smSomeOtherVectorContainer);
 			            detectedCollisionRatio = moveBack(ball, smSomeOtherVectorContainer);
 			
-				        if (detectedCollisionRatio < minimalNormollisionRatio)
+				        if (detectedCollisionRatio < minimalCollisionRatio)
 				        {
 			                collisionType = COLLISION_CORNER;
-			                minimalNormollisionRatio = detectedCollisionRatio;
+			                minimalCollisionRatio = detectedCollisionRatio;
 			                wallCollision = walls[polygonCollisionReturn];
 				        }
 			        }
 			        else
 			        {
 						detectedCollisionRatio = moveBack(ball, walls[polygonCollisionReturn]);
-			            if(detectedCollisionRatio < minimalNormollisionRatio)
+			            if(detectedCollisionRatio < minimalCollisionRatio)
 				        {
 			                collisionType = COLLISION_WALL;
-			                minimalNormollisionRatio = detectedCollisionRatio;
+			                minimalCollisionRatio = detectedCollisionRatio;
 			                wallCollision = walls[polygonCollisionReturn];
 				        }
 			        }
@@ -665,20 +665,20 @@ public class GamePhysics
 				    case COLLISION_OBJECT:
 						// The ball is advanced only to the contact fraction before react runs, so
 						// the rebound starts from the touching position.
-						ball.move(minimalNormollisionRatio);
+						ball.move(minimalCollisionRatio);
 						react(ball, ballCollision, COLLISION_OBJECT);
 						resultObject = ballCollision;
 					break;
 					
 					
 					case COLLISION_POCKET:
-						ball.moveWithSpin(minimalNormollisionRatio);
+						ball.moveWithSpin(minimalCollisionRatio);
 						resultObject = pocketCollision;
 					break;
 				    
 				    case COLLISION_WALL:
 				    case COLLISION_CORNER:
-					    ball.move(minimalNormollisionRatio);
+					    ball.move(minimalCollisionRatio);
 					    react(ball, wallCollision, collisionType);
 					    resultObject = wallCollision;
 				    break;
@@ -693,16 +693,16 @@ public class GamePhysics
 				switch (collisionType)
 				{
 				    case COLLISION_OBJECT:
-						ball.moveWithSpin(minimalNormollisionRatio);
+						ball.moveWithSpin(minimalCollisionRatio);
 						return ballCollision;
 					
 					case COLLISION_POCKET:
-						ball.moveWithSpin(minimalNormollisionRatio);
+						ball.moveWithSpin(minimalCollisionRatio);
 						return pocketCollision;
 				    
 				    case COLLISION_WALL:
 				    case COLLISION_CORNER:
-						ball.moveWithSpin(minimalNormollisionRatio);
+						ball.moveWithSpin(minimalCollisionRatio);
 						return wallCollision;
 				}
 			}

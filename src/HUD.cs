@@ -383,15 +383,15 @@ public class HUD : MonoBehaviour
         }
 
 
-        List<int> sortsBall = new List<int>();
-        List<int> solidBall = new List<int>();
+        List<int> pocketedDotBalls = new List<int>();
+        List<int> pocketedLineBalls = new List<int>();
 
         // Indices 1-7 and 9-15 of balls are read, so the array needs at least 16 entries.
         for (int i = 1; i <= 7; i++)
         {
             if (balls[i].mIsPocketed == true)
             {
-                sortsBall.Add(i);
+                pocketedDotBalls.Add(i);
             }
         }
 
@@ -399,20 +399,20 @@ public class HUD : MonoBehaviour
         {
             if (balls[i].mIsPocketed == true)
             {
-                solidBall.Add(i);
+                pocketedLineBalls.Add(i);
             }
         }
 
 
         if (isPlayerDotBall)
         {
-            leftBallImageController.InitBallImage(true, sortsBall.ToArray());
-            rightBallImageController.InitBallImage(false, solidBall.ToArray());
+            leftBallImageController.InitBallImage(true, pocketedDotBalls.ToArray());
+            rightBallImageController.InitBallImage(false, pocketedLineBalls.ToArray());
         }
         else
         {
-            leftBallImageController.InitBallImage(false, solidBall.ToArray());
-            rightBallImageController.InitBallImage(true, sortsBall.ToArray());
+            leftBallImageController.InitBallImage(false, pocketedLineBalls.ToArray());
+            rightBallImageController.InitBallImage(true, pocketedDotBalls.ToArray());
         }
         // The side that is not shooting is greyed, matching SwitchTurn.
         if (Rules.smAITurn)

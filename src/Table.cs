@@ -25,14 +25,14 @@ public class Table
   	/// The ball spots must hold at least two points, since spots 0 and 1 go to Rules. aiPockets
   	/// needs at least as many points as pockets.
   	/// </summary>
-  	public Table( int _type, Point[] allBalls, Point[] walls, Point[] pockets, Point[] aiPockets )
+  	public Table( int _type, Point[] ballSpots, Point[] walls, Point[] pockets, Point[] aiPockets )
 	{
 		smWalls = initTablePhysics( walls );
 		smPockets = initTablePockets( pockets );
 		// This must follow initTablePockets, because the AI pocket count is read from
 		// smNumberOfPockets.
 		smAIPockets = initTableAIPockets(aiPockets);
-		smBallSpots = allBalls;
+		smBallSpots = ballSpots;
 		UnityEngine.Debug.Log ("smBallSpots[0] X : " + smBallSpots [0].mXCoord + " Y : " + smBallSpots [0].mYCoord);
 
 		// Only types 0, 1 and 2 create Rules. Any other value leaves rules null, and reading
@@ -191,19 +191,19 @@ public class Table
                     // The trial shot points ball j at pocket i with a speed of 160.
                     allBalls[_j].mMovement.mul(160, false);
                     allBalls[_j].mIsMoving = true;
-                    MovableObject _tBall = GamePhysics.calculateAimCarefully(allBalls, smWalls, allBalls[_j], Statics.AIM_NUMBER_OF_ITERATIONS, _pockets);
+                    MovableObject _hitObject = GamePhysics.calculateAimCarefully(allBalls, smWalls, allBalls[_j], Statics.AIM_NUMBER_OF_ITERATIONS, _pockets);
                     allBalls[_j].mMovement.copy(smVectorContainer);
                     allBalls[_j].mIsMoving = false;
                     
-                    if (_tBall != null)
+                    if (_hitObject != null)
                     {
-                        switch (_tBall.mType)
+                        switch (_hitObject.mType)
                         {
                             // Objects of these types are stopped so the trial leaves them at rest.
                             case Statics.TYPE_DOT_MARKED_BALL:
                             case Statics.TYPE_LINE_MARKED_BALL:
-                                _tBall.mMovement.reset(0, 0);
-                                _tBall.mIsMoving = false;
+                                _hitObject.mMovement.reset(0, 0);
+                                _hitObject.mIsMoving = false;
                                 break;
 
                             case Statics.TYPE_POCKET:
@@ -221,19 +221,19 @@ public class Table
                                 allBalls[0].mIsMoving = true;
                                 // Traces one step of a cue-ball shot from the candidate position
                                 // to find what it hits first.
-                                _tBall = GamePhysics.calculateAim(allBalls, smWalls, allBalls[0], 1, false, _pockets);
+                                _hitObject = GamePhysics.calculateAim(allBalls, smWalls, allBalls[0], 1, false, _pockets);
                                 allBalls[0].mMovement.move(smVectorContainer.mToPoint);
                                 allBalls[0].mMovement.reset(0, 0);
                                 allBalls[0].mIsMoving = false;
 
-                                if (_tBall != null)
+                                if (_hitObject != null)
                                 {
-                                    switch (_tBall.mType)
+                                    switch (_hitObject.mType)
                                     {
                                         case Statics.TYPE_DOT_MARKED_BALL:
                                         case Statics.TYPE_LINE_MARKED_BALL:
-                                            _tBall.mMovement.reset(0, 0);
-                                            _tBall.mIsMoving = false;
+                                            _hitObject.mMovement.reset(0, 0);
+                                            _hitObject.mIsMoving = false;
                                             break;
                                     }
                                 }
@@ -241,7 +241,7 @@ public class Table
                                 // The position is accepted if the cue ball's path is clear or its
                                 // first hit is ball j. The cue ball's movement is then set toward
                                 // ball j.
-                                if (_tBall == null || allBalls[_j] == _tBall)
+                                if (_hitObject == null || allBalls[_j] == _hitObject)
                                 {
                                     allBalls[_j].mMovement.mFromPoint.sub(smVectorContainer.mToPoint, allBalls[0].mMovement);
                                     return true;
@@ -368,27 +368,25 @@ public class Table
         int posX = allBalls[_ballIndex].mMovement.mFromPoint.mXCoord;
         int posY = allBalls[_ballIndex].mMovement.mFromPoint.mYCoord;
 
-		int _up = smWalls[1].mMovement.mFromPoint.mXCoord + Statics.RADIUS;
-		int _down = smWalls[14].mMovement.mFromPoint.mXCoord - Statics.RADIUS;
-		int _left = smWalls[5].mMovement.mFromPoint.mYCoord + Statics.RADIUS;
-		int _right = smWalls[22].mMovement.mFromPoint.mYCoord - Statics.RADIUS;
+		int _xMin = smWalls[1].mMovement.mFromPoint.mXCoord + Statics.RADIUS;
+		int _xMax = smWalls[14].mMovement.mFromPoint.mXCoord - Statics.RADIUS;
+		int _yMin = smWalls[5].mMovement.mFromPoint.mYCoord + Statics.RADIUS;
+		int _yMax = smWalls[22].mMovement.mFromPoint.mYCoord - Statics.RADIUS;
 		
 		int _x = posX;
 		int _y = posY;
 		
-		// The names _up, _down, _left and _right refer to the x and y limits as used here, not to
-		// screen directions.
-		if (posX <= _up) { 
-			_x = _up; 
+		if (posX <= _xMin) { 
+			_x = _xMin; 
 		}
-		if (posX >= _down) {
-			_x = _down; 
+		if (posX >= _xMax) {
+			_x = _xMax; 
 		}
-		if (posY <= _left) {  
-			_y = _left; 
+		if (posY <= _yMin) {  
+			_y = _yMin; 
 		}
-		if (posY >= _right) {
-			_y = _right; 
+		if (posY >= _yMax) {
+			_y = _yMax; 
 		}
 		
 		allBalls[_ballIndex].moveAbsolute(_x, _y, true);
