@@ -262,8 +262,7 @@ public class GameConstant
 		//-- 重置初始球桌状态
 		ArrayList tempList = new ArrayList ();
 		foreach (Point p in allBallPoint) {
-			Point pred = new Point (p.mXCoord, p.mYCoord, false);
-			tempList.Add (pred);
+			tempList.Add (new Point (p.mXCoord, p.mYCoord, false));
 		}
 		Point[] ret = new Point[tempList.Count];
 		for (int i = 0; i < ret.Length; i++) {
@@ -345,20 +344,20 @@ public class MathExtended
 	/// </summary>
 	public static int sqrtClassic (long L)
 	{
-		if ((long)L <= 0) {
+		if (L <= 0) {
 			return 0;
 		}
 		long h;
 		// The masks only look at the low 32 bits. Larger values still converge, just from a
 		// smaller starting guess and with more steps.
 		if ((L & 0xFFFF0000) > 0) {
-			if ((long)(L & 0xFF000000) > 0) {
+			if ((L & 0xFF000000) > 0) {
 				h = 0x3FFF;
 			} else {
 				h = 0x3FF;
 			}
 		} else {
-			if ((long)(L & 0xFF00) > 0) {
+			if ((L & 0xFF00) > 0) {
 				h = 0x3F;
 			} else {
 				if (L > 4) {
@@ -416,29 +415,29 @@ public class MathExtended
 		// Vertical or horizontal segments use the exact shared coordinate instead of the divided
 		// value, avoiding rounding drift.
 		if (m1.mXComponent == 0) {
-			x = (int)m1.mFromPoint.mXCoord;
+			x = m1.mFromPoint.mXCoord;
 		}
 		if (m2.mXComponent == 0) {
-			x = (int)m2.mFromPoint.mXCoord;
+			x = m2.mFromPoint.mXCoord;
 		}
-		int min = (int)m1.mFromPoint.mXCoord;
-		int max = (int)m1.mToPoint.mXCoord;
+		int min = m1.mFromPoint.mXCoord;
+		int max = m1.mToPoint.mXCoord;
 		if ((min <= max && x >= min && x <= max) || (min > max && x >= max && x <= min)) {
 			int y = (int)(((long)((int)((long)temp1 * delta2Y >> 12) - (int)((long)temp2 * delta1Y >> 12)) << 24) / divider >> 12);
 			if (m1.mYComponent == 0) {
-				y = (int)m1.mFromPoint.mYCoord;
+				y = m1.mFromPoint.mYCoord;
 			}
 			if (m2.mYComponent == 0) {
-				y = (int)m2.mFromPoint.mYCoord;
+				y = m2.mFromPoint.mYCoord;
 			}
-			min = (int)m1.mFromPoint.mYCoord;
-			max = (int)m1.mToPoint.mYCoord;
+			min = m1.mFromPoint.mYCoord;
+			max = m1.mToPoint.mYCoord;
 			if ((min <= max && y >= min && y <= max) || (min > max && y >= max && y <= min)) {
-				min = (int)m2.mFromPoint.mXCoord;
-				max = (int)m2.mToPoint.mXCoord;
+				min = m2.mFromPoint.mXCoord;
+				max = m2.mToPoint.mXCoord;
 				if ((min <= max && x >= min && x <= max) || (min > max && x >= max && x <= min)) {
-					min = (int)m2.mFromPoint.mYCoord;
-					max = (int)m2.mToPoint.mYCoord;
+					min = m2.mFromPoint.mYCoord;
+					max = m2.mToPoint.mYCoord;
 					if ((min <= max && y >= min && y <= max) || (min > max && y >= max && y <= min)) {
 						P.mXCoord = x;
 						P.mYCoord = y;

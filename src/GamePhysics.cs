@@ -74,8 +74,8 @@ public class GamePhysics
 		}
 		else
 			return int.MaxValue;
-		// The object is rejected when it is farther than the step length. The distance helper is
-		// not shown here, so the exact measure it uses is left as it stands.
+		// The object is rejected when the gap between the two (the distance between the centres
+		// less both radii) is longer than the step.
 		if(firstBall.distance(secondObject) > firstBall.mMovement.mLength)
 		{
 			return int.MaxValue;

@@ -69,8 +69,8 @@ public class MathVector
             mYComponent <<= 12;
         }
         mToPoint = new Point(mFromPoint);
-        // This passes the already shifted components with isFixedPoint. How Point.moveRelative
-        // treats that flag is not shown here.
+        // This passes the already shifted components with isFixedPoint; when that is false,
+        // Point.moveRelative shifts them by 12 once more.
         mToPoint.moveRelative(mXComponent, mYComponent, isFixedPoint);
         mLength = magnitude();
     }

@@ -35,7 +35,7 @@ public class Panel_TutMoveFinger : MonoBehaviour
 		// Start value matches the tween's yoyo range, 300 down to -300 and back, so the cue begins
 		// at one end of the finger's path.
 		cueY = 300;
-		Cue.smCueVector.reset((int)1024, cueY);
+		Cue.smCueVector.reset(1024, cueY);
 		fingerTweener = HOTween.To(img_hand.transform,
 		                           3f,
 		                           new TweenParms().Prop("localPosition", new Vector3(img_hand.transform.localPosition.x,
@@ -59,8 +59,7 @@ public class Panel_TutMoveFinger : MonoBehaviour
 
 	void UpdateCueY()
 	{
-		int cueX = 1024;
-		Cue.smCueVector.reset((int)cueX, (int)cueY);
+		Cue.smCueVector.reset(1024, cueY);
 	}
 
 	/// <summary>
