@@ -34,7 +34,7 @@ public class Messager : MonoBehaviour
 	/// Every request method ends here. When isShowLoading is true, the overlay stays up until
 	/// Update pulls the next reply, whichever request that reply belongs to.
 	/// </summary>
-	public void StartWWW (RequestMsg msg, DelegateSocketCallBack onComplete, bool isShowLoading)
+	public void SendRequest (RequestMsg msg, DelegateSocketCallBack onComplete, bool isShowLoading)
 	{
 		if (isShowLoading) {      
 			LoadingManager.instance.ShowLoading ();
@@ -59,7 +59,7 @@ public class Messager : MonoBehaviour
 		// passes a null callback, and Pool.SwapNetRequest drops replies to requests without a
 		// callback, so heartbeat replies never reach Update.
 		RequestMsg msg = new RequestMsg (100, req);
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	/// <summary>
@@ -82,7 +82,7 @@ public class Messager : MonoBehaviour
 		// a separate numbering and do not always map to it; for example, "3-10" sends 3100 and
 		// "2-0" sends 2002.
 		RequestMsg msg = new RequestMsg (1000, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
     
 	public void FillAccount (string _userid, string _passwd, string _macaddr, DelegateSocketCallBack onComplete)
@@ -92,7 +92,7 @@ public class Messager : MonoBehaviour
 		req.passwd = _passwd;
 		req.macaddr = _macaddr;
 		RequestMsg msg = new RequestMsg (1001, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#region user login
@@ -103,7 +103,7 @@ public class Messager : MonoBehaviour
 		InitCharacterReq req = new InitCharacterReq ();
 		req.uid = uid;
 		RequestMsg msg = new RequestMsg (2000, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//生成角色
@@ -117,7 +117,7 @@ public class Messager : MonoBehaviour
 		req.sex = sex;
 		req.face = _face;
 		RequestMsg msg = new RequestMsg (2001, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//登录，获取最新玩家信息
@@ -127,7 +127,7 @@ public class Messager : MonoBehaviour
 		PlayerInfoReq req = new PlayerInfoReq ();
 		req.uid = uid;
 		RequestMsg msg = new RequestMsg (2002, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//设置玩家信息
@@ -138,7 +138,7 @@ public class Messager : MonoBehaviour
 		req.nickname = _nickname;
 		req.face = _face;
 		RequestMsg msg = new RequestMsg (2003, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//2-5
@@ -146,7 +146,7 @@ public class Messager : MonoBehaviour
 	{
 		RedPointReq req = new RedPointReq ();
 		RequestMsg msg = new RequestMsg (2005, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -160,7 +160,7 @@ public class Messager : MonoBehaviour
 		ChooseGameReq req = new ChooseGameReq ();
 		req.gametype = gameType;
 		RequestMsg msg = new RequestMsg (3000, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//报名游戏
@@ -170,7 +170,7 @@ public class Messager : MonoBehaviour
 		EnrollGameReq req = new EnrollGameReq ();
 		req.ruleid = ruleid;
 		RequestMsg msg = new RequestMsg (3001, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//请求对战
@@ -180,7 +180,7 @@ public class Messager : MonoBehaviour
 		SearchOppenentReq req = new SearchOppenentReq ();
 		req.tableid = _tableID;
 		RequestMsg msg = new RequestMsg (3002, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//观战   3-4
@@ -189,7 +189,7 @@ public class Messager : MonoBehaviour
 		OpenWatchReq req = new OpenWatchReq ();
 		req.tableid = _tableID;
 		RequestMsg msg = new RequestMsg (3004, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//退出观战　3-5
@@ -198,7 +198,7 @@ public class Messager : MonoBehaviour
 		ExitWatchReq req = new ExitWatchReq ();
 		req.tableid = _tableID;
 		RequestMsg msg = new RequestMsg (3005, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取观战玩家信息　3-6
@@ -207,7 +207,7 @@ public class Messager : MonoBehaviour
 		GetWatchPlayerReq req = new GetWatchPlayerReq ();
 		req.tableid = _tableID;
 		RequestMsg msg = new RequestMsg (3006, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	// 3-205
@@ -219,7 +219,7 @@ public class Messager : MonoBehaviour
 		NewSearchOppenentReq req = new NewSearchOppenentReq ();
 		req.tableid = tableID;
 		RequestMsg msg = new RequestMsg (3205, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//查询对手，随机匹配对手
@@ -229,7 +229,7 @@ public class Messager : MonoBehaviour
 		NewSearchOppenentReq req = new NewSearchOppenentReq ();
 		req.tableid = tableID;
 		RequestMsg msg = new RequestMsg (3206, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//取消查询对手　
@@ -238,7 +238,7 @@ public class Messager : MonoBehaviour
 	{
 		CancelSearchOppenentReq req = new CancelSearchOppenentReq ();
 		RequestMsg msg = new RequestMsg (3003, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -252,7 +252,7 @@ public class Messager : MonoBehaviour
 		EnrollTournamentsReq req = new EnrollTournamentsReq ();
 		req.ruleid = ruleid;
 		RequestMsg msg = new RequestMsg (3100, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//同步比赛人数
@@ -262,7 +262,7 @@ public class Messager : MonoBehaviour
 		SyncTournamentsPlayerNumberReq req = new SyncTournamentsPlayerNumberReq ();
 		req.tournamentid = tournamentid;
 		RequestMsg msg = new RequestMsg (3101, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//比赛详情
@@ -272,7 +272,7 @@ public class Messager : MonoBehaviour
 		TournamentsDetailsReq req = new TournamentsDetailsReq ();
 		req.tournamentid = tournamentid;
 		RequestMsg msg = new RequestMsg (3102, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//撤消报名
@@ -282,7 +282,7 @@ public class Messager : MonoBehaviour
 		CancelTournamentsReq req = new CancelTournamentsReq ();
 		req.tournamentid = tournamentid;
 		RequestMsg msg = new RequestMsg (3103, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//请求结束游戏  超时判负示比赛结果
@@ -292,16 +292,16 @@ public class Messager : MonoBehaviour
 		TournamentsTimeupReq req = new TournamentsTimeupReq ();
 		req.tableid = tableid;
 		RequestMsg msg = new RequestMsg (3104, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//退出比赛     3-15
-	public void QuiteTournaments (long _tournamentID, DelegateSocketCallBack onComplete)
+	public void QuitTournaments (long _tournamentID, DelegateSocketCallBack onComplete)
 	{
 		QuitTournamentsReq req = new QuitTournamentsReq ();
 		req.tournamentid = _tournamentID;
 		RequestMsg msg = new RequestMsg (3105, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//领取比赛奖励  3-16
@@ -310,7 +310,7 @@ public class Messager : MonoBehaviour
 		TournamentsWonInfoReq req = new TournamentsWonInfoReq ();
 		req.tournamentid = _tournamentID;
 		RequestMsg msg = new RequestMsg (3106, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 	#endregion
 
@@ -325,7 +325,7 @@ public class Messager : MonoBehaviour
 		// Table-play requests from here through SyncTable go without the overlay, except
 		// QuitTable, so the table is not covered while a reply is pending. The chat requests below
 		// do the same.
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	//运球     
@@ -344,7 +344,7 @@ public class Messager : MonoBehaviour
 		req.maxpower = maxpower;
 		req.pocketindex = pocketNumber;
 		RequestMsg msg = new RequestMsg (3201, req);
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	//击球　打球结果
@@ -362,7 +362,7 @@ public class Messager : MonoBehaviour
 		req.inputBall = inputball;
 		req.points = _points;
 		RequestMsg msg = new RequestMsg (3202, req);
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	//退出游戏（进行中退出，主动放弃游戏）
@@ -372,7 +372,7 @@ public class Messager : MonoBehaviour
 		QuitTableReq req = new QuitTableReq ();
 		req.tableid = tableid;
 		RequestMsg msg = new RequestMsg (3203, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//请求球台母鸡
@@ -383,7 +383,7 @@ public class Messager : MonoBehaviour
 		req.tableid = tableid;
 		req.points = _points;
 		RequestMsg msg = new RequestMsg (3204, req);
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	//重连请求同步球台
@@ -393,7 +393,7 @@ public class Messager : MonoBehaviour
 		SyncTableReq req = new SyncTableReq ();
 		req.tableid = tableid;
 		RequestMsg msg = new RequestMsg (3205, req);
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	#region game over
@@ -404,7 +404,7 @@ public class Messager : MonoBehaviour
 		ContinueGameReq req = new ContinueGameReq ();
 		req.tableid = tableid;
 		RequestMsg msg = new RequestMsg (3300, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//退出结束状态
@@ -414,7 +414,7 @@ public class Messager : MonoBehaviour
 		QuitFinishStatusReq req = new QuitFinishStatusReq ();
 		req.tableid = tableid;
 		RequestMsg msg = new RequestMsg (3301, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//游戏结束，继续游戏倒计时心跳
@@ -424,7 +424,7 @@ public class Messager : MonoBehaviour
 		FinishStatusHeartbeatReq req = new FinishStatusHeartbeatReq ();
 		req.tableid = tableid;
 		RequestMsg msg = new RequestMsg (3302, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 	#endregion
 
@@ -438,7 +438,7 @@ public class Messager : MonoBehaviour
 		req.tableid = tableid;
 		req.msg = message;
 		RequestMsg msg = new RequestMsg (3400, req);
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	//观战聊天
@@ -449,7 +449,7 @@ public class Messager : MonoBehaviour
 		req.tableid = tableid;
 		req.msg = message;
 		RequestMsg msg = new RequestMsg (3403, req);
-		StartWWW (msg, onComplete, false);
+		SendRequest (msg, onComplete, false);
 	}
 
 	#endregion
@@ -462,7 +462,7 @@ public class Messager : MonoBehaviour
 		AchievementsListReq req = new AchievementsListReq ();
 		RequestMsg msg = new RequestMsg (2004, req);
 
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -474,7 +474,7 @@ public class Messager : MonoBehaviour
 	{
 		TaskInfoReq req = new TaskInfoReq ();
 		RequestMsg msg = new RequestMsg (3600, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取用户任务情况　3-601
@@ -482,7 +482,7 @@ public class Messager : MonoBehaviour
 	{
 		PlayerTaskInfoReq req = new PlayerTaskInfoReq ();
 		RequestMsg msg = new RequestMsg (3601, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//领取任务　3-602
@@ -491,7 +491,7 @@ public class Messager : MonoBehaviour
 		MissionCompleteReq req = new MissionCompleteReq ();
 		req.id = _id;
 		RequestMsg msg = new RequestMsg (3602, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -504,7 +504,7 @@ public class Messager : MonoBehaviour
 		GetPackageContentReq req = new GetPackageContentReq ();
 		req.shoptype = packagetype;
 		RequestMsg msg = new RequestMsg (3700, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取商城列表  4-0
@@ -513,7 +513,7 @@ public class Messager : MonoBehaviour
 		GetShopContentReq req = new GetShopContentReq ();
 		req.shoptype = shoptype;
 		RequestMsg msg = new RequestMsg (4000, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取充值价格列表  4-1
@@ -521,7 +521,7 @@ public class Messager : MonoBehaviour
 	{
 		GetChargeInfoReq req = new GetChargeInfoReq ();
 		RequestMsg msg = new RequestMsg (4001, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//购买  4-2
@@ -531,7 +531,7 @@ public class Messager : MonoBehaviour
 		req.shopid = shopid;
 		req.itemid = itemid;
 		RequestMsg msg = new RequestMsg (4002, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//使用  4-3
@@ -541,7 +541,7 @@ public class Messager : MonoBehaviour
 		req.gid = _gid;
 		req.itemid = _itemID;
 		RequestMsg msg = new RequestMsg (4003, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//得到球杆信息  4-4
@@ -549,7 +549,7 @@ public class Messager : MonoBehaviour
 	{
 		CheckGoodsReq req = new CheckGoodsReq ();
 		RequestMsg msg = new RequestMsg (4004, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//充值
@@ -558,7 +558,7 @@ public class Messager : MonoBehaviour
 		ChargeReq req = new ChargeReq ();
 		req.rechargeid = rechargeid;
 		RequestMsg msg = new RequestMsg (4005, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//由某个类型升星　4-6 //宝石镶嵌
@@ -567,7 +567,7 @@ public class Messager : MonoBehaviour
 		CueStarUpReq req = new CueStarUpReq ();
 		req.gid = _gid;
 		RequestMsg msg = new RequestMsg (4006, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//由某个类型升级　4-8   //宝石升级
@@ -576,7 +576,7 @@ public class Messager : MonoBehaviour
 		CueGradeUpReq req = new CueGradeUpReq ();
 		req.gid = _gid;
 		RequestMsg msg = new RequestMsg (4008, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取所有物品情况
@@ -584,7 +584,7 @@ public class Messager : MonoBehaviour
 	{
 		GetAllItemsReq req = new GetAllItemsReq ();
 		RequestMsg msg = new RequestMsg (4007, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -597,7 +597,7 @@ public class Messager : MonoBehaviour
 	{
 		DailyRewardReq req = new DailyRewardReq ();
 		RequestMsg msg = new RequestMsg (4103, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//连续登陆某周7天领取礼包
@@ -606,7 +606,7 @@ public class Messager : MonoBehaviour
 	{
 		GetWeekLoginRewardReq req = new GetWeekLoginRewardReq ();
 		RequestMsg msg = new RequestMsg (4104, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//召回礼包领取
@@ -616,7 +616,7 @@ public class Messager : MonoBehaviour
 		GetTotalLoginRewardReq req = new GetTotalLoginRewardReq ();
 		req.totalLoginDays = _day;
 		RequestMsg msg = new RequestMsg (4105, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -627,7 +627,7 @@ public class Messager : MonoBehaviour
 		RankReq req = new RankReq ();
 		req.type = type;
 		RequestMsg msg = new RequestMsg (5000, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#region mailbox
@@ -638,7 +638,7 @@ public class Messager : MonoBehaviour
 	{
 		SyncMailReq req = new SyncMailReq ();
 		RequestMsg msg = new RequestMsg (5100, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//阅读邮件
@@ -648,7 +648,7 @@ public class Messager : MonoBehaviour
 		ReadMailReq req = new ReadMailReq ();
 		req.mid = mid;
 		RequestMsg msg = new RequestMsg (5101, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//领取邮件附件
@@ -658,7 +658,7 @@ public class Messager : MonoBehaviour
 		GetMailItemReq req = new GetMailItemReq ();
 		req.mids = _mids;
 		RequestMsg msg = new RequestMsg (5102, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//删除邮件
@@ -668,7 +668,7 @@ public class Messager : MonoBehaviour
 		DeleteMailReq req = new DeleteMailReq ();
 		req.mids = _mids;
 		RequestMsg msg = new RequestMsg (5103, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取系统通知
@@ -676,7 +676,7 @@ public class Messager : MonoBehaviour
 	{
 		FeedbackReq req = new FeedbackReq ();
 		RequestMsg msg = new RequestMsg (5200, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -689,7 +689,7 @@ public class Messager : MonoBehaviour
 		FeedbackReq req = new FeedbackReq ();
 		req.content = content;
 		RequestMsg msg = new RequestMsg (5201, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取活动信息
@@ -697,7 +697,7 @@ public class Messager : MonoBehaviour
 	{
 		ActivityReq req = new ActivityReq ();
 		RequestMsg msg = new RequestMsg (5203, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 			
 	#endregion			
@@ -710,7 +710,7 @@ public class Messager : MonoBehaviour
 		FriendAddReq req = new FriendAddReq ();
 		req.targetUid = _uid;
 		RequestMsg msg = new RequestMsg (6000, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//获取好友列表　6-4
@@ -718,7 +718,7 @@ public class Messager : MonoBehaviour
 	{
 		FriendListReq req = new FriendListReq ();
 		RequestMsg msg = new RequestMsg (6004, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//好友排行　6-5
@@ -727,7 +727,7 @@ public class Messager : MonoBehaviour
 		FriendRankingReq req = new FriendRankingReq ();
 		req.type = _type;
 		RequestMsg msg = new RequestMsg (6005, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	//好友赠金  6-6
@@ -736,7 +736,7 @@ public class Messager : MonoBehaviour
 		FriendGiveMoneyReq req = new FriendGiveMoneyReq ();
 		req.targetUid = _uid;
 		RequestMsg msg = new RequestMsg (6006, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 
 	#endregion
@@ -753,7 +753,7 @@ public class Messager : MonoBehaviour
 		req.environment = environment;
 		req.code = code;
 		RequestMsg msg = new RequestMsg (7000, req);
-		StartWWW (msg, onComplete, true);
+		SendRequest (msg, onComplete, true);
 	}
 	#endregion
 

@@ -283,7 +283,7 @@ public class PanelTournaments : MonoBehaviour
 
     public void OnClick_Exit()
     {
-        Messager.Instance.QuiteTournaments(PlayerManager.Instance.TournamentsId, OnQuitTableComplete);
+        Messager.Instance.QuitTournaments(PlayerManager.Instance.TournamentsId, OnQuitTableComplete);
     }
 
     public void OnQuitTableComplete(Header header, string s)

@@ -62,7 +62,7 @@ public static class Net
         }
     }
 
-    // A request as Messager.StartWWW makes it, sent through UnitySocket.
+    // A request as Messager.SendRequest makes it, sent through UnitySocket.
     public static NetRequest Send(int cmd, Req body)
     {
         NetRequest req = new NetRequest();
