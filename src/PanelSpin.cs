@@ -44,20 +44,20 @@ public class PanelSpin : MonoBehaviour
         trigger.triggers.Add(entry_pointerUp);
 
         // Press and release are taken on the big ball; dragging is taken on the red point.
-        EventTrigger trigger1 = rt_bigRedPoint.transform.GetComponent<UnityEngine.EventSystems.EventTrigger>();
-        if (trigger1 == null)
+        EventTrigger redPointTrigger = rt_bigRedPoint.transform.GetComponent<UnityEngine.EventSystems.EventTrigger>();
+        if (redPointTrigger == null)
         {
-            trigger1 = rt_bigRedPoint.transform.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            redPointTrigger = rt_bigRedPoint.transform.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
         }
 
-        trigger1.triggers = new System.Collections.Generic.List<UnityEngine.EventSystems.EventTrigger.Entry>();
+        redPointTrigger.triggers = new System.Collections.Generic.List<UnityEngine.EventSystems.EventTrigger.Entry>();
 
         //Drag
         UnityEngine.EventSystems.EventTrigger.Entry entry_drag = new UnityEngine.EventSystems.EventTrigger.Entry();
         entry_drag.eventID = UnityEngine.EventSystems.EventTriggerType.Drag;
         UnityEngine.Events.UnityAction<BaseEventData> call_drag = new UnityEngine.Events.UnityAction<BaseEventData>(_Drag);
         entry_drag.callback.AddListener(call_drag);
-        trigger1.triggers.Add(entry_drag);
+        redPointTrigger.triggers.Add(entry_drag);
     }
 
 
@@ -132,17 +132,17 @@ public class PanelSpin : MonoBehaviour
     /// 计算外部坐标投影到半径为radius、圆心为原点的圆上的坐标
     /// </summary>
     /// <param name="radius">Radius.大圆半径</param>
-    /// <param name="center">Center.外部坐标</param>
-    Vector2 CalculatePosOnCircle(float radius, Vector2 center)
+    /// <param name="point">Point.外部坐标</param>
+    Vector2 CalculatePosOnCircle(float radius, Vector2 point)
     {
         // Projects the point along its ray from the origin. Example: radius 10, point (6,8) gives
         // k 4/3 and returns (6,8); (3,4) scaled gives the same. A point with x 0 lies straight up
         // or down, where the slope is infinite.
-        if (center.x == 0) return new Vector2(0, center.y < 0 ? -radius : radius);
-        float _k = center.y / center.x;
+        if (point.x == 0) return new Vector2(0, point.y < 0 ? -radius : radius);
+        float _k = point.y / point.x;
         // The sign of x picks the side of the circle, since the slope alone cannot tell opposite
         // directions apart.
-        float _x = center.x < 0 ? -radius / Mathf.Sqrt(1 + _k * _k) : radius / Mathf.Sqrt(1 + _k * _k);
+        float _x = point.x < 0 ? -radius / Mathf.Sqrt(1 + _k * _k) : radius / Mathf.Sqrt(1 + _k * _k);
         float _y = _k * _x;
 
         return new Vector2(_x, _y);

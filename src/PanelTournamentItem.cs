@@ -163,15 +163,15 @@ public class PanelTournamentItem : MonoBehaviour
     /// <summary>
     /// True only when the local uid is among the non-null roles; a null or empty array gives false.
     /// </summary>
-    bool CheckPlayer(PlayerInfo[] players)
+    bool CheckPlayer(PlayerInfo[] roles)
     {
-        if (players != null)
+        if (roles != null)
         {
-            for (int i = 0; i < players.Length; i++)
+            for (int i = 0; i < roles.Length; i++)
             {
-                if (players[i] != null)
+                if (roles[i] != null)
                 {
-                    if (players[i].uid == PlayerManager.Instance.SelfInfo.uid)
+                    if (roles[i].uid == PlayerManager.Instance.SelfInfo.uid)
                         return true;
                 }
             }
@@ -184,13 +184,13 @@ public class PanelTournamentItem : MonoBehaviour
     /// Stores the first role whose uid differs from the local player as opponent 0; every entry
     /// must be non-null.
     /// </summary>
-    void SetOpponent(PlayerInfo[] players)
+    void SetOpponent(PlayerInfo[] roles)
     {
-        for (int i = 0; i < players.Length; i++)
+        for (int i = 0; i < roles.Length; i++)
         {
-            if (players[i].uid != PlayerManager.Instance.SelfInfo.uid)
+            if (roles[i].uid != PlayerManager.Instance.SelfInfo.uid)
             {
-                PlayerManager.Instance.OppenentInfo0 = players[i];
+                PlayerManager.Instance.OppenentInfo0 = roles[i];
                 break;
             }
         }

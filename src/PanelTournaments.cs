@@ -46,22 +46,22 @@ public class PanelTournaments : MonoBehaviour
     public void setInfo(int _infoState)
     {
         Debug.Log("setInfo " + _infoState);
-        string name = string.Empty;
+        string spriteName = string.Empty;
         switch (_infoState)
         {
             case 0:
                 image_Info.gameObject.SetActive(false);
                 break;
             case 1:
-                name = "tou_Info0";
+                spriteName = "tou_Info0";
                 image_Info.gameObject.SetActive(true);
-                image_Info.overrideSprite = ToolFunc.loadSprite(name);
+                image_Info.overrideSprite = ToolFunc.loadSprite(spriteName);
                 image_Info.SetNativeSize();
                 break;
             case 2:
-                name = "tou_Info1";
+                spriteName = "tou_Info1";
                 image_Info.gameObject.SetActive(true);
-                image_Info.overrideSprite = ToolFunc.loadSprite(name);
+                image_Info.overrideSprite = ToolFunc.loadSprite(spriteName);
                 image_Info.SetNativeSize();
                 break;
         }

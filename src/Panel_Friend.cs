@@ -58,12 +58,12 @@ public class Panel_Friend : MonoBehaviour {
 		if (go_friend_item == null) {
 			go_friend_item = new Pfb_FriendMain_Item [length];
 
-			RectTransform rt_1 = add_friend_item.transform.GetComponent<RectTransform>();
-			float _width = rt_1.sizeDelta.x;
+			RectTransform content = add_friend_item.transform.GetComponent<RectTransform>();
+			float _width = content.sizeDelta.x;
 			// The content height leaves room for one more row than there are friends, e.g. 3
 			// friends give 71 * 4 = 284.
 			float _height = ITEM_Y + ITEM_HIGHT * (_data.Length + 1);
-			rt_1.sizeDelta = new Vector2 (_width, _height);
+			content.sizeDelta = new Vector2 (_width, _height);
 			for (int i = 0; i < go_friend_item.Length; i ++) {
 				GameObject obj = Instantiate (pfb_friend_item) as GameObject;
 				go_friend_item[i] = obj.GetComponent<Pfb_FriendMain_Item>();

@@ -19,14 +19,14 @@ public class Panel_Message : MonoBehaviour {
 	/// depends on frame rate.
 	/// </summary>
 	void Update () {
-		float width = rt_pos.anchoredPosition.x;
-		float height = rt_pos.anchoredPosition.y;
-		width -= 1;
-		if(width <= -450)
+		float posX = rt_pos.anchoredPosition.x;
+		float posY = rt_pos.anchoredPosition.y;
+		posX -= 1;
+		if(posX <= -450)
 		{
-			width = 450;
+			posX = 450;
 		}
-		rt_pos.anchoredPosition = new Vector2 (width, height);
+		rt_pos.anchoredPosition = new Vector2 (posX, posY);
 	}
 
 	/// <summary>

@@ -16,10 +16,10 @@ public class Panel_PopUp : MonoBehaviour
 	private OnYes onYes;
 	private OnNo onNo;
 
-	public void initPopUp (bool isShowCloseButton, int tispIndex, OnYes oy, OnNo on)
+	public void initPopUp (bool isShowCloseButton, int tispIndex, OnYes _onYes, OnNo _onNo)
 	{
-		onYes = oy;
-		onNo = on;
+		onYes = _onYes;
+		onNo = _onNo;
 		button_close.gameObject.SetActive (isShowCloseButton);
 		text_tisp.text = StaticText.POPUP_TISP [tispIndex];
 		gameObject.SetActive (true);

@@ -45,7 +45,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
 
     public Material myMaterial;
 
-    private bool isLvUp;
+    private bool isStarUp;
 
     public PackageCueInfo packageCueInfo;
 
@@ -145,7 +145,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
                 image_title[0].gameObject.SetActive(true);
                 _nextGrade = _grade;
                 _nextStar = _cueStar + 1;
-                isLvUp = true;
+                isStarUp = true;
             }
             else
             {
@@ -157,7 +157,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
                     _nextGrade = _grade + 1;
                     image_title[1].gameObject.SetActive(true);
                 }
-                isLvUp = false;
+                isStarUp = false;
             }     
            
             _qualityName = "p_quality_" + _nextGrade;
@@ -211,7 +211,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
                 isButtonCanClick[i] = false;
             }
 
-            if (isLvUp)
+            if (isStarUp)
             {
                 button_LvUp[0].gameObject.SetActive(true);
                 // Until exp reaches upExp the button keeps its look-disabled material and its
@@ -256,7 +256,7 @@ public class Panel_Pop_CueInfo : MonoBehaviour {
         SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_BUTTON, false);
         // Clicks are ignored unless InitData found enough exp; the grey material alone does not
         // block the button.
-        if (isLvUp)
+        if (isStarUp)
         {
             if (isButtonCanClick[0] == true)
                 Messager.Instance.CueStarUp(packageCueInfo.gid, OnCueStarUpComplete);

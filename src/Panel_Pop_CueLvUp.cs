@@ -26,11 +26,11 @@ public class Panel_Pop_CueLvUp : MonoBehaviour {
 
     public Text[] text_proAdd;
 
-    private Animator anim_pop_cueMax;
+    private Animator anim_pop_cueLvUp;
 
     private void Awake()
     {
-        anim_pop_cueMax = transform.GetComponent<Animator>();
+        anim_pop_cueLvUp = transform.GetComponent<Animator>();
     }
 
     void Start()
@@ -127,16 +127,16 @@ public class Panel_Pop_CueLvUp : MonoBehaviour {
     {
         SoundManager.instance.PlayNewAUD(SoundManager.ItemObtain, false);
         gameObject.SetActive(true);
-        anim_pop_cueMax.Play("PopCueLvUpOpen");    
+        anim_pop_cueLvUp.Play("PopCueLvUpOpen");    
     }
     public void OpenEvent()
     {
-        anim_pop_cueMax.Play("PopCueLvUpOn");
+        anim_pop_cueLvUp.Play("PopCueLvUpOn");
     }
     public void Close()
     {
         SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
-        anim_pop_cueMax.Play("PopCueLvUpClose");
+        anim_pop_cueLvUp.Play("PopCueLvUpClose");
     }
     public void CloseEvent()
     {

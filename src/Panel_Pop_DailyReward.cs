@@ -72,7 +72,7 @@ public class Panel_Pop_DailyReward : MonoBehaviour {
     {
         // Clears the old track buttons first, because this method is called again after every
         // claim and would otherwise stack duplicates.
-        UpdateTotalLoginRewardData();
+        ClearTotalLoginRewardData();
 
         if (_data != null)
         {
@@ -177,7 +177,7 @@ public class Panel_Pop_DailyReward : MonoBehaviour {
         }
     }
 
-    private void UpdateTotalLoginRewardData()
+    private void ClearTotalLoginRewardData()
     {
         Transform _parent = add_totalDay_item.transform;
         for (int i = 0; i < _parent.transform.childCount; i++)

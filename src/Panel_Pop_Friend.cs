@@ -10,7 +10,7 @@ public class Panel_Pop_Friend : MonoBehaviour {
     private const int ITEM_Y = 6;
     private const int ITEM_HIGHT = 71;
 
-    private Animator anim_pop_ranking;
+    private Animator anim_pop_friend;
     public ScrollRect scrollRect_panel;
     public Transform add_friend_item;
     public GameObject pfb_friend_item;
@@ -21,8 +21,8 @@ public class Panel_Pop_Friend : MonoBehaviour {
 
     // Use this for initialization
     void Awake() {
-        anim_pop_ranking = transform.GetComponent <Animator>();
-        anim_pop_ranking.SetInteger("PopFriendState", 0);
+        anim_pop_friend = transform.GetComponent <Animator>();
+        anim_pop_friend.SetInteger("PopFriendState", 0);
     }
     void Start() {
 
@@ -112,7 +112,7 @@ public class Panel_Pop_Friend : MonoBehaviour {
         SoundManager.instance.PlayNewAUD(SoundType.SOUND_IN_UI_FALSE, false);
         // The animation is expected to call PopFriendCloseEvent when it ends, which hides the
         // panel.
-        anim_pop_ranking.SetInteger("PopFriendState", 1);
+        anim_pop_friend.SetInteger("PopFriendState", 1);
     }
     public void PopFriendCloseEvent()
     {

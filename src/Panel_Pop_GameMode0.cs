@@ -97,13 +97,12 @@ public class Panel_Pop_GameMode0 : MonoBehaviour {
         if (ToolFunc.canClick)
         {
             GameInfo gi = go_gameMode0_item[_index].gameMode0_item_info;
-            int _seasonId = gi.ruleid;
-            int _fee = gi.entryfee;
+            int _ruleId = gi.ruleid;
             // The chosen game and rule id are stored before the request so the enroll panel can
             // read them in the callback.
             PlayerManager.Instance.CurGameInfo = gi;
-            PlayerManager.Instance.RuleId = _seasonId;
-            Messager.Instance.EnrollGame(_seasonId, OnEnrollGameComplete);
+            PlayerManager.Instance.RuleId = _ruleId;
+            Messager.Instance.EnrollGame(_ruleId, OnEnrollGameComplete);
         }
 
         

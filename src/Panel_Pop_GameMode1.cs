@@ -37,13 +37,10 @@ public class Panel_Pop_GameMode1 : MonoBehaviour
         this.gameObject.SetActive(true);
         anim_pop_gameMode1.SetInteger("PopGameMode1State", 0);
 
-        Messager.Instance.ChooseGame(2, OnChoose1on1Complete);
+        Messager.Instance.ChooseGame(2, OnChooseTournamentsComplete);
     }
 
-    /// <summary>
-    /// Despite the name, this handles the tournament list reply for type 2.
-    /// </summary>
-    private void OnChoose1on1Complete(Header header, string s)
+    private void OnChooseTournamentsComplete(Header header, string s)
     {
         if (header.code == Header.SUCCEED)
         {
@@ -95,11 +92,10 @@ public class Panel_Pop_GameMode1 : MonoBehaviour
         if (ToolFunc.canClick)
         {
             GameInfo gi = go_gameMode1_item[_index].gameMode1_item_info;
-            int _seasonId = gi.ruleid;
-            int _fee = gi.entryfee;
+            int _ruleId = gi.ruleid;
             PlayerManager.Instance.CurGameInfo = gi;
-            PlayerManager.Instance.RuleId = _seasonId;
-            Messager.Instance.EnrollTournaments(_seasonId, OnEnrollTournamentsComplete);
+            PlayerManager.Instance.RuleId = _ruleId;
+            Messager.Instance.EnrollTournaments(_ruleId, OnEnrollTournamentsComplete);
         }
         
     }

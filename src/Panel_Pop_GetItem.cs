@@ -9,9 +9,9 @@ public class Panel_Pop_GetItem : MonoBehaviour
 	private const int ITEM_WIDTH = 120;
 
 	public UnityEngine.UI.Button button_OK;
-	private Animator anim_pop_mailContent;
+	private Animator anim_pop_getItem;
 
-	GetItemData[] mailItem;
+	GetItemData[] getItemData;
 
 
 	public Transform add_mailItem_item;
@@ -22,9 +22,9 @@ public class Panel_Pop_GetItem : MonoBehaviour
 
 	void Awake ()
 	{
-		anim_pop_mailContent = transform.GetComponent<Animator> ();
+		anim_pop_getItem = transform.GetComponent<Animator> ();
 		// State 0 is the idle or open state; OK sets state 1 to play the close animation.
-		anim_pop_mailContent.SetInteger ("PopGetItemState", 0);
+		anim_pop_getItem.SetInteger ("PopGetItemState", 0);
 
 	}
 
@@ -45,7 +45,7 @@ public class Panel_Pop_GetItem : MonoBehaviour
 
 	public void InitGetItemData (GetItemData[] _data, OnOk ok = null)
 	{
-		mailItem = _data;
+		getItemData = _data;
 		onOk = ok;
 		button_OK.gameObject.SetActive (true);
 		// A null array keeps the previous items on screen and only resets the callback and button.
@@ -98,7 +98,7 @@ public class Panel_Pop_GetItem : MonoBehaviour
 
 	public void PopGetItemOKButtonClick ()
 	{
-		anim_pop_mailContent.SetInteger ("PopGetItemState", 1);
+		anim_pop_getItem.SetInteger ("PopGetItemState", 1);
 
 	}
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class Panel_Pop_HeroShow : MonoBehaviour
 {
 
-    private Animator anim_pop_tableShow;
+    private Animator anim_pop_heroShow;
 
     public GameObject add_heroSprite;
     public Image img_heroInfo;
@@ -19,8 +19,8 @@ public class Panel_Pop_HeroShow : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        anim_pop_tableShow = transform.GetComponent<Animator>();
-        anim_pop_tableShow.SetInteger("HeroShowState", 0);
+        anim_pop_heroShow = transform.GetComponent<Animator>();
+        anim_pop_heroShow.SetInteger("HeroShowState", 0);
     }
     void Start()
     {
@@ -60,7 +60,7 @@ public class Panel_Pop_HeroShow : MonoBehaviour
 
     public void PopHeroShowCloseButtonClick()
     {
-        anim_pop_tableShow.SetInteger("HeroShowState", 1);
+        anim_pop_heroShow.SetInteger("HeroShowState", 1);
     }
     public void PopHeroShowCloseEvent()
     {

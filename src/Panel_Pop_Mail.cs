@@ -91,16 +91,16 @@ public class Panel_Pop_Mail : MonoBehaviour {
             MainMenuMain.instance.panel_pop_mailContent.InitMailContent(go_mail_item[_index].mailItem);
             // The content panel opens before the read reply returns, and that reply only logs its
             // result.
-            Messager.Instance.ReadMail(go_mail_item[_index].mailItem.mid, OnReadMainComplete);
+            Messager.Instance.ReadMail(go_mail_item[_index].mailItem.mid, OnReadMailComplete);
         }
     }
-    private void OnReadMainComplete(Header header, string s)
+    private void OnReadMailComplete(Header header, string s)
     {
         if (header.code == Header.SUCCEED)
         {
             ReadMailResp resp = JsonParser.ToObject<ReadMailResp>(s);
 
-            Debug.Log("OnReadMainComplete : " + resp.data);
+            Debug.Log("OnReadMailComplete : " + resp.data);
         }
         else
         {

@@ -141,23 +141,23 @@ public class Panel_Pop_Package : MonoBehaviour
 				// package types and do not follow the tab order.
 				switch (_index) {
 				case 0:
-						UpdatePopPakcageCueData ();
+						ClearPopPackageCueData ();
 						Messager.Instance.GetPackageType (2, OnGetPackageCueComplete);
 						break;
 				case 1:
-						UpdatePopPakcageTableData ();
+						ClearPopPackageTableData ();
 						Messager.Instance.GetPackageType (1, OnGetPackageTableComplete);
 						break;
 				case 2:
-						UpdatePopPakcageHeroData ();
+						ClearPopPackageHeroData ();
 						Messager.Instance.GetPackageType (5, OnGetPackageHeroComplete);
 						break;
 				case 3:
-						UpdatePopPakcageItemData ();
+						ClearPopPackageItemData ();
 						Messager.Instance.GetPackageType (3, OnGetPackageItemComplete);
 						break;
 				case 4:
-						UpdatePopPakcageFaceData ();
+						ClearPopPackageFaceData ();
 						Messager.Instance.GetPackageType (4, OnGetPackageFaceComplete);
 						break;
 				}
@@ -254,8 +254,8 @@ public class Panel_Pop_Package : MonoBehaviour
 						return;
 				}
 				if (header.code == Header.SUCCEED) {
-						GetPackageFaceResp packageItemResp = JsonParser.ToObject<GetPackageFaceResp> (s);
-						InitPopPackageFaceData (packageItemResp.data);
+						GetPackageFaceResp packageFaceResp = JsonParser.ToObject<GetPackageFaceResp> (s);
+						InitPopPackageFaceData (packageFaceResp.data);
 						scrollRect_panel [4].gameObject.SetActive (true);
 				} else {
 						WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
@@ -265,9 +265,9 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// <summary>
 		/// 道具卡更新函数
 		/// </summary>
-		private void UpdatePopPakcageCueData ()
+		private void ClearPopPackageCueData ()
 		{
-				Debug.Log ("UpdatePopPakcageCueData");
+				Debug.Log ("ClearPopPackageCueData");
 				// Destroy is deferred to the end of the frame, so childCount does not change
 				// during this loop and every child is visited.
 				for (int i = 0; i < add_packageCue_item.transform.childCount; i++) {
@@ -282,7 +282,7 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// <summary>
 		/// 桌布更新函数
 		/// </summary>
-		private void UpdatePopPakcageTableData ()
+		private void ClearPopPackageTableData ()
 		{
 				for (int i = 0; i < add_packageTable_item.transform.childCount; i++) {
 						GameObject g = add_packageTable_item.transform.GetChild (i).gameObject;
@@ -294,7 +294,7 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// <summary>
 		/// 英雄更新函数
 		/// </summary>
-		private void UpdatePopPakcageHeroData ()
+		private void ClearPopPackageHeroData ()
 		{
 				for (int i = 0; i < add_packageHero.transform.childCount; i++) {
 						GameObject g = add_packageHero.transform.GetChild (i).gameObject;
@@ -306,7 +306,7 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// <summary>
 		/// 道具更新函数
 		/// </summary>
-		private void UpdatePopPakcageItemData ()
+		private void ClearPopPackageItemData ()
 		{
 				for (int i = 0; i < add_packageItem_item.transform.childCount; i++) {
 						GameObject g = add_packageItem_item.transform.GetChild (i).gameObject;
@@ -318,7 +318,7 @@ public class Panel_Pop_Package : MonoBehaviour
 		/// <summary>
 		/// 其它更新函数
 		/// </summary>
-		private void UpdatePopPakcageFaceData ()
+		private void ClearPopPackageFaceData ()
 		{
 				for (int i = 0; i < add_packageFace.transform.childCount; i++) {
 						GameObject g = add_packageFace.transform.GetChild (i).gameObject;
@@ -379,8 +379,8 @@ public class Panel_Pop_Package : MonoBehaviour
 						float x = rect_add_packageTable_item.sizeDelta.x;
 						// Ceiling division for rows: 9 tables with 4 columns give 3 rows, height
 						// 30 + (346 + 30) * 3 = 1158.
-						int num_per = (_data.Length % ITEM_TABLE_COL_NUM == 0) ? (_data.Length / ITEM_TABLE_COL_NUM) : (_data.Length / ITEM_TABLE_COL_NUM + 1);
-						float y = ITEM_TABLE_Y + (ITEM_TABLE_HIGHT + ITEM_TABLE_Y) * num_per;
+						int rowCount = (_data.Length % ITEM_TABLE_COL_NUM == 0) ? (_data.Length / ITEM_TABLE_COL_NUM) : (_data.Length / ITEM_TABLE_COL_NUM + 1);
+						float y = ITEM_TABLE_Y + (ITEM_TABLE_HIGHT + ITEM_TABLE_Y) * rowCount;
 						rect_add_packageTable_item.sizeDelta = new Vector2 (x, y);
 						for (int i = 0; i < go_packageTable_item.Length; i++) {
 								GameObject g = (GameObject)Instantiate (pfb_packageTable_item);
@@ -446,8 +446,8 @@ public class Panel_Pop_Package : MonoBehaviour
 						float x = rect_add_packageItem_item.sizeDelta.x;
 						// Special items reuse the table grid sizes for layout; no click handler is
 						// registered for these entries.
-						int num_per = (_data.Length % ITEM_TABLE_COL_NUM == 0) ? (_data.Length / ITEM_TABLE_COL_NUM) : (_data.Length / ITEM_TABLE_COL_NUM + 1);
-						float y = ITEM_TABLE_Y + (ITEM_TABLE_HIGHT + ITEM_TABLE_Y) * num_per;
+						int rowCount = (_data.Length % ITEM_TABLE_COL_NUM == 0) ? (_data.Length / ITEM_TABLE_COL_NUM) : (_data.Length / ITEM_TABLE_COL_NUM + 1);
+						float y = ITEM_TABLE_Y + (ITEM_TABLE_HIGHT + ITEM_TABLE_Y) * rowCount;
 						rect_add_packageItem_item.sizeDelta = new Vector2 (x, y);
 						for (int i = 0; i < go_packageItem_item.Length; i++) {
 								GameObject g = (GameObject)Instantiate (pfb_packageItem_item);
@@ -471,8 +471,8 @@ public class Panel_Pop_Package : MonoBehaviour
 						go_packageFace = new Pop_PackageFace[length];
 						RectTransform rect_add_packageFace = add_packageFace.transform.GetComponent<RectTransform> ();
 						float x = rect_add_packageFace.sizeDelta.x;
-						int num_per = (_data.Length % ITEM_TABLE_COL_NUM == 0) ? (_data.Length / ITEM_TABLE_COL_NUM) : (_data.Length / ITEM_TABLE_COL_NUM + 1);
-						float y = ITEM_TABLE_Y + (ITEM_TABLE_HIGHT + ITEM_TABLE_Y) * num_per;
+						int rowCount = (_data.Length % ITEM_TABLE_COL_NUM == 0) ? (_data.Length / ITEM_TABLE_COL_NUM) : (_data.Length / ITEM_TABLE_COL_NUM + 1);
+						float y = ITEM_TABLE_Y + (ITEM_TABLE_HIGHT + ITEM_TABLE_Y) * rowCount;
 						rect_add_packageFace.sizeDelta = new Vector2 (x, y);
 						for (int i = 0; i < go_packageFace.Length; i++) {
 								GameObject g = (GameObject)Instantiate (pfb_packageFace);

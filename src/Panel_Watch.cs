@@ -168,14 +168,14 @@ public class Panel_Watch : MonoBehaviour
 			rts.sizeDelta = new Vector2(rectX, rectY);
 			for (int i = 0; i < data_watchPlayer.Length; i++)
 			{
-				GameObject newFood = (GameObject)Instantiate(this.pfb_player);
-				data_watchPlayer [i] = newFood.GetComponent<Pfb_WatchPlayer>();
-				ToolFunc.AddChild(newFood.transform, add_player);
-				newFood.name = "Pfb_WatchPlayer" + i;
+				GameObject go = (GameObject)Instantiate(this.pfb_player);
+				data_watchPlayer [i] = go.GetComponent<Pfb_WatchPlayer>();
+				ToolFunc.AddChild(go.transform, add_player);
+				go.name = "Pfb_WatchPlayer" + i;
 				
 				data_watchPlayer[i].SetWatchPlayer(_data[i]);
 				
-				ToolFunc.setScrollRectItem(newFood, this.sr_player, i, new ToolFunc.ScrollRectClick(WatchPlayerClick));
+				ToolFunc.setScrollRectItem(go, this.sr_player, i, new ToolFunc.ScrollRectClick(WatchPlayerClick));
 			}
 		} 
 		else

@@ -81,7 +81,7 @@ public class PlayerAnimationQueue : MonoBehaviour {
 		stage2_showLevelStar = new TweenGroup (showLevelStar);
 		// Each stage's finish callback starts the next stage, so playing stage 1 drives the whole
 		// chain.
-		stage2_showLevelStar.SetFinishMethod (ShowStage2);
+		stage2_showLevelStar.SetFinishMethod (ShowHeadWhiteMask);
 
 		stage3_showHeadWhiteMask = new TweenGroup ();
 		stage3_showHeadWhiteMask.Add (showHeadWhiteMask);
@@ -140,14 +140,13 @@ public class PlayerAnimationQueue : MonoBehaviour {
 	/// Gets the tweens from game object.
 	/// </summary>
 	/// <returns>The tweens from game object.</returns>
-	/// <param name="g">G.</param>
-	UITweener[] GetTweensFromGameObject (GameObject[] g, int tweenGroup) {
+	/// <param name="objects">Objects.</param>
+	UITweener[] GetTweensFromGameObject (GameObject[] objects, int tweenGroup) {
 		List<UITweener> result = new List<UITweener> ();
-		for (int i = 0; i < g.Length; i++) {
-			UITweener[] t = g[i].GetComponents<UITweener> ();
-			foreach(UITweener peer in t) {
-				if (peer.tweenGroup == tweenGroup) {
-					result.Add (peer);
+		for (int i = 0; i < objects.Length; i++) {
+			foreach(UITweener tweener in objects[i].GetComponents<UITweener> ()) {
+				if (tweener.tweenGroup == tweenGroup) {
+					result.Add (tweener);
 				}
 			}
 		}
@@ -170,10 +169,7 @@ public class PlayerAnimationQueue : MonoBehaviour {
 		stage2_showLevelStar.PlayForward ();
 	}
 
-	/// <summary>
-	/// Shows the stage2.
-	/// </summary>
-	void ShowStage2 () {
+	void ShowHeadWhiteMask () {
 		stage3_showHeadWhiteMask.PlayForward ();
 	}
 
@@ -191,7 +187,7 @@ public class PlayerAnimationQueue : MonoBehaviour {
 		// amount; for 100 and 100 it counts up from 0 to 200.
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 0, "to", int.Parse (moneyRight.text) * 2, "time", 1.5f, "easetype", iTween.EaseType.linear, "onupdate", "OnUpdateAll"));
 		
-		StartCoroutine (ShowStage3 ());
+		StartCoroutine (ShowMoneyBoxDispear ());
 	}
 
 	void OnUpdateLeft (int value) {
@@ -218,7 +214,7 @@ public class PlayerAnimationQueue : MonoBehaviour {
 		moneyAll.alpha = value;
 	}
 	
-	IEnumerator ShowStage3 () {
+	IEnumerator ShowMoneyBoxDispear () {
 		// Waits 3 s, longer than the 1.5 s count and about 1 s of coins, before the boxes fade.
 		yield return new WaitForSeconds (3);
 		stage5_showMoneyBoxDispear.PlayForward ();

@@ -55,9 +55,9 @@ public class Pool
 	public static NetRequest PullOut ()
 	{
 		if (ListPool.Count > 0) {
-			NetRequest netReq1 = ListPool [0];
+			NetRequest netReq = ListPool [0];
 			ListPool.RemoveAt (0);
-			return netReq1;
+			return netReq;
 		}
 		return null;
 	}

@@ -44,15 +44,15 @@ public class PopUpManager : MonoBehaviour
 		// Runs once while no popup exists; a canvas tagged "_UICanvas" must have a child
 		// "Panel_Bg" for the parent lookup.
 		if (popup == null) {
-            Canvas[] cans = FindObjectsOfType<Canvas>();
-            for (int i = 0; i < cans.Length; i++)
+            Canvas[] canvases = FindObjectsOfType<Canvas>();
+            for (int i = 0; i < canvases.Length; i++)
             {
                 // Every tagged canvas gets its own copy, and popup ends as the copy from the last
                 // one found.
-                if (cans[i].tag.Equals("_UICanvas"))
+                if (canvases[i].tag.Equals("_UICanvas"))
                 {
                     GameObject go = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/_Pop/Panel_PopUp"));
-                    Transform trans = cans[i].transform.FindChild("Panel_Bg");
+                    Transform trans = canvases[i].transform.FindChild("Panel_Bg");
                     go.transform.SetParent(trans, false);
                     popup = go.transform.GetComponent<Panel_PopUp>();
                     popup.gameObject.SetActive(false);
@@ -62,9 +62,9 @@ public class PopUpManager : MonoBehaviour
         }
 	}
 
-	public void ShowPopUp (bool isShowCloseButton, int tispIndex, Panel_PopUp.OnYes oy = null, Panel_PopUp.OnNo on = null)
+	public void ShowPopUp (bool isShowCloseButton, int tispIndex, Panel_PopUp.OnYes _onYes = null, Panel_PopUp.OnNo _onNo = null)
 	{
 		// InitData must have run first or popup is null here.
-		popup.initPopUp (isShowCloseButton, tispIndex, oy, on);
+		popup.initPopUp (isShowCloseButton, tispIndex, _onYes, _onNo);
 	}
 }

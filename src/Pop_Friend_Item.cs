@@ -127,9 +127,9 @@ public class Pop_Friend_Item : MonoBehaviour
         }
     }
 
-    public void setGiveButton(bool _isGive)
+    public void setGiveButton(bool _isGiven)
     {
-        if (_isGive)
+        if (_isGiven)
         {
             button_giveMoney.gameObject.SetActive(false);
             button_giveMoneyOK.gameObject.SetActive(true);

@@ -9,7 +9,7 @@ public class Pop_PackageFace : MonoBehaviour
     public Text text_itemInfo;
     public Image image_using;
 
-    private PackageFaceInfo pakcageFaceInfo;
+    private PackageFaceInfo packageFaceInfo;
 
     // Use this for initialization
     void Start()
@@ -25,11 +25,11 @@ public class Pop_PackageFace : MonoBehaviour
 
     public void UpdateFace(PackageFaceInfo _data)
     {
-        pakcageFaceInfo = _data;
+        packageFaceInfo = _data;
 
-        AllItemFacesData face = ToolFunc.searchFace(pakcageFaceInfo.itemid);
+        AllItemFacesData face = ToolFunc.searchFace(packageFaceInfo.itemid);
 
-        int _index = pakcageFaceInfo.itemid % 4000;
+        int _index = packageFaceInfo.itemid % 4000;
 
         string m_spStr = "p_face_icon" + _index;
         image_itemIcon.overrideSprite = ToolFunc.loadSprite(m_spStr);

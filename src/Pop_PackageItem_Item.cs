@@ -11,7 +11,7 @@ public class Pop_PackageItem_Item : MonoBehaviour
     public Image image_using;
     public Button button_use;
 
-    private PackageItemInfo pakcageItemInfo;
+    private PackageItemInfo packageItemInfo;
 
     // Use this for initialization
     void Start()
@@ -27,19 +27,19 @@ public class Pop_PackageItem_Item : MonoBehaviour
 
     public void UpdateItem(PackageItemInfo _data)
     {
-        pakcageItemInfo = _data;
+        packageItemInfo = _data;
 
-        AllItemGoodsData item = ToolFunc.searchGoods(pakcageItemInfo.itemid);
+        AllItemGoodsData item = ToolFunc.searchGoods(packageItemInfo.itemid);
 
-        int _index = pakcageItemInfo.itemid % 3000;
+        int _index = packageItemInfo.itemid % 3000;
 
         string m_spStr = "p_item_icon" + _index;
         image_itemIcon.overrideSprite = ToolFunc.loadSprite(m_spStr);
 
-        text_itemNum.text = StaticText.PACKAGE_ITEM_INFO[0] + pakcageItemInfo.num + StaticText.PACKAGE_ITEM_INFO[1];
+        text_itemNum.text = StaticText.PACKAGE_ITEM_INFO[0] + packageItemInfo.num + StaticText.PACKAGE_ITEM_INFO[1];
 
         text_itemName.text = item.name;
-        if (pakcageItemInfo.itemid == 3003)
+        if (packageItemInfo.itemid == 3003)
         {
             text_itemInfo.text = StaticText.SHOP_ITEM_INFO[item.subtype - 1];
         }

@@ -31,14 +31,14 @@ public class Pop_ShopFace : MonoBehaviour {
 	
 		shopGoodsInfo = _data;
 		
-		AllItemFacesData _item = ToolFunc.searchFace(shopGoodsInfo.item.itemid);
+		AllItemFacesData _face = ToolFunc.searchFace(shopGoodsInfo.item.itemid);
 		
 		// Example: itemid 4002 loads "p_face_icon2".
 		int _index = shopGoodsInfo.item.itemid%4000;
 		string _spriteName = "p_face_icon" + _index;
 		image_itemIcon.overrideSprite = ToolFunc.loadSprite(_spriteName);
 		
-		text_itemName.text = _item.name;
+		text_itemName.text = _face.name;
 		// Entry 0 is a prefix and subtype indexes the rest, so subtype has to stay inside the
 		// array.
 		text_itemInfo.text = "" + StaticText.SHOP_FACE_INFO[0] + StaticText.SHOP_FACE_INFO[shopGoodsInfo.item.subtype];

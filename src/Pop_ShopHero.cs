@@ -35,9 +35,8 @@ public class Pop_ShopHero : MonoBehaviour {
 
 		// Hero sprites are numbered from 0: itemid 5001 gives index 0, so "shop_icon_hero0" and
 		// "shop_hero_name0".
-		int _index0 = (_hero.itemid%5000)-1;
-		string _spriteName0 = "shop_icon_hero" + _index0;
-		image_heroIcon.overrideSprite = ToolFunc.loadSprite(_spriteName0);
+		int _heroIndex = (_hero.itemid%5000)-1;
+		image_heroIcon.overrideSprite = ToolFunc.loadSprite("shop_icon_hero" + _heroIndex);
 		image_heroIcon.SetNativeSize();
 
 		// Backgrounds alternate by position: even indices use "p_hero_bg0", odd ones "p_hero_bg1".
@@ -46,8 +45,7 @@ public class Pop_ShopHero : MonoBehaviour {
 
 		text_heroInfo.text = "" + _hero.addtypedesc;
 
-		string _spriteName1 = "shop_hero_name" + _index0;
-		image_heroName.overrideSprite = ToolFunc.loadSprite(_spriteName1);
+		image_heroName.overrideSprite = ToolFunc.loadSprite("shop_hero_name" + _heroIndex);
 		image_heroName.SetNativeSize();
 
 		ToolFunc.addMoneyIcon(shopGoodsInfo.pricetype, obj_priceType);

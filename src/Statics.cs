@@ -230,7 +230,7 @@ public class Statics
   /// <summary>
   /// Keys built from the item prefix, e.g. "ume_item_power".
   /// </summary>
-  public static string UME_ITEM_POWR = UME_ITEM+"_power";
+  public static string UME_ITEM_POWER = UME_ITEM+"_power";
   public static string UME_ITEM_SPIN = UME_ITEM + "_spin";
   public static string UME_ITEM_LINE = UME_ITEM + "_line";
 }

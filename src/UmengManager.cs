@@ -4,7 +4,7 @@ using UnityEngine;
 /// Reports session start, pause, resume and quit to Umeng; persists across scene loads.
 /// </summary>
 public class UmengManager : MonoBehaviour {
-	private bool isPause = true;
+	private bool isRunning = true;
 	// Use this for initialization
 	void Start () {
 		DontDestroyOnLoad(transform.gameObject);
@@ -15,7 +15,7 @@ public class UmengManager : MonoBehaviour {
 	/// Toggles on each call, so every call flips between reporting pause and resume.
 	/// </summary>
 	void OnApplicationPause () {
-		if (isPause)
+		if (isRunning)
 		{
 			Umeng.Analytics.onPause();
 		}
@@ -23,7 +23,7 @@ public class UmengManager : MonoBehaviour {
 		{
 			Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
 		}
-		isPause = !isPause;
+		isRunning = !isRunning;
 	}
 
 	void OnApplicationQuit () {
