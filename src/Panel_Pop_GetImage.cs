@@ -153,8 +153,7 @@ public class Panel_Pop_GetImage : MonoBehaviour
 
 	public void Click_Link ()
 	{
-		int link = linkType;
-		switch (link) {
+		switch (linkType) {
 		case LINK_TYPE0:
 			break;
 		case LINK_TYPE1:

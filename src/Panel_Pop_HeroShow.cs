@@ -49,8 +49,7 @@ public class Panel_Pop_HeroShow : MonoBehaviour
         // draws in front.
         if (_heroIndex != 1 && _heroIndex != 4 && _heroIndex != 5)
         {
-            MeshRenderer seeder = _pfb_hero.transform.GetComponent<MeshRenderer>();
-            seeder.sortingOrder = 2;
+            _pfb_hero.transform.GetComponent<MeshRenderer>().sortingOrder = 2;
         }
 
         // The index must be valid for both StaticText arrays.

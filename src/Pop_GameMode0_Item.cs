@@ -44,8 +44,6 @@ public class Pop_GameMode0_Item : MonoBehaviour
 
         //根据情况是否显示锁定按钮，以及是否可以点击进入
 
-        int _entryfee = gameMode0_item_info.entryfee;
-
         int _modeindex = 0;
 
         if (gameMode0_item_info.ruleid == 1)

@@ -47,8 +47,6 @@ public class Pop_GameMode1_Item : MonoBehaviour
 
         //根据情况是否显示锁定按钮，以及是否可以点击进入
 
-        int _entryfee = gameMode1_item_info.entryfee;
-
         int _modeindex = 0;
 
         if (_info.ruleid == 8)

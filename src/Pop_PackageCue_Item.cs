@@ -48,8 +48,7 @@ public class Pop_PackageCue_Item : MonoBehaviour
             }
         }
 
-        int gradeNum = 0;
-        gradeNum = ToolFunc.getGrade(_data.grade);
+        int gradeNum = ToolFunc.getGrade(_data.grade);
 
         string m_sp = "p_quality_" + gradeNum;
         image_cueQuality.overrideSprite = ToolFunc.loadSprite(m_sp);

@@ -111,8 +111,7 @@ public class U3DTypeBaseData {
             _attMap = new Dictionary<string, object>();
         }
         
-		string unityString = MiniJSON.Json.Serialize(_attMap);
-		return unityString;
+		return MiniJSON.Json.Serialize(_attMap);
     }
     
 	/// <summary>
@@ -130,9 +129,7 @@ public class U3DTypeBaseData {
         }
 
 		// Input that is not a JSON object gives null here, which leaves _attMap null.
-		var Dict  = MiniJSON.Json.Deserialize( _in_data) as Dictionary<string,object>;
-
-		_attMap = Dict;
+		_attMap = MiniJSON.Json.Deserialize( _in_data) as Dictionary<string,object>;
     }
 	
 	/// <summary>
