@@ -758,8 +758,8 @@ public class AI
 		
 		// Shifts the cushion segment inward by one radius, so the reflection is computed on the
 		// line the ball centre follows.
-		GamePhysics.smSomeOtherVectorContainer.moveRelative((cushion.mNormal.mXComponent * Statics.RADIUS) >> 12,
-		                                    				(cushion.mNormal.mYComponent * Statics.RADIUS) >> 12,
+		GamePhysics.smSomeOtherVectorContainer.moveRelative((cushion.mNormal.mXComponent * Statics.RADIUS) >> Statics.FIXED_POINT_PRECISION,
+		                                    				(cushion.mNormal.mYComponent * Statics.RADIUS) >> Statics.FIXED_POINT_PRECISION,
 		                                    				true);
 		
 		GamePhysics.smNormalizedContainer.copy(GamePhysics.smSomeOtherVectorContainer);

@@ -96,8 +96,8 @@ public class Ball : MovableObject
 
 		// The forward spin vector is the shot vector scaled by spinY * 80 divided by 2r² in fixed
 		// point. A zero spinY gives no forward spin.
-		int spinVx = (int)(((long)spinmul * x << 12) / (2L * mRadius * mRadius >> 12));
-		int spinVy = (int)(((long)spinmul * y << 12) / (2L * mRadius * mRadius >> 12));
+		int spinVx = (int)(((long)spinmul * x << Statics.FIXED_POINT_PRECISION) / (2L * mRadius * mRadius >> Statics.FIXED_POINT_PRECISION));
+		int spinVy = (int)(((long)spinmul * y << Statics.FIXED_POINT_PRECISION) / (2L * mRadius * mRadius >> Statics.FIXED_POINT_PRECISION));
 		smSpinForwardVector.resetRelative (spinVx, spinVy);
 		mMovement.resetRelative (x, y);
 	}
@@ -106,8 +106,8 @@ public class Ball : MovableObject
 	{
 		// After a collision the ball keeps a small fixed forward spin and 90% of its speed
 		// (3686/4096); the spin is then scaled to 60% (2457/4096).
-		int spinVx = (int)(((long)Statics.BALL_COLLISION_MONVEMENT_MUL * x << 12) / (2L * mRadius * mRadius >> 12));
-		int spinVy = (int)(((long)Statics.BALL_COLLISION_MONVEMENT_MUL * y << 12) / (2L * mRadius * mRadius >> 12));
+		int spinVx = (int)(((long)Statics.BALL_COLLISION_MONVEMENT_MUL * x << Statics.FIXED_POINT_PRECISION) / (2L * mRadius * mRadius >> Statics.FIXED_POINT_PRECISION));
+		int spinVy = (int)(((long)Statics.BALL_COLLISION_MONVEMENT_MUL * y << Statics.FIXED_POINT_PRECISION) / (2L * mRadius * mRadius >> Statics.FIXED_POINT_PRECISION));
 		smSpinForwardVector.resetRelative (spinVx, spinVy);
 		smSpinForwardVector.mul (2457, true);
 		mMovement.resetRelative (x, y);
@@ -116,7 +116,7 @@ public class Ball : MovableObject
 
 	public void move (int multiplier)
 	{
-		mMovement.moveRelative ((int)((long)mMovement.mXComponent * multiplier >> 12), (int)((long)mMovement.mYComponent * multiplier >> 12), true);
+		mMovement.moveRelative ((int)((long)mMovement.mXComponent * multiplier >> Statics.FIXED_POINT_PRECISION), (int)((long)mMovement.mYComponent * multiplier >> Statics.FIXED_POINT_PRECISION), true);
 	}
 
 	public void moveWithSpin ()
@@ -138,7 +138,7 @@ public class Ball : MovableObject
 				smSpinSide = 0;
 			}
 		}
-		mMovement.moveRelative ((int)((long)mMovement.mXComponent * multiplier >> 12), (int)((long)mMovement.mYComponent * multiplier >> 12), true);
+		mMovement.moveRelative ((int)((long)mMovement.mXComponent * multiplier >> Statics.FIXED_POINT_PRECISION), (int)((long)mMovement.mYComponent * multiplier >> Statics.FIXED_POINT_PRECISION), true);
 
 		// When speed and spin nearly match (difference under 1600), the ball is rolling without
 		// slip and friction only trims 35 units off its length each step. Below 35 it stops
@@ -315,17 +315,17 @@ public class Ball : MovableObject
 	public void drawFrame (Graphic g, int index)
 	{
 		// Fixed point to pixels: subtract the radius to get the top-left corner, then shift by 12.
-		int x = mMovement.mFromPoint.mXCoord - mRadius >> 12;
-		int y = mMovement.mFromPoint.mYCoord - mRadius >> 12;
+		int x = mMovement.mFromPoint.mXCoord - mRadius >> Statics.FIXED_POINT_PRECISION;
+		int y = mMovement.mFromPoint.mYCoord - mRadius >> Statics.FIXED_POINT_PRECISION;
 		int ballSize = Statics.BALL_DIAMETER * Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS;
 		if (Statics.USE_BALLS_ANIMATION) {
-			g.drawImage (mMovement.mFromPoint.mXCoord - mRadius >> 12, mMovement.mFromPoint.mYCoord - mRadius >> 12, 0);
+			g.drawImage (mMovement.mFromPoint.mXCoord - mRadius >> Statics.FIXED_POINT_PRECISION, mMovement.mFromPoint.mYCoord - mRadius >> Statics.FIXED_POINT_PRECISION, 0);
 		} else {
 			if (Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS <= 1) {
 				g.setClip (x, y, ballSize, ballSize);
-				g.drawImage (mMovement.mFromPoint.mXCoord - mRadius >> 12, mMovement.mFromPoint.mYCoord - mRadius >> 12, 0);
+				g.drawImage (mMovement.mFromPoint.mXCoord - mRadius >> Statics.FIXED_POINT_PRECISION, mMovement.mFromPoint.mYCoord - mRadius >> Statics.FIXED_POINT_PRECISION, 0);
 			} else {
-				g.drawImage ((mMovement.mFromPoint.mXCoord - mRadius >> 12) * Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS, (mMovement.mFromPoint.mYCoord - mRadius >> 12) * Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS, 0);
+				g.drawImage ((mMovement.mFromPoint.mXCoord - mRadius >> Statics.FIXED_POINT_PRECISION) * Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS, (mMovement.mFromPoint.mYCoord - mRadius >> Statics.FIXED_POINT_PRECISION) * Statics.IMAGE_SCALE_RELATIVE_TO_PHYSICS, 0);
 			}
 		}
 		SetBallPosition ();
@@ -406,7 +406,7 @@ public class Ball : MovableObject
 		if (pocketIndex == 2 || pocketIndex == 5) {
 			pocketRadius = 8;
 		}
-		pocketPos = new Vector3 ((float)(g.smTable.smPockets [pocketIndex].mMovement.mFromPoint.mXCoord >> 12), (float)(g.smTable.smPockets [pocketIndex].mMovement.mFromPoint.mYCoord >> 12), 0);
+		pocketPos = new Vector3 ((float)(g.smTable.smPockets [pocketIndex].mMovement.mFromPoint.mXCoord >> Statics.FIXED_POINT_PRECISION), (float)(g.smTable.smPockets [pocketIndex].mMovement.mFromPoint.mYCoord >> Statics.FIXED_POINT_PRECISION), 0);
         float rdZ = Random.Range(0, 180);
         curTweener = HOTween.To(ballToRotate.transform, 1, new TweenParms().Prop("rotation", new Vector3(rdZ, rdZ, rdZ)).Prop("localScale", new Vector3(0.8f,0.8f,0.8f)).OnUpdate(BallAround).OnComplete(BallFall));
 

@@ -47,7 +47,7 @@ public class Cue : MonoBehaviour
 	public void DirectCue (GameEngine ge)
 	{
 		Ball cueBall = ge.smTable.allBalls [0];
-		transform.localPosition = new Vector3 (cueBall.mMovement.mFromPoint.mXCoord >> 12, cueBall.mMovement.mFromPoint.mYCoord >> 12, 0);
+		transform.localPosition = new Vector3 (cueBall.mMovement.mFromPoint.mXCoord >> Statics.FIXED_POINT_PRECISION, cueBall.mMovement.mFromPoint.mYCoord >> Statics.FIXED_POINT_PRECISION, 0);
 		float angle = Mathf.Atan2 (smCueVector.mYComponent, smCueVector.mXComponent) * Mathf.Rad2Deg;
 		transform.localEulerAngles = new Vector3 (0, 0, angle);
 		isCollideWithBall = AimAtBall (ge);

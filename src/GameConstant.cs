@@ -405,13 +405,13 @@ public class MathExtended
 		int delta2X = m2.mToPoint.mXCoord - m2.mFromPoint.mXCoord;
 		// Each product is shifted right by 12 so the cross terms stay in the same fixed-point
 		// scale as the coordinates.
-		int temp1 = (int)(((long)m1.mFromPoint.mXCoord * m1.mToPoint.mYCoord) >> 12) - (int)(((long)m1.mFromPoint.mYCoord * m1.mToPoint.mXCoord) >> 12);
-		int temp2 = (int)((long)m2.mFromPoint.mXCoord * m2.mToPoint.mYCoord >> 12) - (int)((long)m2.mFromPoint.mYCoord * m2.mToPoint.mXCoord >> 12);
-		int divider = (int)((long)delta1Y * delta2X >> 12) - (int)((long)delta2Y * delta1X >> 12);
+		int temp1 = (int)(((long)m1.mFromPoint.mXCoord * m1.mToPoint.mYCoord) >> Statics.FIXED_POINT_PRECISION) - (int)(((long)m1.mFromPoint.mYCoord * m1.mToPoint.mXCoord) >> Statics.FIXED_POINT_PRECISION);
+		int temp2 = (int)((long)m2.mFromPoint.mXCoord * m2.mToPoint.mYCoord >> Statics.FIXED_POINT_PRECISION) - (int)((long)m2.mFromPoint.mYCoord * m2.mToPoint.mXCoord >> Statics.FIXED_POINT_PRECISION);
+		int divider = (int)((long)delta1Y * delta2X >> Statics.FIXED_POINT_PRECISION) - (int)((long)delta2Y * delta1X >> Statics.FIXED_POINT_PRECISION);
 		if (divider == 0) {
 			return;
 		}
-		int x = (int)(((long)((int)((long)delta1X * temp2 >> 12) - (int)((long)delta2X * temp1 >> 12)) << 24) / divider >> 12);
+		int x = (int)(((long)((int)((long)delta1X * temp2 >> Statics.FIXED_POINT_PRECISION) - (int)((long)delta2X * temp1 >> Statics.FIXED_POINT_PRECISION)) << 24) / divider >> Statics.FIXED_POINT_PRECISION);
 		// Vertical or horizontal segments use the exact shared coordinate instead of the divided
 		// value, avoiding rounding drift.
 		if (m1.mXComponent == 0) {
@@ -423,7 +423,7 @@ public class MathExtended
 		int min = m1.mFromPoint.mXCoord;
 		int max = m1.mToPoint.mXCoord;
 		if ((min <= max && x >= min && x <= max) || (min > max && x >= max && x <= min)) {
-			int y = (int)(((long)((int)((long)temp1 * delta2Y >> 12) - (int)((long)temp2 * delta1Y >> 12)) << 24) / divider >> 12);
+			int y = (int)(((long)((int)((long)temp1 * delta2Y >> Statics.FIXED_POINT_PRECISION) - (int)((long)temp2 * delta1Y >> Statics.FIXED_POINT_PRECISION)) << 24) / divider >> Statics.FIXED_POINT_PRECISION);
 			if (m1.mYComponent == 0) {
 				y = m1.mFromPoint.mYCoord;
 			}

@@ -98,15 +98,15 @@ public class GamePhysics
 
 		// Both squares are shifted back by 12 bits so that they stay in 20:12 format. The long
 		// casts keep the product from overflowing 32 bits first.
-		int bcsq = (int)((long)smBetweenCentersContainer.mLength * (long)smBetweenCentersContainer.mLength >> 12);
-		int asq = (int)((long)A * (long)A >> 12);
+		int bcsq = (int)((long)smBetweenCentersContainer.mLength * (long)smBetweenCentersContainer.mLength >> Statics.FIXED_POINT_PRECISION);
+		int asq = (int)((long)A * (long)A >> Statics.FIXED_POINT_PRECISION);
 		
 		
 		// bcsq - asq is the squared perpendicular distance from the object's centre to the path.
 		// At or above the squared radius sum, the path misses.
 		if(bcsq-asq >= 
 		   (
-				(int)((long)totalRadius * (long)totalRadius>> 12)
+				(int)((long)totalRadius * (long)totalRadius>> Statics.FIXED_POINT_PRECISION)
 		   ))
 		{
 			return int.MaxValue;
@@ -114,7 +114,7 @@ public class GamePhysics
 		
 		// B is the squared half-chord of the contact circle along the path. A minus its root gives
 		// the travel distance to first contact.
-		int B = (int)((long)totalRadius * (long)totalRadius >> 12) - (bcsq-asq);
+		int B = (int)((long)totalRadius * (long)totalRadius >> Statics.FIXED_POINT_PRECISION) - (bcsq-asq);
 		
 		if(B < 0)
 		{
@@ -122,7 +122,7 @@ public class GamePhysics
 		}
 		// Shifting B left by 12 before the integer root keeps the result in 20:12. For example, B
 		// = 4096 (1.0) gives sqrt(2^24) = 4096.
-		int distTravelled = A - MathExtended.sqrtClassic((long) B << 12);
+		int distTravelled = A - MathExtended.sqrtClassic((long) B << Statics.FIXED_POINT_PRECISION);
 		
 		if(firstBall.mMovement.mLength < distTravelled)
 		{
@@ -139,7 +139,7 @@ public class GamePhysics
 		{
 			// The distance is turned into a ratio of the step. For example, a distance of 2.0 over
 			// a length of 8.0 gives 1024, a quarter.
-			return (int)(((long)distTravelled << 12) / firstBall.mMovement.mLength);
+			return (int)(((long)distTravelled << Statics.FIXED_POINT_PRECISION) / firstBall.mMovement.mLength);
 		}
 	}
 	
@@ -319,14 +319,14 @@ public class GamePhysics
 		{
 		    // progress = (dpStart - 57344) / (dpStart - dpEnd) in 20:12. For example, a start 20.0
 		    // away and an end 4.0 away give (6.0 / 16.0) = 1536.
-		    progress = (int)(((long) (dpStart - Statics.RADIUS) << 24) / (dpStart - dpEnd) >> 12);
+		    progress = (int)(((long) (dpStart - Statics.RADIUS) << 24) / (dpStart - dpEnd) >> Statics.FIXED_POINT_PRECISION);
 		}
 	    // This is a linear interpolation between the start and end points. 4096 - progress is the
 	    // weight of the start point.
-	    int newX = (int) ((long) (4096 - progress) * (long) firstBall.mMovement.mFromPoint.mXCoord >> 12)
-		         + (int) ((long) progress * (long) firstBall.mMovement.mToPoint.mXCoord >> 12);
-	    int newY = (int) ((long) (4096 - progress) * (long) firstBall.mMovement.mFromPoint.mYCoord >> 12)
-		         + (int) ((long) progress * (long) firstBall.mMovement.mToPoint.mYCoord >> 12); 
+	    int newX = (int) ((long) (4096 - progress) * (long) firstBall.mMovement.mFromPoint.mXCoord >> Statics.FIXED_POINT_PRECISION)
+		         + (int) ((long) progress * (long) firstBall.mMovement.mToPoint.mXCoord >> Statics.FIXED_POINT_PRECISION);
+	    int newY = (int) ((long) (4096 - progress) * (long) firstBall.mMovement.mFromPoint.mYCoord >> Statics.FIXED_POINT_PRECISION)
+		         + (int) ((long) progress * (long) firstBall.mMovement.mToPoint.mYCoord >> Statics.FIXED_POINT_PRECISION); 
 		
 		smSomePointContainer.mXCoord = newX;
 		smSomePointContainer.mYCoord = newY;
@@ -338,7 +338,7 @@ public class GamePhysics
 			return distance;
 		}
 		
-		distance = (int)(((long) distance << 24) / firstBall.mMovement.mLength >> 12);
+		distance = (int)(((long) distance << 24) / firstBall.mMovement.mLength >> Statics.FIXED_POINT_PRECISION);
 		return distance;
 	}
 
@@ -358,12 +358,12 @@ public class GamePhysics
         int progress = 0;
         if (dpStart - dpEnd != 0)
         {
-            progress = (int)(((long)(dpStart - Statics.RADIUS) << 24) / (dpStart - dpEnd) >> 12);
+            progress = (int)(((long)(dpStart - Statics.RADIUS) << 24) / (dpStart - dpEnd) >> Statics.FIXED_POINT_PRECISION);
         }
-        int newX = (int)((long)(4096 - progress) * (long)firstBall.mMovement.mFromPoint.mXCoord >> 12)
-                 + (int)((long)progress * (long)firstBall.mMovement.mToPoint.mXCoord >> 12);
-        int newY = (int)((long)(4096 - progress) * (long)firstBall.mMovement.mFromPoint.mYCoord >> 12)
-                 + (int)((long)progress * (long)firstBall.mMovement.mToPoint.mYCoord >> 12);
+        int newX = (int)((long)(4096 - progress) * (long)firstBall.mMovement.mFromPoint.mXCoord >> Statics.FIXED_POINT_PRECISION)
+                 + (int)((long)progress * (long)firstBall.mMovement.mToPoint.mXCoord >> Statics.FIXED_POINT_PRECISION);
+        int newY = (int)((long)(4096 - progress) * (long)firstBall.mMovement.mFromPoint.mYCoord >> Statics.FIXED_POINT_PRECISION)
+                 + (int)((long)progress * (long)firstBall.mMovement.mToPoint.mYCoord >> Statics.FIXED_POINT_PRECISION);
 
         smSomePointContainer.mXCoord = newX;
         smSomePointContainer.mYCoord = newY;
@@ -374,7 +374,7 @@ public class GamePhysics
             return distance;
         }
 
-        distance = (int)(((long)distance << 24) / firstBall.mMovement.mLength >> 12);
+        distance = (int)(((long)distance << 24) / firstBall.mMovement.mLength >> Statics.FIXED_POINT_PRECISION);
         return distance;
     }
 
@@ -396,7 +396,7 @@ public class GamePhysics
 		        // The value is the relative normal speed times 2, divided by the summed masses,
 		        // with the moving ball's mass taken as 81920. The >> 12 on the sum keeps the
 		        // division in fixed point.
-		        long optimizedP = (((long)a1 - (long)a2) * 2L << 12) / (Statics.MASS + secondObject.mMass >> 12);
+		        long optimizedP = (((long)a1 - (long)a2) * 2L << Statics.FIXED_POINT_PRECISION) / (Statics.MASS + secondObject.mMass >> Statics.FIXED_POINT_PRECISION);
 
 		        // Special case: both masses are equal (81920). If the resulting movement is zero,
 		        // both balls are stopped so that they cannot stay in contact forever.
@@ -404,7 +404,7 @@ public class GamePhysics
 		        {
 		            // Two >> 12 shifts bring the product back to 20:12, as in the unequal-mass
 		            // branch below.
-		            int vl = (int)(optimizedP * secondObject.mMass >> 12 >> 12);
+		            int vl = (int)(optimizedP * secondObject.mMass >> Statics.FIXED_POINT_PRECISION >> Statics.FIXED_POINT_PRECISION);
 					
 					if(vl==0)
 					{
@@ -429,8 +429,8 @@ public class GamePhysics
 			        // own scaled impulse, and mul changes the vector in place.
 			        if (!smSomeOtherVectorContainer.copy(smBetweenCentersContainer))
 			            smSomeOtherVectorContainer = new MathVector(smBetweenCentersContainer);
-		            int vl = (int)(optimizedP * secondObject.mMass >> 12 >> 12);
-		            int vs = (int)(optimizedP * Statics.MASS >> 12 >> 12);
+		            int vl = (int)(optimizedP * secondObject.mMass >> Statics.FIXED_POINT_PRECISION >> Statics.FIXED_POINT_PRECISION);
+		            int vs = (int)(optimizedP * Statics.MASS >> Statics.FIXED_POINT_PRECISION >> Statics.FIXED_POINT_PRECISION);
 		            
 			        smBetweenCentersContainer.mul(vl, true);
 			            smSomeOtherVectorContainer.mul(vs, true);
@@ -456,8 +456,8 @@ public class GamePhysics
 			    int b =  firstBall.mMovement.dot(smSomeOtherVectorContainer);
 			    // The normal component is removed twice over (factor 8192 = 2.0), which mirrors
 			    // the movement. mul by 2457 (about 0.6) then takes away energy.
-			    int multipleX = (int)((int)((long)b * (long)smSomeOtherVectorContainer.mXComponent >> 12) * 8192L >> 12);
-			    int multipleY = (int)((int)((long)b * (long)smSomeOtherVectorContainer.mYComponent >> 12) * 8192L >> 12);
+			    int multipleX = (int)((int)((long)b * (long)smSomeOtherVectorContainer.mXComponent >> Statics.FIXED_POINT_PRECISION) * 8192L >> Statics.FIXED_POINT_PRECISION);
+			    int multipleY = (int)((int)((long)b * (long)smSomeOtherVectorContainer.mYComponent >> Statics.FIXED_POINT_PRECISION) * 8192L >> Statics.FIXED_POINT_PRECISION);
 			    
 			    firstBall.mMovement.resetRelative(-multipleX, -multipleY);
 			    firstBall.mMovement.mul(2457, true);
@@ -482,8 +482,8 @@ public class GamePhysics
 			        if(newEdp <= 0)
 			        {
 			            firstBall.mMovement.copy(smFirstballVectorContainer);
-			            multipleX = (int) ((int)((long)b * (long)smSomeOtherVectorContainer.mXComponent >> 12) * 4400L >> 12);
-			            multipleY = (int) ((int)((long)b * (long)smSomeOtherVectorContainer.mYComponent >> 12) * 4400L >> 12);
+			            multipleX = (int) ((int)((long)b * (long)smSomeOtherVectorContainer.mXComponent >> Statics.FIXED_POINT_PRECISION) * 4400L >> Statics.FIXED_POINT_PRECISION);
+			            multipleY = (int) ((int)((long)b * (long)smSomeOtherVectorContainer.mYComponent >> Statics.FIXED_POINT_PRECISION) * 4400L >> Statics.FIXED_POINT_PRECISION);
 			            
 			            
 			            firstBall.mMovement.resetRelative(-multipleX, -multipleY);
@@ -518,8 +518,8 @@ public class GamePhysics
 			    // The normal used here runs from the end point of the wall segment to the ball's
 			    // start, so the bounce mirrors about the corner point and not about the wall line.
 			    b = firstBall.mMovement.dot(smBetweenCentersContainer);
-			    multipleX = (int)((int)((long)b * (long)smBetweenCentersContainer.mXComponent >> 12) * 8192L >> 12);
-			    multipleY = (int)((int)((long)b * (long)smBetweenCentersContainer.mYComponent >> 12) * 8192L >> 12);
+			    multipleX = (int)((int)((long)b * (long)smBetweenCentersContainer.mXComponent >> Statics.FIXED_POINT_PRECISION) * 8192L >> Statics.FIXED_POINT_PRECISION);
+			    multipleY = (int)((int)((long)b * (long)smBetweenCentersContainer.mYComponent >> Statics.FIXED_POINT_PRECISION) * 8192L >> Statics.FIXED_POINT_PRECISION);
 			
 			
 			    firstBall.mMovement.resetRelative(-multipleX, -multipleY);
@@ -537,8 +537,8 @@ public class GamePhysics
 			        if(newEdp <= 0)
 			        {
 			            firstBall.mMovement.copy(smFirstballVectorContainer);
-			            multipleX = (int) ((int)((long)b * (long)smBetweenCentersContainer.mXComponent >> 12) * 4400L >> 12);
-			            multipleY = (int) ((int)((long)b * (long)smBetweenCentersContainer.mYComponent >> 12) * 4400L >> 12);
+			            multipleX = (int) ((int)((long)b * (long)smBetweenCentersContainer.mXComponent >> Statics.FIXED_POINT_PRECISION) * 4400L >> Statics.FIXED_POINT_PRECISION);
+			            multipleY = (int) ((int)((long)b * (long)smBetweenCentersContainer.mYComponent >> Statics.FIXED_POINT_PRECISION) * 4400L >> Statics.FIXED_POINT_PRECISION);
 			            
 			            
 			            firstBall.mMovement.resetRelative(-multipleX, -multipleY);
@@ -763,9 +763,9 @@ public class GamePhysics
 			    int realRadius = circleRadius - Statics.RADIUS;
 			
 			    // if the destination point is inside obstacle circle, no intersection occurs
-			    if (((long)firstBallToPointX * (long)firstBallToPointX >> 12)
-			            + ((long)firstBallToPointY * (long)firstBallToPointY >> 12)
-			            - ((long)realRadius * (long)realRadius >> 12) >= 0)
+			    if (((long)firstBallToPointX * (long)firstBallToPointX >> Statics.FIXED_POINT_PRECISION)
+			            + ((long)firstBallToPointY * (long)firstBallToPointY >> Statics.FIXED_POINT_PRECISION)
+			            - ((long)realRadius * (long)realRadius >> Statics.FIXED_POINT_PRECISION) >= 0)
 			    {
 			        int firstBallFromPointX = obj.mMovement.mFromPoint.mXCoord - circleCentre.mXCoord;
 			        int firstBallFromPointY = obj.mMovement.mFromPoint.mYCoord - circleCentre.mYCoord;
@@ -802,7 +802,7 @@ public class GamePhysics
 			        }
 			
 			        // a = (y_2-y_1)/(x_2-x_1)
-			        int a = (firstBallToPointY - firstBallFromPointY) << 12;
+			        int a = (firstBallToPointY - firstBallFromPointY) << Statics.FIXED_POINT_PRECISION;
 			        // When the step has no movement on the main axis, a stays as the raw dy << 12
 			        // with no division.
 			        if (firstBallToPointX != firstBallFromPointX)
@@ -811,20 +811,20 @@ public class GamePhysics
 			        }
 			
 			        // b = y_1-a*x_1
-			        int b = firstBallFromPointY - ((int) ((long) a * (long) firstBallFromPointX >> 12));
+			        int b = firstBallFromPointY - ((int) ((long) a * (long) firstBallFromPointX >> Statics.FIXED_POINT_PRECISION));
 			
 			
 			        // solve quadratic equation to find intersection points
-			        int A = ((int) ((long) a * (long) a >> 12)) + 4096;
-			        int B = ((int) ((long) a * (long) b >> 12));
-			        int C = ((int) ((long) b * (long) b >> 12)) - ((int) ((long) realRadius  * (long) realRadius >> 12));
-			        int mixed = ((int) ((long) B * (long) B >> 12)) - ((int) ((long) A * (long) C >> 12));
-			        mixed = MathExtended.sqrtClassic((long)mixed << 12);
+			        int A = ((int) ((long) a * (long) a >> Statics.FIXED_POINT_PRECISION)) + 4096;
+			        int B = ((int) ((long) a * (long) b >> Statics.FIXED_POINT_PRECISION));
+			        int C = ((int) ((long) b * (long) b >> Statics.FIXED_POINT_PRECISION)) - ((int) ((long) realRadius  * (long) realRadius >> Statics.FIXED_POINT_PRECISION));
+			        int mixed = ((int) ((long) B * (long) B >> Statics.FIXED_POINT_PRECISION)) - ((int) ((long) A * (long) C >> Statics.FIXED_POINT_PRECISION));
+			        mixed = MathExtended.sqrtClassic((long)mixed << Statics.FIXED_POINT_PRECISION);
 			
 			
 			        // x=(-2*a*b+-sqrt((2*a*b)^2-4*(1+a^2)(b^2-r^2))/(2*(1+a^2))
-			        int x1 = (int) ((long) (-B + mixed) << 12) / A;
-			        int x2 = (int) ((long) (-B - mixed) << 12) / A;
+			        int x1 = (int) ((long) (-B + mixed) << Statics.FIXED_POINT_PRECISION) / A;
+			        int x2 = (int) ((long) (-B - mixed) << Statics.FIXED_POINT_PRECISION) / A;
 			
 			
 			        // the correct intersection point is the closer one - always - since negative movement is impossible
@@ -841,7 +841,7 @@ public class GamePhysics
 			        // The root nearer to the end point along the main axis is used.
 			        if (deltaX <= deltaY)
 			        {
-			            int otherCoordinate1 = (int) ((long) x1 * (long) a >> 12) + b;
+			            int otherCoordinate1 = (int) ((long) x1 * (long) a >> Statics.FIXED_POINT_PRECISION) + b;
 			
 			            if (horisontallyChanged)
 			            {
@@ -850,32 +850,32 @@ public class GamePhysics
 			                int distanceX = MathExtended.calculateDistance(obj.mMovement.mFromPoint, smSomePointContainer);
 			                // The contact distance from the start, over the step length, gives a
 			                // ratio where 4096 is the full step.
-			                return (int) ((long) distanceX << 12) / obj.mMovement.mLength;
+			                return (int) ((long) distanceX << Statics.FIXED_POINT_PRECISION) / obj.mMovement.mLength;
 			            }
 						
 						smSomePointContainer.mXCoord = otherCoordinate1  + circleCentre.mXCoord;
 						smSomePointContainer.mYCoord = x1 + circleCentre.mYCoord;
 			            int distanceY = MathExtended.calculateDistance(obj.mMovement.mFromPoint,
 			                    smSomePointContainer);
-			            return (int) ((long) distanceY << 12) / obj.mMovement.mLength;
+			            return (int) ((long) distanceY << Statics.FIXED_POINT_PRECISION) / obj.mMovement.mLength;
 			        }
 			        else
 			        {
-			            int otherCoordinate2 = (int) ((long) x2 * (long) a >> 12) + b;
+			            int otherCoordinate2 = (int) ((long) x2 * (long) a >> Statics.FIXED_POINT_PRECISION) + b;
 			
 			            if (horisontallyChanged)
 			            {
 							smSomePointContainer.mXCoord = x2 + circleCentre.mXCoord;
 							smSomePointContainer.mYCoord = otherCoordinate2 + circleCentre.mYCoord;
 			                int distanceX = MathExtended.calculateDistance(obj.mMovement.mFromPoint, smSomePointContainer);
-			                return (int) ((long) distanceX << 12) / obj.mMovement.mLength;
+			                return (int) ((long) distanceX << Statics.FIXED_POINT_PRECISION) / obj.mMovement.mLength;
 			            }
 			
 						smSomePointContainer.mXCoord = otherCoordinate2 + circleCentre.mXCoord;
 						smSomePointContainer.mYCoord = x2 + circleCentre.mYCoord;
 			            int distanceY = MathExtended.calculateDistance(obj.mMovement.mFromPoint,
 			                    smSomePointContainer);
-			            return (int) ((long) distanceY <<12) / obj.mMovement.mLength;
+			            return (int) ((long) distanceY << Statics.FIXED_POINT_PRECISION) / obj.mMovement.mLength;
 			        }
 			    }
 			

@@ -65,8 +65,8 @@ public class MathVector
         if(!isFixedPoint)
         {
             // Pixel input is turned into 20:12 fixed point by shifting left by 12.
-            mXComponent <<= 12;
-            mYComponent <<= 12;
+            mXComponent <<= Statics.FIXED_POINT_PRECISION;
+            mYComponent <<= Statics.FIXED_POINT_PRECISION;
         }
         mToPoint = new Point(mFromPoint);
         // This passes the already shifted components with isFixedPoint; when that is false,
@@ -170,8 +170,8 @@ public class MathVector
         } 
         // Components are divided by the length in fixed point. For example, (12288, 16384) with
         // length 20480 becomes (2457, 3276), about (0.6, 0.8).
-        mXComponent = (int)(((long) mXComponent << 24) / mLength >> 12);
-        mYComponent = (int)(((long) mYComponent << 24) / mLength >> 12);
+        mXComponent = (int)(((long) mXComponent << 24) / mLength >> Statics.FIXED_POINT_PRECISION);
+        mYComponent = (int)(((long) mYComponent << 24) / mLength >> Statics.FIXED_POINT_PRECISION);
         mToPoint.mXCoord = mFromPoint.mXCoord + mXComponent;
         mToPoint.mYCoord = mFromPoint.mYCoord + mYComponent;
         mLength = 4096;
@@ -202,8 +202,8 @@ public class MathVector
     {
         // Each product is computed in long and shifted back by 12, so the result stays in 20:12. A
         // single product above 2^31 after the shift wraps.
-        int xComp = (int) ((long)mXComponent * (long)mV.mXComponent >> 12);
-        int yComp = (int) ((long)mYComponent * (long)mV.mYComponent >> 12);
+        int xComp = (int) ((long)mXComponent * (long)mV.mXComponent >> Statics.FIXED_POINT_PRECISION);
+        int yComp = (int) ((long)mYComponent * (long)mV.mYComponent >> Statics.FIXED_POINT_PRECISION);
         return xComp + yComp;
     }
 
@@ -212,8 +212,8 @@ public class MathVector
     /// </summary>
     public int dot(int xComponent, int yComponent)
     {
-        int xComp = (int)((long)mXComponent * (long)xComponent >> 12);
-        int yComp = (int)((long)mYComponent * (long)yComponent >> 12);
+        int xComp = (int)((long)mXComponent * (long)xComponent >> Statics.FIXED_POINT_PRECISION);
+        int yComp = (int)((long)mYComponent * (long)yComponent >> Statics.FIXED_POINT_PRECISION);
         return xComp + yComp;
     }
 
@@ -263,8 +263,8 @@ public class MathVector
         {
             // The fixed-point multiplier is applied as a 20:12 product. For example, 2457 scales
             // each component by about 0.6.
-            mToPoint.moveAbsolute(mFromPoint.mXCoord + (int) ((long) mXComponent * (long) multiplier >> 12),
-                mFromPoint.mYCoord + (int) ((long) mYComponent * (long) multiplier >> 12), true);
+            mToPoint.moveAbsolute(mFromPoint.mXCoord + (int) ((long) mXComponent * (long) multiplier >> Statics.FIXED_POINT_PRECISION),
+                mFromPoint.mYCoord + (int) ((long) mYComponent * (long) multiplier >> Statics.FIXED_POINT_PRECISION), true);
         }
         else
         {
@@ -347,8 +347,8 @@ public class MathVector
     {
         if (!isFixedPoint)
         {
-            x <<= 12;
-            y <<= 12;
+            x <<= Statics.FIXED_POINT_PRECISION;
+            y <<= Statics.FIXED_POINT_PRECISION;
         }
         mFromPoint.mXCoord = x;
         mFromPoint.mYCoord = y;
@@ -369,8 +369,8 @@ public class MathVector
     {
         if (!isFixedPoint)
         {
-            x <<= 12;
-            y <<= 12;
+            x <<= Statics.FIXED_POINT_PRECISION;
+            y <<= Statics.FIXED_POINT_PRECISION;
         }
         mFromPoint.mXCoord += x;
         mFromPoint.mYCoord += y;

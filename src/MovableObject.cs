@@ -17,7 +17,7 @@ public class MovableObject
   /// <summary>
   /// 10 units in 12-bit fixed point: 10 &lt;&lt; 12 = 40960.
   /// </summary>
-  private static int POCKET_RADIUS = Statics.POCKET_RADIUS << 12;
+  private static int POCKET_RADIUS = Statics.POCKET_RADIUS << Statics.FIXED_POINT_PRECISION;
 
   /// <summary>
   /// Builds a stationary pocket: the movement vector runs from center to center, so its components
@@ -79,8 +79,8 @@ public class MovableObject
     // The long cast keeps the product from overflowing before the >> 12; e.g. component 8192 with
     // multiplier 2048 moves 4096, or one unit.
     mMovement.mFromPoint.moveRelative(
-                                      (int)(((long)mMovement.mXComponent * multiplier) >> 12),
-                                      (int)(((long)mMovement.mYComponent * multiplier) >> 12),
+                                      (int)(((long)mMovement.mXComponent * multiplier) >> Statics.FIXED_POINT_PRECISION),
+                                      (int)(((long)mMovement.mYComponent * multiplier) >> Statics.FIXED_POINT_PRECISION),
                                       true
                                      );
     // A zero component takes sign -1 here, but the checks below skip zero components, so the sign

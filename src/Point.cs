@@ -71,8 +71,8 @@ public class Point
     }
     else
     {
-      mXCoord = x << 12;
-      mYCoord = y << 12;
+      mXCoord = x << Statics.FIXED_POINT_PRECISION;
+      mYCoord = y << Statics.FIXED_POINT_PRECISION;
     }
   }
 
@@ -85,8 +85,8 @@ public class Point
     }
     else
     {
-      mXCoord += x << 12;
-      mYCoord += y << 12;
+      mXCoord += x << Statics.FIXED_POINT_PRECISION;
+      mYCoord += y << Statics.FIXED_POINT_PRECISION;
     }
   }
 }
